@@ -1,0 +1,9 @@
+namespace Evdanor.Models.Common.Transfer;
+
+/// <summary>
+/// Agenda output target with a profile name.
+/// </summary>
+public class AgendaSetting : TargetPath
+{
+    public string Profile { get; set; }
+}

@@ -1,0 +1,11 @@
+namespace Evdanor.Models.Enums
+{
+    /// <summary>
+    /// FTP is 0, so an unset transfer mode selects FTP.
+    /// </summary>
+    public enum FileTransferMode
+    {
+        TransferMode_FTP = 0,
+        TransferMode_SMB = 1,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Evdanor.Models.Enums
+{
+    /// <summary>
+    /// FavorSpeed is 0, the value an unset OCR mode takes.
+    /// </summary>
+    public enum OcrMode
+    {
+        FavorSpeed = 0,
+        FavorAccuracy = 1
+    }
+}

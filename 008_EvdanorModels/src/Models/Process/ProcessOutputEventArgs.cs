@@ -1,0 +1,11 @@
+using System;
+
+namespace Evdanor.Models.Models.Process;
+
+public class ProcessOutputEventArgs : EventArgs
+{
+    /// <summary>
+    /// Holds one line of text from a process output stream.
+    /// </summary>
+    public string OutputLine { get; set; }
+}

@@ -1,0 +1,60 @@
+using Evdanor.DialogService;
+using Evdanor.DialogService.Components;
+using System.Windows.Input;
+using System.Windows;
+using Evdanor.Themes.Commands;
+
+namespace Evdanor.Themes.Dialogs.ViewModels;
+
+/// <summary>
+/// Yes/No dialog whose button captions come from the caller.
+/// </summary>
+public class  DialogYesNoCustomViewModel : DialogViewModelBase
+{
+    private ICommand _yesCommand;
+    private ICommand _noCommand;
+
+    public ICommand YesCommand
+    {
+        get { return _yesCommand; }
+        set { _yesCommand = value; }
+    }
+
+    public ICommand NoCommand
+    {
+        get { return _noCommand; }
+        set { _noCommand = value; }
+    }
+
+    public string ButtonYesText { get; set; }
+    public string ButtonNoText { get; set; }
+
+    /// <summary>
+    /// The message argument is not stored here.
+    /// </summary>
+    public DialogYesNoCustomViewModel(IDialogService dialogService, string message, string buttonYesText, string buttonNoText) 
+        : base(dialogService)
+    {
+        ButtonYesText = buttonYesText;
+        ButtonNoText = buttonNoText;
+
+        _yesCommand = new RelayCommand(OnYesClicked);
+        _noCommand = new RelayCommand(OnNoClicked);
+    }
+
+    /// <summary>
+    /// Closes with Yes; the parameter must be the dialog window.
+    /// </summary>
+    private void OnYesClicked(object parameter)
+    {
+        CloseDialog(parameter as Window, new DialogMultiResult(DialogResult.Yes));
+    }
+
+    /// <summary>
+    /// Closes with No; the parameter must be the dialog window.
+    /// </summary>
+    private void OnNoClicked(object parameter)
+    {
+        CloseDialog(parameter as Window, new DialogMultiResult(DialogResult.No));
+    }
+}

@@ -1,0 +1,43 @@
+using Evdanor.Config.Models;
+using System.Globalization;
+using System.Windows.Data;
+
+namespace Evdanor.Themes.Views.Converters
+{
+    public class LoginModeConverter : IValueConverter
+    {
+        /// <summary>
+        /// Returns false when the bound value is not a LoginMode. Otherwise the result depends only
+        /// on the parameter: true when it parses to a mode whose number is at most 3, or when it
+        /// fails to parse and stays None.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            LoginMode loginMode = LoginMode.None;
+
+            if (value is not LoginMode)
+                return false;
+
+            Enum.TryParse((string)parameter, out loginMode);
+            if ((int)loginMode <= 3) return true;
+            return false;
+        }
+
+        /// <summary>
+        /// A checked box returns the mode named by the parameter. Unchecked or non-bool input
+        /// returns Binding.DoNothing, so unchecking never writes back.
+        /// </summary>
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            LoginMode loginMode = LoginMode.None;
+            Enum.TryParse((string)parameter, out loginMode);
+            if (value is bool)
+            {
+                var isChecked = (bool)value;
+                if (isChecked) return loginMode;
+            }
+
+            return Binding.DoNothing; ;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Evdanor.Datev.OnlineAPIs.Models.AccountingClients;
+using System.Collections.Generic;
+
+namespace Evdanor.Datev.OnlineAPIs.Models.AccountingDocuments
+{
+    /// <summary>
+    /// This pairs the shared response fields with a list of clients.
+    /// </summary>
+    internal class GetClientsResponse200 : DatevApiResponse
+    {
+        public List<DatevApiClient> ApiClients { get; set; }
+    }
+}

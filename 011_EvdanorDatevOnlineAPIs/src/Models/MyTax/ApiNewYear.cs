@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+
+namespace Evdanor.Datev.OnlineAPIs.Models.MyTax;
+
+/// <summary>
+/// Tax year body; the property is private but still serialized through its attribute.
+/// </summary>
+public class ApiNewYear
+{
+    [JsonProperty("tax_year")]
+    private string TaxYear { get; set; }
+}

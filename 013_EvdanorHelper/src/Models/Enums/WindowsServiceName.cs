@@ -1,0 +1,13 @@
+using System.ComponentModel;
+
+namespace Evdanor.Helper.Models.Enums
+{
+    /// <summary>
+    /// The Description holds the actual Windows service name.
+    /// </summary>
+    public enum WindowsServiceName
+    {
+        [Description("StiSvc")]
+        WindowsBilderfassung
+    }
+}

@@ -1,0 +1,20 @@
+using Evdanor.RegisterCreator.Models;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Evdanor.IndexCreator.Views.UserControls.Settings
+{
+    /// <summary>
+    /// Interaktionslogik für SettingsDatev.xaml
+    /// </summary>
+    public partial class SettingsDatev : UserControl
+    {
+        /// <summary>
+        /// Code-behind only loads the XAML; behaviour lives in the bound view model.
+        /// </summary>
+        public SettingsDatev()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Evdanor.RegisterCreator.Models;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Evdanor.IndexCreator.Views.UserControls
+{
+    /// <summary>
+    /// Interaktionslogik für TocEditorView.xaml
+    /// </summary>
+    public partial class TocEditorView : UserControl
+    {
+        /// <summary>
+        /// Code-behind only loads the XAML; behaviour lives in the bound view model.
+        /// </summary>
+        public TocEditorView()
+        {
+            InitializeComponent();
+        }
+
+
+       
+    }
+}
