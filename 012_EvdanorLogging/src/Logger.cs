@@ -65,6 +65,10 @@ namespace Evdanor.Logging
         logDirectory, logFileName);
     }
 
+    public Logger() : this(LoggerType.Default)
+    {
+    }
+
     /// <summary>
     /// Erstellt einen Logger mit bestimmtem LoggerType
     /// </summary>
@@ -355,7 +359,7 @@ namespace Evdanor.Logging
       CloseLogFiles();
     }
 
-    public void Info(string message,
+    public void Info(string message = "",
                      [CallerFilePath] string callerFilePath = null,
                      [CallerMemberName] string callerMemberName = null,
                      [CallerLineNumber] int callerLineNumber = 0)
@@ -631,7 +635,7 @@ namespace Evdanor.Logging
     }
 
     #region Eigene Methoden hier rein
-    public void Result(bool result, string message, [CallerFilePath] string callerFilePath = null, [CallerMemberName] string callerMemberName = null, [CallerLineNumber] int callerLineNumber = 0)
+    public void Result(bool result, string message = "", [CallerFilePath] string callerFilePath = null, [CallerMemberName] string callerMemberName = null, [CallerLineNumber] int callerLineNumber = 0)
     {
       // Repeats the checks made by Debug and Error so that the "[RESULT]" text is not built when
       // it would be dropped. A true result uses the Debug flag and a false one uses the Error
@@ -648,16 +652,16 @@ namespace Evdanor.Logging
       }
     }
 
-    public void Verbose(string message, VerbosityLevel verbosityLevel = VerbosityLevel.V1,
+    public void Verbose(string message, VerbosityLevel verbosity = VerbosityLevel.V1,
                         [CallerFilePath] string callerFilePath = null,
                         [CallerMemberName] string callerMemberName = null, [CallerLineNumber] int callerLineNumber = 0)
     {
       // Verbosity is checked here, then Debug also checks the Debug flag of LogLevel, so both must
       // pass.
-      if (!VerbosityLevel.HasFlag(VerbosityLevel.All) && !VerbosityLevel.HasFlag(verbosityLevel)) return;
+      if (!VerbosityLevel.HasFlag(VerbosityLevel.All) && !VerbosityLevel.HasFlag(verbosity)) return;
 
       // The level name goes into the text, e.g. "[V1] message".
-      Debug($"[{verbosityLevel}] {message}", callerFilePath, callerMemberName, callerLineNumber);
+      Debug($"[{verbosity}] {message}", callerFilePath, callerMemberName, callerLineNumber);
     }
 
     public void Memory(string message, LogLevel logLevel = LogLevel.Debug,
