@@ -1,3 +1,4 @@
+using Evdanor.Models.Annotations;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 

@@ -2,7 +2,7 @@ using System;
 
 namespace Evdanor.Models.Models.Process;
 
-public class ProcessOutputEventArgs : EventArgs
+public class ProcessOutputEventArgs : System.EventArgs
 {
     /// <summary>
     /// Holds one line of text from a process output stream.

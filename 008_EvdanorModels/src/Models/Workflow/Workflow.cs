@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Evdanor.Models.Helpers;
-using Evdanor.Models.Interfaces.Workflow;
 
 namespace Evdanor.Models.Models.Workflow
 {

@@ -1,7 +1,7 @@
 using Evdanor.Models.Enums;
 using Evdanor.Models.Enums.Osiris;
 using Evdanor.Models.Models.Ki;
-using Evdanor.Models.Models.Workflow.WorkflowTypes;
+using static Evdanor.Models.Models.Workflow.WorkflowTypes;
 using System;
 
 namespace Evdanor.Models.Models.Api.Statistics
@@ -119,7 +119,7 @@ namespace Evdanor.Models.Models.Api.Statistics
 
         public TakePaperAway TakePaperAway { get; set; }
 
-        public Target Target { get; set; }
+        public Workflow.WorkflowTypes.Target Target { get; set; }
 
         /// <summary>
         /// Fully qualified, which keeps it apart from another TargetType in the imported
