@@ -58,7 +58,7 @@ namespace Evdanor.ApiClient2
             // EvdanorApiEnvironment first, or the assignment does nothing.
             set
             {
-                if (EvdanorApiEnvironment == EvdanorApiEnvironment.CUSTOM)
+                if (EvdanorApiEnvironment == EvdanorApiEnvironment.Custom)
                 {
                     _evdanorApiUrl = value;
                     _log.Warn($"using CUSTOM Environment for evdanor.API ('{_evdanorApiUrl}')");
@@ -165,18 +165,18 @@ namespace Evdanor.ApiClient2
         {
             switch (evdanorApiEnvironment)
             {
-                case EvdanorApiEnvironment.LIVE:
+                case EvdanorApiEnvironment.Live:
                     _evdanorApiUrl = EVDANOR_API_URL_LIVE;
                     break;
-                case EvdanorApiEnvironment.STAGE:
+                case EvdanorApiEnvironment.Stage:
                     _evdanorApiUrl = EVDANOR_API_URL_STAGE;
                     _log.Warn($"using STAGE Environment for evdanor.API ('{_evdanorApiUrl}')");
                     break;
-                case EvdanorApiEnvironment.LOCALHOST:
+                case EvdanorApiEnvironment.Local:
                     _evdanorApiUrl = EVDANOR_API_URL_LOCALHOST;
                     _log.Warn($"using LOCALHOST Environment for evdanor.API ('{_evdanorApiUrl}')");
                     break;
-                case EvdanorApiEnvironment.CUSTOM:
+                case EvdanorApiEnvironment.Custom:
                     _evdanorApiUrl = EVDANOR_API_URL_CUSTOM;
                     _log.Warn($"using CUSTOM Environment for evdanor.API ('{_evdanorApiUrl}')");
                     break;

@@ -58,7 +58,7 @@ namespace Evdanor.License
 		/// Returns true and sets Valid only when the key decrypts, verifies and passes every check.
 		/// LicenseErrors is never cleared here, so messages add up over repeated calls.
 		/// </summary>
-		public bool CheckMyLicense(string license, string hardwareId, ApplicationName applicationName = ApplicationName.EvdanorClientTerminal)
+		public bool CheckMyLicense(string license, string hardwareId, ApplicationName applicationName = ApplicationName.EvdanorMandant)
 		{
 			_log.Info($"{nameof(CheckMyLicense)}( {nameof(applicationName)}: {applicationName} )");
 			bool licenseValid = false;
@@ -88,7 +88,7 @@ namespace Evdanor.License
 			return null;
 		}
 
-		private bool IsLicenseValid(string license, string hardwareId, ApplicationName applicationName = ApplicationName.EvdanorClientTerminal)
+		private bool IsLicenseValid(string license, string hardwareId, ApplicationName applicationName = ApplicationName.EvdanorMandant)
 		{
 			T licenseDecrypt = DecryptLicense(license);
 			if (licenseDecrypt == null)
@@ -203,7 +203,7 @@ namespace Evdanor.License
 			byte[] payloadBytes;
 			try
 			{
-				payloadBytes = Base64UrlHelper.Decode(parts[0]);
+				payloadBytes = System.Buffers.Text.Base64Url.DecodeFromChars(parts[0]);
 			}
 			catch (Exception ex)
 			{
@@ -391,7 +391,7 @@ namespace Evdanor.License
 		/// Fields are filled only for check types the license contains; the others keep their
 		/// defaults, which the checks never read.
 		/// </summary>
-		private ClientData SetClientData(T license, string hardwareId, ApplicationName applicationName = ApplicationName.EvdanorClientTerminal)
+		private ClientData SetClientData(T license, string hardwareId, ApplicationName applicationName = ApplicationName.EvdanorMandant)
 		{
 			ClientData clientData = new ClientData();
 			if (license.Checks.FirstOrDefault(c => c.Type == ValidationCheck.ApplicationId) != null)

@@ -12,6 +12,6 @@ namespace Evdanor.Translation
         /// <param name="key">Locale key</param>
         /// <param name="args">Format args</param>
         /// <returns>Formatted string</returns>
-        string this[string key, object[] args = null] { get; }
+        string this[string key, params object[] args] { get; }
     }
 }

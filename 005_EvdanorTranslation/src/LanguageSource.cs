@@ -7,7 +7,7 @@ using Evdanor.Translation.Properties;
 
 namespace Evdanor.Translation;
 
-public class LanguageSource : ILanguageSource
+public class LanguageSource : ILanguageSource, INotifyPropertyChanged
 {
     public event PropertyChangedEventHandler PropertyChanged;
 
@@ -17,7 +17,7 @@ public class LanguageSource : ILanguageSource
     {
         get { return GetLocalizedString(key); }
     }
-    public string this[string key, object[] args = null]
+    public string this[string key, params object[] args]
     {
         get 
         { 

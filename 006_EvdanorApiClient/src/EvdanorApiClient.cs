@@ -18,6 +18,7 @@ using Evdanor.Models.Models.Api.EvdanorApiDTOs;
 using Evdanor.Helper.Helpers;
 
 using UpdateInfo = Evdanor.Models.Models.Api.UpdateInfo;
+using Version = System.Version;
 
 namespace Evdanor.ApiClient;
 /// <summary>
@@ -151,7 +152,7 @@ public class EvdanorApiClient : IEvdanorApiClient
         // The server reports unregistered and deactivated devices through AdditionalInformation,
         // compared against the enum descriptions. These cases throw instead of returning false.
         if (device.AdditionalInformation ==
-            CommonHelper.GetDescription(DeviceInformationFlag.Unregistered))
+            CommonHelper.GetDescription(DeviceInformationFlag.NotRegistered))
         {
             throw new DeviceNotRegisteredException("Device with HardwareId '" + hardwareId + "' is not registered");
         }
@@ -194,7 +195,7 @@ public class EvdanorApiClient : IEvdanorApiClient
 
         // These checks must run before the version lookup, because a device in either state throws
         // rather than returning false.
-        if (device.AdditionalInformation == CommonHelper.GetDescription(DeviceInformationFlag.Unregistered))
+        if (device.AdditionalInformation == CommonHelper.GetDescription(DeviceInformationFlag.NotRegistered))
         {
             throw new DeviceNotRegisteredException("Device with HardwareId '" + hardwareId + "' is not registered");
         }
@@ -398,7 +399,7 @@ public class EvdanorApiClient : IEvdanorApiClient
     /// </summary>
     public Task<TransferVolumeThreshold> GetTransferVolumeThreshold()
     {
-        return Task.FromResult(TransferVolumeThreshold.Valid);
+        return Task.FromResult(TransferVolumeThreshold.None);
     }
 
     /// <summary>

@@ -25,6 +25,7 @@ public class EvdanorFileApiClient : IEvdanorFileApiClient
 
     private const string API_URL = "https://log.device-portal.example";
     private const string ENDPOINT = "/upload/";
+    public static string ApiUrl { get; set; } = API_URL;
 
     public EvdanorFileApiClient(ILogger logger)
     {
@@ -38,7 +39,7 @@ public class EvdanorFileApiClient : IEvdanorFileApiClient
     /// </summary>
     private void Init()
     {
-        var options = new RestClientOptions(API_URL)
+        var options = new RestClientOptions(ApiUrl)
         {
             Authenticator = new HttpBasicAuthenticator(_httpAuthUsername, _httpAuthPassword)
         };

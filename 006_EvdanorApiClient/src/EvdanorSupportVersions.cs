@@ -2,6 +2,7 @@ using Evdanor.ApiClient.Interfaces;
 using Evdanor.ApiClient.Models;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Logging.Interfaces;
+using Version = System.Version;
 
 namespace Evdanor.ApiClient
 {
@@ -16,13 +17,16 @@ namespace Evdanor.ApiClient
             get
             {
                 return [
-                        @"https://support.vendor.example/static/updateCheck/versions.json",
-                        @"https://api.vendor.example/dependencies/updateCheck/versions.json"
+                        SupportBaseUrl + @"/static/updateCheck/versions.json",
+                        ApiBaseUrl + @"/dependencies/updateCheck/versions.json"
                         ];
             }
         }
 
         #endregion Private Fields
+
+        public string SupportBaseUrl { get; set; } = @"https://support.vendor.example";
+        public string ApiBaseUrl { get; set; } = @"https://api.vendor.example";
 
         #region Constructors
 

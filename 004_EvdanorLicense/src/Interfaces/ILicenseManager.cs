@@ -16,7 +16,7 @@ namespace Evdanor.License.Interfaces
         /// <summary>
         /// When applicationName is left out, None is passed.
         /// </summary>
-        bool CheckMyLicense(string license, string hardwareId, ApplicationName applicationName = ApplicationName.None);
+        bool CheckMyLicense(string license, string hardwareId, ApplicationName applicationName = ApplicationName.Unknown);
 
         T DecryptLicense(string license);
 

@@ -10,6 +10,6 @@ namespace Evdanor.License.Models
         /// Set when the instance is created, in local time, not when it is compared.
         /// </summary>
         public DateTime CurDateTime = DateTime.Now;
-        public ApplicationName CurApplicationName = ApplicationName.None;
+        public ApplicationName CurApplicationName = ApplicationName.Unknown;
     }
 }

@@ -1,4 +1,5 @@
 // ReSharper disable All
+using System.Diagnostics.CodeAnalysis;
 
 namespace Evdanor.Helper.Annotations
 {

@@ -54,7 +54,7 @@ namespace Evdanor.Helper.Helpers
 		public void LogResponseResult(RestResponse response)
 		{
 			_log.Result(
-				success: response.IsSuccessful,
+				result: response.IsSuccessful,
 				message:
 				$"Response: {(int) response.StatusCode} {response.StatusCode} - {response.ResponseStatus} - {response.StatusDescription}");
 			if (!response.IsSuccessful)

@@ -63,7 +63,7 @@ namespace Evdanor.Helper.Helpers
             // ProcessUtil is static, so its logger is assigned on every call. This path waits for
             // exit and does not return the exit code.
             ProcessUtil.Logger = _log;
-            ProcessUtil.RunProcess(ElevatorExe, elevatorArgs, CreateNoWindow: true, WaitForExit: true);
+            ProcessUtil.RunProcess(ElevatorExe, elevatorArgs, true, true);
         }
 
         public bool RunWithResult(string elevatedExe, string exeArguments, out int returnCode, out string output)
@@ -73,7 +73,7 @@ namespace Evdanor.Helper.Helpers
             string elevatorArgs = BuildRunArguments(elevatedExe, exeArguments);
 
             // Success means only that the elevator process itself exited with 0.
-            returnCode = _processUtil2.RunProcess(ElevatorExe, elevatorArgs, CreateNoWindow: true, out output, false);
+            returnCode = _processUtil2.RunProcess(ElevatorExe, elevatorArgs, true, out output, false);
 
             return returnCode == 0;
         }
@@ -85,7 +85,7 @@ namespace Evdanor.Helper.Helpers
             string elevatorArgs = BuildRegistryArguments(registryModifyMode, registryKeyName, registryValueName, registryValue, registryValueKind, registryView);
 
             ProcessUtil.Logger = _log;
-            ProcessUtil.RunProcess(ElevatorExe, elevatorArgs, CreateNoWindow: true, WaitForExit: true);
+            ProcessUtil.RunProcess(ElevatorExe, elevatorArgs, true, true);
         }
 
         public bool ModifyWindowsServiceWithElevator(WindowsServiceModifyMode windowsServiceModifyMode, string windowsServiceName, out int returnCode, out string output, string binPath = null, string displayName = null, string description = null, ScStartType startType = ScStartType.Auto, bool waitForStatus = false, int waitForStatusTimeout = 0)
@@ -95,7 +95,7 @@ namespace Evdanor.Helper.Helpers
             string elevatorArgs = BuildWindowsServiceArguments(windowsServiceModifyMode, windowsServiceName, binPath, displayName, description, startType, waitForStatus, waitForStatusTimeout);
 
             // RunProcessAsAdmin yields only an exit code, so output is fixed to "N/A" for callers.
-            returnCode = _processUtil2.RunProcessAsAdmin(ElevatorExe, elevatorArgs, CreateNoWindow: true);
+            returnCode = _processUtil2.RunProcessAsAdmin(ElevatorExe, elevatorArgs, true);
             output = "N/A";
 
             return returnCode == 0;
@@ -145,7 +145,7 @@ namespace Evdanor.Helper.Helpers
 
             // Create always sends binPath, displayName and startType, even when null (as empty
             // quotes). Description is sent only when non-empty.
-            if (windowsServiceModifyMode == WindowsServiceModifyMode.Create)
+            if (windowsServiceModifyMode == WindowsServiceModifyMode.Add)
             {
                 elevatorArgs += $" -WindowsServiceBinPath \"{binPath}\"";
                 elevatorArgs += $" -WindowsServiceDisplayName \"{displayName}\"";

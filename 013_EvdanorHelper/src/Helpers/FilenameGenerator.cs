@@ -4,7 +4,7 @@ using Evdanor.Helper.Interfaces;
 using Evdanor.Helper.Models;
 using Evdanor.Logging.Interfaces;
 using Evdanor.Models.Common.User;
-using Evdanor.Models.Models.Workflow.WorkflowTypes;
+using static Evdanor.Models.Models.Workflow.WorkflowTypes;
 
 namespace Evdanor.Helper.Helpers
 {
@@ -600,7 +600,7 @@ namespace Evdanor.Helper.Helpers
             return workflowOutputType switch
             {
                 OutputType.Pdf => "pdf",
-                OutputType.MultipageTiff => "tif",
+                OutputType.Tiff => "tif",
                 _ => throw new ArgumentOutOfRangeException()
             };
         }

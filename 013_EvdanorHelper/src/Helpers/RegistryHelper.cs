@@ -1,4 +1,5 @@
 using Evdanor.Helper.Interfaces;
+using Evdanor.Helper.Converters;
 using Evdanor.Helper.Models.Enums;
 using Evdanor.Logging;
 using Evdanor.Logging.Interfaces;

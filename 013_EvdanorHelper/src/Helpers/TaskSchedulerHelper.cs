@@ -133,7 +133,7 @@ public class TaskSchedulerHelper : ITaskSchedulerHelper
         return null;
     }
 
-    private Task GetTask(string name)
+    private Microsoft.Win32.TaskScheduler.Task GetTask(string name)
     {
         using var taskService = new TaskService();
         return taskService.GetTask(name);

@@ -181,9 +181,9 @@ public class TeamViewerHelper : ITeamViewerHelper
             var token = await _evdanorApiClient2.GetTokenAsync(hardwareId, activationCode);
             
             return await _evdanorApiClient2.PostRemoteClientIdAsync(
-                token: token,
+                accessToken: token,
                 hardwareId: hardwareId,
-                programName: SB_API_REMOTE_CLIENT_PROGRAM_NAME,
+                remoteClientApplicationName: SB_API_REMOTE_CLIENT_PROGRAM_NAME,
                 remoteClientId: clientId
             );
         }

@@ -7,6 +7,7 @@ namespace Evdanor.License.Models.Enums
         /// </summary>
         Valid,
         Invalid,
-        Expired
+        Expired,
+        Inactive
     }
 }

@@ -9,6 +9,7 @@ namespace Evdanor.License.Models.Enums
         LongTermLicense,
         ApiLicense,
         DeveloperLicense,
-        TemporaryLicense
+        TemporaryLicense,
+        None
     }
 }

@@ -11,7 +11,7 @@ namespace Evdanor.License.Models.Licenses
             this.Checks.Add(new LicenseCheck()
             {
                 Type = ValidationCheck.ApplicationId,
-                Object = Evdanor.Models.Enums.ApplicationName.EvdanorX,
+                Object = Evdanor.Models.Enums.ApplicationName.EvdanorTransfer,
                 Required = true
             });
         }

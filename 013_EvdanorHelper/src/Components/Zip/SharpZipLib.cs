@@ -154,7 +154,7 @@ namespace Evdanor.Helper.Components.Zip
                     EntriesExtracted = 0,
                     TotalBytesToTransfer = 0,
                     BytesTransferred = 0,
-                    EventType = ZipProgressEventType.Extracting_BeforeExtractEntry
+                    EventType = ZipProgressEventType.ExtractingBeforeExtractEntry
                 });
 
                 // An empty path extracts into the current directory. The trailing separator stops
@@ -176,7 +176,7 @@ namespace Evdanor.Helper.Components.Zip
 
                     // Zip entry names use '/'; they are turned into Windows separators before
                     // being combined with the extraction path.
-                    var currentEntry = entry.Name.Replace(@"/", @"\");
+                    var currentEntry = entry.Name.Replace('/', Path.DirectorySeparatorChar);
 
                     if (entry.IsFile)
                     {
@@ -218,7 +218,7 @@ namespace Evdanor.Helper.Components.Zip
                             EntriesExtracted = entriesCount,
                             TotalBytesToTransfer = 0,
                             BytesTransferred = 0,
-                            EventType = ZipProgressEventType.Extracting_AfterExtractEntry
+                            EventType = ZipProgressEventType.ExtractingAfterExtractEntry
                         });
                     }
                 }
@@ -229,7 +229,7 @@ namespace Evdanor.Helper.Components.Zip
                     EntriesExtracted = entriesCount,
                     TotalBytesToTransfer = 0,
                     BytesTransferred = 0,
-                    EventType = ZipProgressEventType.Extracting_AfterExtractAll
+                    EventType = ZipProgressEventType.ExtractingAfterExtractAll
                 });
             }
             catch (Exception exception)
@@ -258,7 +258,7 @@ namespace Evdanor.Helper.Components.Zip
             }
 
             _zip.Close();
-            _zip?.Dispose();
+            ((IDisposable)_zip)?.Dispose();
         }
     }
 }

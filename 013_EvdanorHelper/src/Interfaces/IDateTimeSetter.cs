@@ -1,0 +1,9 @@
+using System;
+
+namespace Evdanor.Helper.Interfaces
+{
+    public interface IDateTimeSetter
+    {
+        bool TrySetDateTime(DateTime dateTime);
+    }
+}
