@@ -53,4 +53,21 @@ public class Microsoft365Auth : OAuth2<Microsoft365ApiUserInfo>, IMicrosoft365Au
 
         return m365AccessToken;
     }
+
+    public async Task<string> Authenticate(string tenantId, string cientId, string clientSecret, string user, string password, CancellationToken cancellationToken)
+    {
+        var url = $"https://login.microsoftonline.com/{tenantId}/oauth2/v2.0/token";
+        Dictionary<string, string> keyValuePairs = new()
+        {
+            { "grant_type", "password" }, { "scope", _scope! }, { "client_id", cientId },
+            { "client_secret", clientSecret }, { "username", user }, { "password", password }
+        };
+
+        using HttpClient client = new();
+        var response = await client.PostAsync(url, new FormUrlEncodedContent(keyValuePairs), cancellationToken);
+
+        var json = await response.Content.ReadAsStringAsync(cancellationToken);
+
+        return JsonConvert.DeserializeObject<M365AccessToken>(json)?.AccessToken;
+    }
 }

@@ -9,7 +9,9 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using IdentityModel;
 using IdentityModel.Client;
+using TokenResponse = Evdanor.ApiAuthentication.Models.TokenResponse;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json;
 using RestSharp;
@@ -504,7 +506,7 @@ public abstract class OAuth2<TUserInfo> where TUserInfo : ApiUserInfo
 
                 var authorizationRequest = CreateAuthorizationRequest(redirectUri, state, codeChallenge);
 
-                if (AuthenticationBrowser == AuthenticationBrowser.DefaultBrowser)
+                if (AuthenticationBrowser == AuthenticationBrowser.SystemDefault)
                 {
                     BrowserHelper.StartDefaultBrowser(authorizationRequest);
                     if (TimeoutCancelAuthentification > 0)
@@ -557,7 +559,7 @@ public abstract class OAuth2<TUserInfo> where TUserInfo : ApiUserInfo
                 _isBrowserAuthenticationFinished = true;
 
 
-                if (AuthenticationBrowser == AuthenticationBrowser.DefaultBrowser || AuthenticationBrowser == AuthenticationBrowser.CustomBrowser)
+                if (AuthenticationBrowser == AuthenticationBrowser.SystemDefault || AuthenticationBrowser == AuthenticationBrowser.CustomBrowser)
                 {
                     BrowserHelper.CloseDefaultBrowser(ResponseTitle);
                 }

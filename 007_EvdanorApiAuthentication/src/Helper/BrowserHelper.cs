@@ -88,10 +88,10 @@ namespace Evdanor.ApiAuthentication.Helper
             // "edge" check came first, a path ending in msedge.exe would be classified as Edge
             // instead of MSEdge.
             if (defaultApplication.ToLower().Contains("chrome")) browserName = BrowserName.Chrome;
-            else if (defaultApplication.ToLower().Contains("msedge")) browserName = BrowserName.MSEdge;
+            else if (defaultApplication.ToLower().Contains("msedge")) browserName = BrowserName.MsEdge;
             else if (defaultApplication.ToLower().Contains("edge")) browserName = BrowserName.Edge;
             else if (defaultApplication.ToLower().Contains("firefox")) browserName = BrowserName.Firefox;
-            else if (defaultApplication.ToLower().Contains("iexplore")) browserName = BrowserName.InternetExplorer;
+            else if (defaultApplication.ToLower().Contains("iexplore")) browserName = BrowserName.IExplore;
             else if (defaultApplication.ToLower().Contains("opera")) browserName = BrowserName.Opera;
             else if (defaultApplication.ToLower().Contains("brave")) browserName = BrowserName.Brave;
 
@@ -120,11 +120,11 @@ namespace Evdanor.ApiAuthentication.Helper
                     defaultBrowserProcessName = "firefox";
                     break;
 
-                case BrowserName.InternetExplorer:
+                case BrowserName.IExplore:
                     defaultBrowserProcessName = "iexplore";
                     break;
 
-                case BrowserName.MSEdge:
+                case BrowserName.MsEdge:
                     defaultBrowserProcessName = "msedge";
                     break;
 
@@ -156,7 +156,7 @@ namespace Evdanor.ApiAuthentication.Helper
                     _defaultBrowserProcessName = "chrome";
                     break;
 
-                case BrowserName.MSEdge:
+                case BrowserName.MsEdge:
                 case BrowserName.Edge:
                     // Both Edge variants start the executable at this fixed install path.
                     _defaultBrowserProcess = StartEdgeBrowser(@"C:\Program Files (x86)\Microsoft\Edge\Application\msedge.exe", url);
@@ -171,7 +171,7 @@ namespace Evdanor.ApiAuthentication.Helper
                 case BrowserName.Opera:
                     break;
 
-                case BrowserName.InternetExplorer:
+                case BrowserName.IExplore:
                     break;
 
                 case BrowserName.Brave:

@@ -20,7 +20,7 @@ public interface IGoogleAuth
     TokenResponse? TokenResponse { get; }
 
     Task RunAsync();
-    Task RunAsync(string tokenStorageFile);
+    Task<bool> RunAsync(string tokenStorageFile, bool forceNewLogin = false);
 
     Task InitAuthenticationAsync();
 
