@@ -7,5 +7,7 @@ namespace Evdanor.Models.Enums
     {
         TransferMode_FTP = 0,
         TransferMode_SMB = 1,
+        Ftp = TransferMode_FTP,
+        PASSIVE = TransferMode_FTP,
     }
 }

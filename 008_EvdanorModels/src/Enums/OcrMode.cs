@@ -6,6 +6,7 @@ namespace Evdanor.Models.Enums
     public enum OcrMode
     {
         FavorSpeed = 0,
-        FavorAccuracy = 1
+        FavorAccuracy = 1,
+        BackgroundFilesToPdf = 2,
     }
 }

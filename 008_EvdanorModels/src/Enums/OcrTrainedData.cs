@@ -8,6 +8,9 @@ namespace Evdanor.Models.Enums
         Evdanor = 0,
         Tessdata = 1,
         TessdataBest = 2,
-        TessdataFast = 3
+        TessdataFast = 3,
+        None = Evdanor,
+        Normal = Tessdata,
+        Best = TessdataBest,
     }
 }

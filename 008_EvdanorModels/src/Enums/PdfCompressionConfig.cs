@@ -8,5 +8,6 @@ namespace Evdanor.Models.Enums
         PdfAdvancedImageCompressionMRC = 0,
         PdfAdvancedImageCompressionColorDetection = 1,
         PdfAdvancedImageCompressionNone = 2,
+        Image = 3,
     }
 }

@@ -11,5 +11,6 @@ namespace Evdanor.Models.Enums
         BCCITT4 = 2,
         Lzw = 3,
         Zip = 4,
+        TIFF_LZW = Lzw,
     }
 }

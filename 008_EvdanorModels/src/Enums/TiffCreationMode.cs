@@ -11,6 +11,7 @@ namespace Evdanor.Models.Enums
         Dynamic = 0,
 
         [Description("Einheitlich")]
-        Uniform = 1
+        Uniform = 1,
+        TwoOverImages = 2,
     }
 }

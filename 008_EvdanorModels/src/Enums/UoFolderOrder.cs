@@ -11,6 +11,7 @@ namespace Evdanor.Models.Enums
         Unsorted = 0,
 
         [Description("Alphabetisch")]
-        Alphabet = 1
+        Alphabet = 1,
+        Oldest = 2,
     }
 }

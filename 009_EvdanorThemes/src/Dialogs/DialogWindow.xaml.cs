@@ -10,5 +10,6 @@ public partial class DialogWindow : Window
 {
     public DialogWindow()
     {
+        InitializeComponent();
     }
 }

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Globalization;
 using System.Runtime.CompilerServices;
-using Evdanor.DialogService.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.License.Models.Enums;
 
 namespace Evdanor.Themes.Models;

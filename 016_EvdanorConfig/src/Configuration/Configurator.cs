@@ -6,12 +6,8 @@ using Evdanor.Logging;
 using Evdanor.Logging.Interfaces;
 using Evdanor.Models;
 using Evdanor.Models.Interfaces;
-using Evdanor.Models.Interfaces.Capture;
-using Evdanor.Models.Interfaces.Metadata;
+using Evdanor.Config.Interfaces;
 using Evdanor.Models.Interfaces.Register;
-using Evdanor.Models.Interfaces.Split;
-using Evdanor.Models.Interfaces.Storage;
-using Evdanor.Models.Interfaces.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -50,7 +46,7 @@ namespace Evdanor.Config.Configuration
         /// Loads config from file into Config.Config and returns the object
         /// </summary>
         /// <returns>The current config</returns>
-        public static Evdanor.Config.Models.Configuration LoadConfig(bool force = false)
+        public static Evdanor.Config.Models.Configuration LoadConfig(bool updatePaths = false)
         {
             if (!File.Exists(XmlPath))
             {
@@ -70,7 +66,7 @@ namespace Evdanor.Config.Configuration
             Configuration.Users.CollectionChanged += UsersOnCollectionChanged;
             Configuration.Workflows.CollectionChanged += WorkflowsOnCollectionChanged;
 
-            if (EvdanorFeatures == null || force)
+            if (EvdanorFeatures == null || updatePaths)
             {
                 EvdanorFeatures = GetEvdanorFeaturesFromConfig();
             }

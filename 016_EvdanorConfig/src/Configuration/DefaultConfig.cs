@@ -929,12 +929,12 @@ namespace Evdanor.Config.Configuration
             // administrator enables more.
             settings.BarcodeTypes = new List<BarcodeItem>
             {
-                    new (firstBarcodeType:BarcodeType.Code128,enabled: false),
-                    new (firstBarcodeType:BarcodeType.Code128_2616Mm,enabled: true),
-                    new (firstBarcodeType:BarcodeType.Code128_3636Mm,enabled: true),
-                    new (firstBarcodeType:BarcodeType.Code128_4040Mm,enabled: true),
-                    new (firstBarcodeType:BarcodeType.DataMatrix,enabled: false),
-                    new (firstBarcodeType:BarcodeType.QRCode,enabled: false)
+                    new (BarcodeType.Code128, false),
+                    new (BarcodeType.Code128_2616Mm, true),
+                    new (BarcodeType.Code128_3636Mm, true),
+                    new (BarcodeType.Code128_4040Mm, true),
+                    new (BarcodeType.DataMatrix, false),
+                    new (BarcodeType.QRCode, false)
             };
 
             // FileModeEnabled is turned off in the defaults.

@@ -68,7 +68,9 @@ namespace Evdanor.Config.Configuration
        WebView2UserDataFolder,
        UserStartup,
        CommonStartup,
-       WorkflowProcessingWorkflowJobs
+       WorkflowProcessingWorkflowJobs,
+       LocalApplicationData,
+       Log
     }
 
     public enum ModifyType

@@ -111,7 +111,7 @@ namespace Evdanor.Config.Configuration
                             if (localConfig.LocalSettings.LocalLdapSynchronizationSettings.LdapSyncAtStart != null)
                             {
                                 curConfiguration.Settings.LdapSynchronizationFrequency.LdapSyncAtStart =
-                                    (bool)localConfig.LocalSettings.LocalLdapSynchronizationSettings.LdapSyncAtStart;
+                                    (LdapSyncAtStart)localConfig.LocalSettings.LocalLdapSynchronizationSettings.LdapSyncAtStart;
                                 hasValuesFromLocalConfig = true;
 
                             }

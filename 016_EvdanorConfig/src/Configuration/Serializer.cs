@@ -1,12 +1,12 @@
 using System.IO;
 using System.Text;
 using System.Xml.Serialization;
+using Evdanor.Config.Configuration;
 using Evdanor.Config.Models;
-using Evdanor.Config.Models.TransferConfigSettings;
 using Evdanor.Logging.Interfaces;
 using Evdanor.Models.Common.User;
 
-namespace Evdanor.Config.Configuration;
+namespace Evdanor.Config.Helpers;
 
 /// <summary>
 /// Turns configuration objects into XML strings and back; while reading, unknown elements go to

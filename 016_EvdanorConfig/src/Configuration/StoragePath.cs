@@ -285,6 +285,11 @@ public class StoragePath : IStoragePath
                 path = GetWorkflowProcessingWorkflowJobsPath();
                 break;
 
+            case PathType.LocalApplicationData:
+            case PathType.Log:
+                path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                break;
+
             default:
                 throw new ArgumentOutOfRangeException(nameof(pathType), pathType, null);
         }

@@ -20,7 +20,7 @@ using Evdanor.Models.Common.Workflow;
 using Evdanor.Models.Interfaces;
 using Evdanor.Models.Models.FileName;
 using Evdanor.Models.Models.Settings.Evdanor;
-using Evdanor.Models.Models.Workflow.WorkflowTypes;
+using static Evdanor.Models.Models.Workflow.WorkflowTypes;
 using BitDepth = Evdanor.Config.Models.BitDepth;
 
 

@@ -1,6 +1,5 @@
 using System;
 using Evdanor.Config.Interfaces;
-using Evdanor.Models.Datev.DatevApi;
 
 namespace Evdanor.Config.Models
 {

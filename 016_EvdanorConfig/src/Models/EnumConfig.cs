@@ -52,7 +52,8 @@ namespace Evdanor.Config.Models
     {
         Index,
         Alphabet,
-        Custom
+        Custom,
+        Default = Index,
     }
 
     /// <summary>

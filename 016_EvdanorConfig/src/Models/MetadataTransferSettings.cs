@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Evdanor.Models.Models.Workflow.WorkflowTypes;
+using static Evdanor.Models.Models.Workflow.WorkflowTypes;
 
 namespace Evdanor.Config.Models
 {

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using Evdanor.Config.Interfaces;
 using Evdanor.Models.Components;
-using Evdanor.Models.Datev.DatevApi;
 using Evdanor.Models.Enums.Api;
 using Evdanor.Models.Enums.Datev;
-using Evdanor.Models.Models.Datev.DatevApi;
 using Evdanor.Models.Models.Workflow;
-using Evdanor.Models.ShipmentTypes.SmallPackaging;
 
 namespace Evdanor.Config.Models
 {

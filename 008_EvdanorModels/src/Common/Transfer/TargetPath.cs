@@ -70,6 +70,12 @@ namespace Evdanor.Models.Common.Transfer
         Personalakte = 9,
 
         [Description("Microsoft OneDrive")]
-        OneDrive = 10
+        OneDrive = 10,
+        Uo = UO,
+        DatevUoV3 = UO,
+        DatevMyTaxes = MyTaxes,
+        Dms = DatevDms,
+        Smb = SMB,
+        Ftp = FTP,
     }
 }

@@ -16,6 +16,9 @@ namespace Evdanor.Models.Common.User
         EmailReceiver = 8,
         Belegebox   = 9,
         Personnel = 10,
-        OneDrive = 11
+        OneDrive = 11,
+        DatevUo = UO,
+        Smb = SMB,
+        Ftp = FTP,
     }
 }

@@ -26,5 +26,13 @@ namespace Evdanor.Models.Common.Workflow
 
         [XmlEnum("PDF417"), Description("PDF 417")]
         PDF417= 5,
+        MicroQr = MicroQR,
+        QRCode = QR,
+        QrCode = QR,
+        [XmlEnum("Code128"), Description("Code 128")] Code128 = 6,
+        [XmlEnum("Code128_2616Mm"), Description("Code 128 (26/16 mm)")] Code128_2616Mm = 7,
+        [XmlEnum("Code128_3636Mm"), Description("Code 128 (36/36 mm)")] Code128_3636Mm = 8,
+        [XmlEnum("Code128_4040Mm"), Description("Code 128 (40/40 mm)")] Code128_4040Mm = 9,
+        [XmlEnum("Code39"), Description("Code 39")] Code39 = 10,
     }
 }

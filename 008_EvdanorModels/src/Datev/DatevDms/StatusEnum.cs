@@ -5,6 +5,7 @@ namespace Evdanor.Models.Datev.DatevDms
     /// </summary>
     public enum StatusEnum
     {
+        Unknown = 0,
         Inactive = 1,
         Active = 2
     }

@@ -5,6 +5,7 @@ namespace Evdanor.Models.Datev.DatevDms
     /// </summary>
     public enum TypeEnum
     {
+        Unknown = 0,
         Naturalperson = 1,
         Individualenterprise = 2,
         Legalperson = 3

@@ -16,6 +16,7 @@ namespace Evdanor.Models.Enums.Email
         [Description("STARTTLS")]
         StartTls = 3,
         [Description("STARTTLS wenn verfügbar")]
-        StartTlsWhenAvailable = 4
+        StartTlsWhenAvailable = 4,
+        StartTlsEncryption = StartTls,
     }
 }

@@ -13,5 +13,8 @@ namespace Evdanor.Models.Enums.ImageProcessing
         PdfAdvancedImageCompressionColorDetection = 1,
         [Description("MRC")]
         PdfAdvancedImageCompressionMRC = 2,
+        Off = PdfAdvancedImageCompressionNone,
+        JPEG2000 = 3,
+        Jbig2 = 4,
     }
 }

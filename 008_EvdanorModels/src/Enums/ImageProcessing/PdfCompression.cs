@@ -21,5 +21,7 @@ namespace Evdanor.Models.Enums.ImageProcessing
         PdfCompressionJBIG2 = 4,
         [Description("JPEG2000")]
         PdfCompressionJPEG2000 = 5,
+        PdfG4 = PdfCompressionCCITT4,
+        PdfJpegHigh = PdfCompressionJPEG,
     }
 }

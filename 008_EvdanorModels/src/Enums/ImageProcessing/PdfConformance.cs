@@ -27,6 +27,7 @@ namespace Evdanor.Models.Enums.ImageProcessing
         PDF1_6=18,
         PDF1_7=19,
         PDF2_0=20,
-        PDF_UA_1=21
+        PDF_UA_1=21,
+        PdfNoAConformance = PDF,
     }
 }

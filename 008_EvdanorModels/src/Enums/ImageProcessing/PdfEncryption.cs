@@ -17,5 +17,6 @@ namespace Evdanor.Models.Enums.ImageProcessing
         PdfEncryption256BitAES = 4,
         PdfEncryption256BitAES2 = 5,
 
+        None = PdfEncryptionNone,
     }
 }

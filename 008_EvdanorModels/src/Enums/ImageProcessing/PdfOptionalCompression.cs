@@ -12,6 +12,9 @@ namespace Evdanor.Models.Enums.ImageProcessing
         [Description("Reduce")]
         Reduce = 1,
         [Description("HyperCompression")]
-        HyperCompression = 2
+        HyperCompression = 2,
+        NONE = None,
+        JbigImageAndMmrOtherPages = 3,
+        PdfRendererCompression = 4,
     }
 }

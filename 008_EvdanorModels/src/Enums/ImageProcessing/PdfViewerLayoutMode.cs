@@ -11,5 +11,6 @@ namespace Evdanor.Models.Enums.ImageProcessing
         PdfViewerLayoutModeTwoColumnRight = 3,
         PdfViewerLayoutModeTwoPageLeft = 4,
         PdfViewerLayoutModeTwoPageRight = 5,
+        Default = PdfViewerLayoutModeSinglePage,
     }
 }

@@ -11,5 +11,6 @@ namespace Evdanor.Models.Enums.ImageProcessing
         PdfViewerPageModeFullScreen = 3,
         PdfViewerPageModeUseOC = 4,
         PdfViewerPageModeUseAttachments = 5,
+        UseNone = PdfViewerPageModeUseNone,
     }
 }

@@ -23,6 +23,8 @@ namespace Evdanor.Models.Enums.Osiris
         ImageTextModel = 3,
 
         [EnumMember(Value = "FusionModel")]
-        FusionModel = 4
+        FusionModel = 4,
+        [EnumMember(Value = "Document")] Document = 5,
+        [EnumMember(Value = "Milestone5And6WithText")] Milestone5And6WithText = 6,
     }
 }

@@ -12,6 +12,9 @@ namespace Evdanor.Models.Models.FileName
         /// Default uses the built-in file name pattern, Custom a user-defined one.
         /// </summary>
         Default,
-        Custom
+        Custom,
+        Standard = Default,
+        PatternCustom = Custom,
+        SAP = 2,
     }
 }

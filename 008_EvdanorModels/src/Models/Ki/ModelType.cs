@@ -14,6 +14,7 @@ namespace Evdanor.Models.Models.Ki
         Image,
         Text,
         FusionImage,
-        FusionText
+        FusionText,
+        OcrToken = Text,
     }
 }

@@ -132,18 +132,26 @@ namespace Evdanor.Models.Models.Workflow
         {
             Inactive = 0,
             Active = 1,
+            Disabled = Inactive,
+            Off = Inactive,
         }
 
         public enum BackgroundBleeding
         {
             Inactive = 0,
             Active = 1,
+            Disabled = Inactive,
+            Off = Inactive,
+            Enabled = Active,
+            On = Active,
         }
 
         public enum BarcodeRecognition
         {
             Inactive = 0,
             Active = 1,
+            Enabled = Active,
+            Full = Active,
         }
 
         /// <summary>
@@ -165,7 +173,10 @@ namespace Evdanor.Models.Models.Workflow
             /// Auto is an alias of Active, so both names share the value 1 and cannot be told apart
             /// once stored.
             /// </summary>
-            Auto = Active
+            Auto = Active,
+            Disabled = Inactive,
+            Enabled = Active,
+            On = Active,
         }
 
         /// <summary>
@@ -176,25 +187,32 @@ namespace Evdanor.Models.Models.Workflow
         {
             [System.ComponentModel.Description("SW")] BlackWhite = 0,
             [System.ComponentModel.Description("GRAU")] Gray = 1,
-            [System.ComponentModel.Description("FARBE")] Color = 3
+            [System.ComponentModel.Description("FARBE")] Color = 3,
+            BlackAndWhite = BlackWhite,
+            GrayScale = Gray,
         }
 
         public enum CropBorders
         {
             Inactive = 0,
             Active = 1,
+            Disabled = Inactive,
+            Off = Inactive,
         }
 
         public enum DatevEntheften
         {
             Inactive = 0,
             Active = 1,
+            SingelPages = Active,
         }
 
         public enum Deskewing
         {
             Inactive = 0,
             Active = 1,
+            Enabled = Active,
+            On = Active,
         }
 
         public enum DigitalImprint
@@ -211,25 +229,36 @@ namespace Evdanor.Models.Models.Workflow
         {
             Short = 0,
             Medium = 1000,
-            Long = 5588
+            Long = 5588,
+            Length1000 = Medium,
+            Length5588 = Long,
+            A4 = Long,
+            Custom1 = Medium,
         }
 
         public enum EmptyPageRemover
         {
             Inactive = 0,
             Active = 1,
+            Off = Inactive,
+            Enabled = Active,
+            On = Active,
         }
 
         public enum EmptyPageRemoverTwain
         {
             Inactive = 0,
             Active = 1,
+            Disabled = Inactive,
+            None = Inactive,
         }
 
         public enum FinancialStatement
         {
             Inactive = 0,
             Active = 1,
+            Disabled = Inactive,
+            Off = Inactive,
         }
 
         public enum FinishMode
@@ -238,18 +267,23 @@ namespace Evdanor.Models.Models.Workflow
             SingleSide = 0,
             [System.ComponentModel.Description("DUPLEX")]
             DoubleSide = 1,
+            Disabled = 2,
+            DeleteCache = 3,
         }
 
         public enum Imprinter
         {
             Inactive = 0,
             Active = 1,
+            Disabled = Inactive,
         }
 
         public enum NoiseRemover
         {
             Inactive = 0,
             Auto = 1,
+            Enabled = Auto,
+            On = Auto,
         }
 
         public enum OutputType
@@ -257,7 +291,9 @@ namespace Evdanor.Models.Models.Workflow
             [System.ComponentModel.Description("PDF")]
             Pdf = 0,
             [System.ComponentModel.Description("TIFF")]
-            Tiff = 1
+            Tiff = 1,
+            SplitPdf = Pdf,
+            JoinedPdf = Pdf,
         }
 
         public enum PDFPassword
@@ -272,7 +308,11 @@ namespace Evdanor.Models.Models.Workflow
             [System.ComponentModel.Description("je Blatt")] Active = 1,
             Barcode = 2,
             Osiris = 3,
-            Manual = 4
+            Manual = 4,
+            Disabled = Inactive,
+            ByCount = Active,
+            AlternativeFileSeparation = 5,
+            Ki = 6,
         }
 
         public enum PageSeparationKasse
@@ -303,6 +343,8 @@ namespace Evdanor.Models.Models.Workflow
         {
             Inactive = 0,
             Active = 1,
+            Enabled = Active,
+            Normal = Active,
         }
 
         /// <summary>
@@ -316,6 +358,8 @@ namespace Evdanor.Models.Models.Workflow
             [System.ComponentModel.Description("250 dpi")] Dpi250 = 250,
             [System.ComponentModel.Description("300 dpi")] Dpi300 = 300,
             [System.ComponentModel.Description("600 dpi")] Dpi600 = 600,
+            Resolution300 = Dpi300,
+            Resolution600 = Dpi600,
         }
 
         public enum EvdanorRA
@@ -328,6 +372,10 @@ namespace Evdanor.Models.Models.Workflow
         {
             Inactive = 0,
             Active = 1,
+            Disabled = Inactive,
+            Off = Inactive,
+            On = Active,
+            Sandwich = Active,
         }
 
         public enum SlowFeeding
@@ -340,6 +388,8 @@ namespace Evdanor.Models.Models.Workflow
         {
             Inactive = 0,
             Active = 1,
+            Enabled = Active,
+            Normal = Active,
         }
 
         public enum TakePaperAway
@@ -366,13 +416,20 @@ namespace Evdanor.Models.Models.Workflow
             [System.ComponentModel.Description("DATEVconnect DMS")] DatevDmsApi = 9,
             [System.ComponentModel.Description("Agenda Unternehmensportal")] Agenda = 10,
             [System.ComponentModel.Description("belegebox.")] Belegebox = 11,
-            [System.ComponentModel.Description("Microsoft One Drive")] OneDrive = 12
+            [System.ComponentModel.Description("Microsoft One Drive")] OneDrive = 12,
+            Uo = DatevUo,
+            Dms = DatevDms,
+            FileSystem = Folder,
+            DatevMyTaxes = MyTaxes,
         }
 
         public enum TextAlignment
         {
             Inactive = 0,
             Active = 1,
+            Disabled = Inactive,
+            Enabled = Active,
+            Automatic = Active,
         }
 
         public enum TextEnhancement2
@@ -380,19 +437,26 @@ namespace Evdanor.Models.Models.Workflow
             Inactive = 0,
             Active = 1,
             FrontOnly = 2,
-            ActiveLimit = 3
+            ActiveLimit = 3,
+            Disabled = Inactive,
+            Enabled = Active,
+            On = Active,
         }
 
         public enum UltraSonic
         {
             Inactive = 0,
             Active = 1,
+            Enabled = Active,
+            WithDocumentLength = Active,
         }
 
         public enum UoSinglePagesZip
         {
             Inactive = 0,
             Active = 1,
+            Disabled = Inactive,
+            Single = Active,
         }
     }
 }

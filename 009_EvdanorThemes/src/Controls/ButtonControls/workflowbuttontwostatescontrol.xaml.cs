@@ -13,12 +13,12 @@ namespace Evdanor.Themes.Controls.ButtonControls
         /// </summary>
         public static readonly DependencyProperty PropertyTypeProperty = 
             DependencyProperty.Register("WorkflowButtonProperty", 
-                typeof(EvdaNor.Models.Models.Workflow.WorkflowButton), typeof(WorkflowButtonTwoStatesControl), 
+                typeof(Evdanor.Models.Models.Workflow.WorkflowButton), typeof(WorkflowButtonTwoStatesControl), 
                 new PropertyMetadata(null));
 
-        public EvdaNor.Models.Models.Workflow.WorkflowButton  WorkflowButtonProperty
+        public Evdanor.Models.Models.Workflow.WorkflowButton  WorkflowButtonProperty
         {
-            get => (EvdaNor.Models.Models.Workflow.WorkflowButton)GetValue(PropertyTypeProperty);
+            get => (Evdanor.Models.Models.Workflow.WorkflowButton)GetValue(PropertyTypeProperty);
             set => SetValue(PropertyTypeProperty, value);
         }
 

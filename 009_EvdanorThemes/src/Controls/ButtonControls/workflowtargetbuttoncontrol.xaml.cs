@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Evdanor.Models.Models.Workflow.WorkflowTypes;
+using static Evdanor.Models.Models.Workflow.WorkflowTypes;
 
 namespace Evdanor.Themes.Controls.ButtonControls
 {
@@ -28,7 +28,7 @@ namespace Evdanor.Themes.Controls.ButtonControls
         public static readonly DependencyProperty WorkflowTargetProperty = 
             DependencyProperty.Register("WorkflowTarget", 
                 typeof(Target), typeof(WorkflowTargetButtonControl), 
-                new PropertyMetadata(Target.Default));
+                new PropertyMetadata(Target.None));
 
         public Target WorkflowTarget
         {

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml;
-using Evdanor.DialogService.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.Logging.Models;
 
 namespace Evdanor.Themes.Controls.LoggerView

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
-using Evdanor.Config;
+using Configuration = Evdanor.Config.Configuration;
 using Evdanor.DialogService;
 using Evdanor.DialogService.Components;
 using Evdanor.Themes.Commands;

@@ -13,7 +13,7 @@ namespace Evdanor.Themes.Views.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            LoginMode loginMode = LoginMode.None;
+            LoginMode loginMode = LoginMode.Unknown;
 
             if (value is not LoginMode)
                 return false;
@@ -29,7 +29,7 @@ namespace Evdanor.Themes.Views.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            LoginMode loginMode = LoginMode.None;
+            LoginMode loginMode = LoginMode.Unknown;
             Enum.TryParse((string)parameter, out loginMode);
             if (value is bool)
             {

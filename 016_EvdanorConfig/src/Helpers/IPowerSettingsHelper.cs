@@ -1,0 +1,7 @@
+namespace Evdanor.Helper.Interfaces
+{
+    public interface IPowerSettingsHelper
+    {
+        bool SetUsb3LinkPowerManagementToOff();
+    }
+}
