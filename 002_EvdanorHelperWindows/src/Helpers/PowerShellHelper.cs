@@ -211,7 +211,7 @@ public class PowerShellHelper : IPowerShellHelper
         
         try
         {
-            if (PowerShellWindowStyle != PowerShellWindowStyle.Default)
+            if (PowerShellWindowStyle != PowerShellWindowStyle.Undefined)
             {
                 // powershell.exe treats everything after the script or command as part of it, so
                 // -WindowStyle has to come first. The enum member name is used as the switch

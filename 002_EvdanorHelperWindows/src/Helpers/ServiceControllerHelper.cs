@@ -151,23 +151,23 @@ public class ServiceControllerHelper : IServiceControllerHelper
                 // Maps the .NET ServiceStartMode onto the matching Win32 SERVICE_* start-type
                 // name, e.g. Manual becomes SERVICE_DEMAND_START.
                 case ServiceStartMode.Automatic:
-                    startType = ScStartType.SERVICE_AUTO_START;
+                    startType = ScStartType.Auto;
                     break;
 
                 case ServiceStartMode.Boot:
-                    startType = ScStartType.SERVICE_BOOT_START;
+                    startType = ScStartType.Boot;
                     break;
 
                 case ServiceStartMode.Disabled:
-                    startType = ScStartType.SERVICE_DISABLED;
+                    startType = ScStartType.Disabled;
                     break;
 
                 case ServiceStartMode.Manual:
-                    startType = ScStartType.SERVICE_DEMAND_START;
+                    startType = ScStartType.Demand;
                     break;
 
                 case ServiceStartMode.System:
-                    startType = ScStartType.SERVICE_SYSTEM_START;
+                    startType = ScStartType.System;
                     break;
             }
             sc.Close();

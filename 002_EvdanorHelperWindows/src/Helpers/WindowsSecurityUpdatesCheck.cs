@@ -17,10 +17,15 @@ namespace Evdanor.Helper.Windows.Helpers;
 public class WindowsSecurityUpdatesCheck : SupportDownloadsBase, IWindowsSecurityUpdatesCheck
 {
     private const string PS_GET_HOTFIX_COMMAND = "Get-Hotfix";
-    private const string WINDOWS_UPDATES_JSON_URL = "https://support.vendor.example/static/security/windowsUpdates.json";
+    private const string WINDOWS_UPDATES_JSON_PATH = "/static/security/windowsUpdates.json";
     private const string WINDOWS_UPDATES_JSON_LOCAL = @"C:\Evdanor\debug\windowsUpdates.json";
 
     private readonly ILogger _log;
+
+    /// <summary>
+    /// Base URL of the server the hotfix list is read from.
+    /// </summary>
+    public string SupportBaseUrl { get; set; } = @"https://support.vendor.example";
 
     // Components
     private readonly IDeviceInformationDetector _deviceInformationDetector;
@@ -72,7 +77,7 @@ public class WindowsSecurityUpdatesCheck : SupportDownloadsBase, IWindowsSecurit
 
         // The list is read from the URL or the local path. On failure the method returns with
         // missingHotfixes empty, which looks the same as "nothing missing".
-        var readSuccess = base.ReadJsonFile<WindowsUpdatesChecks>(new[] { WINDOWS_UPDATES_JSON_URL }, WINDOWS_UPDATES_JSON_LOCAL, out var errorMessage, out var windowsUpdatesChecks);
+        var readSuccess = base.ReadJsonFile<WindowsUpdatesChecks>(new[] { SupportBaseUrl + WINDOWS_UPDATES_JSON_PATH }, WINDOWS_UPDATES_JSON_LOCAL, out var errorMessage, out var windowsUpdatesChecks);
         if (readSuccess == false)
         {
             _log.Error("failed to read Json file 'https://support.vendor.example/static/security/windowsUpdates.json'");

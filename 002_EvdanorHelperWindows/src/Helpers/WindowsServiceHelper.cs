@@ -1,3 +1,4 @@
+using Evdanor.Helper.Converters;
 using Evdanor.Helper.Helpers;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Helper.Models.Enums;
@@ -330,7 +331,7 @@ public class WindowsServiceHelper : IWindowsServiceHelper
     private bool ElevatorInstallWindowsService(string serviceName, string binPath, string displayName, ScStartType scStartType, string description = null)
     {
         // No wait flag or timeout is passed here, so the helper's own defaults apply.
-        var result = _evdanorElevatorHelper.ModifyWindowsServiceWithElevator(WindowsServiceModifyMode.InstallService,
+        var result = _evdanorElevatorHelper.ModifyWindowsServiceWithElevator(WindowsServiceModifyMode.Add,
                                                                                 serviceName,
                                                                                 out var returnCode,
                                                                                 out var output,
@@ -347,7 +348,7 @@ public class WindowsServiceHelper : IWindowsServiceHelper
 
     private bool ElevatorUninstallWindowsService(string serviceName)
     {
-        var result = _evdanorElevatorHelper.ModifyWindowsServiceWithElevator(WindowsServiceModifyMode.UninstallService,
+        var result = _evdanorElevatorHelper.ModifyWindowsServiceWithElevator(WindowsServiceModifyMode.Delete,
                                                                                 serviceName,
                                                                                 out var returnCode,
                                                                                 out var output);
@@ -366,7 +367,7 @@ public class WindowsServiceHelper : IWindowsServiceHelper
                                                                                 serviceName,
                                                                                 out var returnCode,
                                                                                 out var output,
-                                                                                scStartType: scStartType);
+                                                                                startType: scStartType);
 
         _log.Debug($"returnCode: '{returnCode}'");
         _log.Debug($"output: '{output}'");

@@ -77,7 +77,7 @@ namespace Evdanor.Helper.Windows.Interfaces
         /// <param name="description"></param>
         /// <param name="scStartType"></param>
         /// <returns></returns>
-        bool InstallWindowsService(string serviceName, string binPath, string displayName, string description = null, ScStartType scStartType = ScStartType.Manual);
+        bool InstallWindowsService(string serviceName, string binPath, string displayName, string description = null, ScStartType scStartType = ScStartType.Demand);
 
         /// <summary>
         /// This sets the description of an existing service. InstallWindowsService also accepts

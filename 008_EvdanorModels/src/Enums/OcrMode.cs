@@ -8,5 +8,8 @@ namespace Evdanor.Models.Enums
         FavorSpeed = 0,
         FavorAccuracy = 1,
         BackgroundFilesToPdf = 2,
+        OCR = 3,
+        Fast = 4,
+        Lstm = 5,
     }
 }

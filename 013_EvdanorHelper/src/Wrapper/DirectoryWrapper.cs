@@ -12,5 +12,6 @@ namespace Evdanor.Helper.Wrapper
         public DirectoryInfo CreateDirectory(string path) => Directory.CreateDirectory(path);
         public void Delete(string path) => Directory.Delete(path);
         public void Delete(string path, bool recursive) => Directory.Delete(path, recursive);
+        public void Move(string sourceDirName, string destDirName) => Directory.Move(sourceDirName, destDirName);
     }
 }

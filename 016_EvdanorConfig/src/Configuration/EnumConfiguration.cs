@@ -70,7 +70,8 @@ namespace Evdanor.Config.Configuration
        CommonStartup,
        WorkflowProcessingWorkflowJobs,
        LocalApplicationData,
-       Log
+       Log,
+       SecureBootCheckerEXE
     }
 
     public enum ModifyType

@@ -290,6 +290,10 @@ public class StoragePath : IStoragePath
                 path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
                 break;
 
+            case PathType.SecureBootCheckerEXE:
+                path = Path.Combine(GetBinaryFilesPath(), "SecureBootChecker");
+                break;
+
             default:
                 throw new ArgumentOutOfRangeException(nameof(pathType), pathType, null);
         }

@@ -84,7 +84,7 @@ public class AnyDeskInstaller : DependencyInstaller, IDependencyInstaller
         if (!_fileWrapper.Exists(LinkFile))
         {
             // The shortcut is copied from a shared template rather than built here.
-            var link = _evdanorDefaultLinks.GetLink(EvdanorLinkName.AnyDesk, EvdanorLinkTarget.Common);
+            var link = _evdanorDefaultLinks.GetLink(EvdanorLinkName.AnyDesk, EvdanorLinkTarget.StartMenu);
             _evdanorDefaultLinks.CopyLink(link, LinkFile);
         }
     }

@@ -22,7 +22,7 @@ using IZip = Evdanor.Models.Interfaces.IZip;
 
 namespace Evdanor.Helper.Installer.Installer;
 
-public abstract class DependencyInstaller : INotifyPropertyChanged
+public abstract class DependencyInstaller : INotifyPropertyChanged, Evdanor.Helper.Installer.Interfaces.IDependencyInstaller
 {
     private const string REGISTRY_KEY_EVDANOR_CUSTOM_VERSIONS =
         @"HKEY_LOCAL_MACHINE\SOFTWARE\Example Vendor\evdanor.\InstalledVersions";
@@ -749,7 +749,7 @@ public abstract class DependencyInstaller : INotifyPropertyChanged
                 registryKey,
                 registryValue,
                 customVersion,
-                valueKind: RegistryValueKind.String,
+                registryValueKind: RegistryValueKind.String,
                 registryView: RegistryView.Default);
         }
         catch (Exception e)

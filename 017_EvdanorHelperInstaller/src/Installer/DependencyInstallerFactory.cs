@@ -1,5 +1,6 @@
 using Evdanor.Config;
 using Evdanor.Config.Configuration;
+using Configuration = Evdanor.Config.Configuration;
 using Evdanor.Config.Interfaces;
 using Evdanor.Helper.Components;
 using Evdanor.Helper.Helpers;

@@ -3,7 +3,7 @@ using System;
 using Evdanor.Config.Configuration;
 using Evdanor.Config.Interfaces;
 
-using Evdanor.Helper.Installer.Installer.Models;
+using Evdanor.Helper.Installer.Models;
 using Evdanor.Helper.Installer.Interfaces;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Logging.Interfaces;
@@ -69,7 +69,7 @@ namespace Evdanor.Helper.Installer.Installer
                 string copyFilePath = Path.Combine(_installationPathHelper.UpdatesInstallPath, _installationPathHelper.EvdanorElevatorExe);
                 // The move itself runs as admin. On failure, nothing afterwards runs, so the path
                 // and registry keep their old values.
-                bool copy2Upd = MoveFile(DownloadFileName, copyFilePath, runAsAdmin: true);
+                bool copy2Upd = CopyAsAdmin(DownloadFileName, copyFilePath);
                 if (copy2Upd is false)
                 {
                     return false;

@@ -4,7 +4,7 @@ using System.IO;
 using Evdanor.Config.Configuration;
 using Evdanor.Config.Interfaces;
 
-using Evdanor.Helper.Installer.Installer.Models;
+using Evdanor.Helper.Installer.Models;
 using Evdanor.Helper.Installer.Interfaces;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Logging.Interfaces;

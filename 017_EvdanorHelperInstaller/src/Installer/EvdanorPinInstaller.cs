@@ -121,7 +121,7 @@ namespace Evdanor.Helper.Installer.Installer
 
             if (_fileWrapper.Exists(LinkFile) == false)
             {
-                _evdanorDefaultLinks.CopyLink(_evdanorDefaultLinks.GetLink(EvdanorLinkName.PinTool, EvdanorLinkTarget.EvdanorTouch), LinkFile);
+                _evdanorDefaultLinks.CopyLink(_evdanorDefaultLinks.GetLink(EvdanorLinkName.EvdanorPin, EvdanorLinkTarget.Autostart), LinkFile);
             }
         }
 
@@ -209,7 +209,7 @@ namespace Evdanor.Helper.Installer.Installer
                 // Taskkill bei allen Installationen, sonst kann der Pin bei einem Update nicht installiert werden!!
                 // Dabei darf Damit nur der alte Pin (EvdanorPin.exe) gekillt werden...
                 // wegen neu beta.edge.evdanor.Pin.exe
-                int? processResult = Task.Run(() => _processUtil2.RunProcessAsync("taskkill", "/F /IM EvdanorPin.exe /T")).Result;
+                int? processResult = Task.Run(() => _processUtil2.RunProcessAsync("taskkill", "/F /IM EvdanorPin.exe /T", false)).Result;
                 _log.Debug($"Process result: {processResult}, {_processOutput}");
 
                 _processOutput = string.Empty;
@@ -219,7 +219,7 @@ namespace Evdanor.Helper.Installer.Installer
                     // und hier auch den Autostart zerstören
                     if (_fileWrapper.Exists(LinkTarget))
                     {
-                        int? deleteResult = Task.Run(() => _processUtil2.RunProcessAsync("cmd.exe", "/c del \"" + LinkTarget + "\" /F")).Result;
+                        int? deleteResult = Task.Run(() => _processUtil2.RunProcessAsync("cmd.exe", "/c del \"" + LinkTarget + "\" /F", false)).Result;
                         _log.Debug($"Delete result: {deleteResult}");
                         if (deleteResult != 0)
                         {

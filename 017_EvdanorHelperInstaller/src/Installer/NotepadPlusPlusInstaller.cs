@@ -2,7 +2,7 @@ using System;
 
 using Evdanor.Config.Configuration;
 
-using Evdanor.Helper.Installer.Installer.Models;
+using Evdanor.Helper.Installer.Models;
 using Evdanor.Helper.Installer.Interfaces;
 using Evdanor.Logging.Interfaces;
 
@@ -24,7 +24,7 @@ namespace Evdanor.Helper.Installer.Installer
         /// segment of the download URL.
         /// </summary>
         protected override string DownloadFileName => System.IO.Path.Combine(
-                                                            _storagePath.GetPath(PathType.EvdanorOsiris),
+                                                            _storagePath.GetPath(PathType.KiPredict),
                                                             System.IO.Path.GetFileName(InstallerOptions.PackageInfo.DownloadUrl));
 
         protected override Version CompareVersionForIsInstalled => InstallerOptions.PackageInfo!.Version;

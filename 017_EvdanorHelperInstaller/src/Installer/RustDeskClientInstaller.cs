@@ -2,7 +2,7 @@ using System;
 using Evdanor.Config.Configuration;
 using Evdanor.Config.Interfaces;
 
-using Evdanor.Helper.Installer.Installer.Models;
+using Evdanor.Helper.Installer.Models;
 using Evdanor.Helper.Installer.Interfaces;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Logging.Interfaces;
@@ -34,7 +34,7 @@ namespace Evdanor.Helper.Installer.Installer
         protected override string ApplicationName => APPLICATION_NAME;
 
         protected override string DownloadFileName => System.IO.Path.Combine(
-                                                            _storagePath.GetPath(PathType.EvdanorOsiris),
+                                                            _storagePath.GetPath(PathType.KiPredict),
                                                             System.IO.Path.GetFileName(InstallerOptions.PackageInfo.DownloadUrl));
 
         protected override string RegistryKey => REGISTRY_KEY;

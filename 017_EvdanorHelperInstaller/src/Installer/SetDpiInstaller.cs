@@ -91,7 +91,7 @@ namespace Evdanor.Helper.Installer.Installer
 
             if (_fileWrapper.Exists(LinkFile) == false)
             {
-                _evdanorDefaultLinks.CopyLink(_evdanorDefaultLinks.GetLink(EvdanorLinkName.SetDPI, EvdanorLinkTarget.EvdanorTouch), LinkFile);
+                _evdanorDefaultLinks.CopyLink(_evdanorDefaultLinks.GetLink(EvdanorLinkName.SetDpi, EvdanorLinkTarget.Autostart), LinkFile);
             }
         }
 

@@ -6,8 +6,6 @@ using Evdanor.Models.Interfaces.Wrapper;
 using Evdanor.Helper.Installer.Interfaces;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Models;
-using Evdanor.Models.Interfaces.Core;
-using Evdanor.Models.Test;
 
 namespace Evdanor.Helper.Installer.Installer;
 

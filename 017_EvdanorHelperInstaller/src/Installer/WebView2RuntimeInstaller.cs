@@ -6,9 +6,7 @@ using Evdanor.Logging;
 using Evdanor.Logging.Interfaces;
 using Evdanor.Models;
 using Evdanor.Models.Interfaces;
-using Evdanor.Models.Interfaces.Core;
 using Evdanor.Models.Interfaces.Wrapper;
-using Evdanor.Models.Test;
 
 namespace Evdanor.Helper.Installer.Installer;
 

@@ -11,6 +11,9 @@ namespace Evdanor.Models.Enums.ImageProcessing
         IntentColor = 2,
         IntentPalletized = 3,
         IntentWhite = 4,
-        Rejected = 100
+        Rejected = 100,
+        Black = IntentBlackWhite,
+        Gray = IntentGrayscale,
+        Colored = IntentColor,
     }
 }

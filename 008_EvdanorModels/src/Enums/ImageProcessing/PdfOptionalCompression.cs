@@ -16,5 +16,7 @@ namespace Evdanor.Models.Enums.ImageProcessing
         NONE = None,
         JbigImageAndMmrOtherPages = 3,
         PdfRendererCompression = 4,
+        HyperCompressionMRC = HyperCompression,
+        CompressAlreadySavedPdf = Reduce,
     }
 }

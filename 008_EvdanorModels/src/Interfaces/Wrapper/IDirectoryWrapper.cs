@@ -11,5 +11,6 @@ namespace Evdanor.Models.Interfaces.Wrapper
         DirectoryInfo CreateDirectory(string path);
         void Delete(string path);
         void Delete(string path, bool recursive);
+        void Move(string sourceDirName, string destDirName);
     }
 }

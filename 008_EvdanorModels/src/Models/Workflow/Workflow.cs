@@ -162,7 +162,13 @@ namespace Evdanor.Models.Models.Workflow
         {
             BitDepth4 = 0,
             BitDepth8 = 1,
-            BitDepth24 = 2
+            BitDepth24 = 2,
+            Bit_4 = BitDepth4,
+            Bit_8 = BitDepth8,
+            Bit_24 = BitDepth24,
+            bpp4 = BitDepth4,
+            bpp8 = BitDepth8,
+            bpp24 = BitDepth24,
         }
 
         public enum ColorDetection
@@ -190,6 +196,11 @@ namespace Evdanor.Models.Models.Workflow
             [System.ComponentModel.Description("FARBE")] Color = 3,
             BlackAndWhite = BlackWhite,
             GrayScale = Gray,
+            Unknown = -1,
+            Grayscale = Gray,
+            ColorNoColor = 2,
+            ColorFull = Color,
+            Automatic = Color,
         }
 
         public enum CropBorders

@@ -8,6 +8,7 @@ namespace Evdanor.Helper.Models.Enums
         Unknown = 0,
         Add,
         Change,
-        Delete
+        Delete,
+        CreateKeyIfNotExistsSetValue
     }
 }
