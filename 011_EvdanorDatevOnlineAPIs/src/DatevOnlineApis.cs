@@ -11,12 +11,10 @@ using Evdanor.Logging.Interfaces;
 using Evdanor.Datev.OnlineAPIs.ApiRequests;
 using Evdanor.Models.Datev;
 using Evdanor.Helper.Interfaces;
-using Evdanor.Logging.Components;
 using Evdanor.Logging.Models.Enums;
 using Evdanor.Models.Models.Progress;
 using Evdanor.Models.Datev.DatevUo;
 using Evdanor.Datev.OnlineAPIs.Models.AccountingDocuments;
-using Evdanor.Datev.OnlineAPIs.Components.FileSystem;
 using Evdanor.Datev.OnlineAPIs.Models.Public.Uo;
 using Evdanor.Datev.OnlineAPIs.Models.Response.AccountingDocuments;
 using Evdanor.Datev.OnlineAPIs.Models.Response.MyTax;
@@ -33,10 +31,9 @@ using System.Diagnostics;
 using Evdanor.Datev.OnlineAPIs.Models.MyTaxConnectIncome.Internal;
 using RestSharp;
 using Evdanor.Datev.OnlineAPIs.Models.Personnel;
-using Evdanor.Datev.OnlineAPIs.Models.MyTaxConnectIncome.Internal.Response;
 using Evdanor.Datev.OnlineAPIs.Components.Extensions;
-using Evdanor.Datev.OnlineAPIs.Models.MyTaxIncomeTax;
 using IDatevApiResponse = Evdanor.Datev.OnlineAPIs.Interfaces.Public.IDatevApiResponse;
+using ApiResponse400 = Evdanor.Datev.OnlineAPIs.Models.Response.AccountingDocuments.ApiResponse400;
 
 
 namespace Evdanor.Datev.OnlineAPIs
@@ -268,7 +265,7 @@ namespace Evdanor.Datev.OnlineAPIs
         /// </summary>
         private IDatevApiResponse ConvertToPublicResponse(Interfaces.Internal.IDatevApiResponse apiResponse)
         {
-            return new DatevApiResponse
+            return new Models.Public.Response.DatevApiResponse
             {
                 Content = apiResponse.Content,
                 ErrorMessage = apiResponse.ErrorMessage,

@@ -16,6 +16,7 @@ using Evdanor.Datev.DesktopAPIs.Models.DMS.Public.V200;
 using Evdanor.Datev.DesktopAPIs.Models.SCIM.Internal.Responses;
 using Evdanor.Datev.DesktopAPIs.Models.SCIM.Public;
 using Evdanor.Datev.DesktopAPIs.Test;
+using Evdanor.Helper.Converters;
 using Evdanor.Helper.Helpers;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Helper.Wrapper;
@@ -23,11 +24,11 @@ using Evdanor.Logging.Interfaces;
 using Evdanor.Logging.Models.Enums;
 using Evdanor.Models.Datev.DatevDms;
 using Evdanor.Models.Interfaces.Wrapper;
-using Internal = Evdanor.Datev.DesktopAPIs.Models.DMS.Internal;
 using V120 = Evdanor.Datev.DesktopAPIs.Models.DMS.Public.V120;
 using V200 = Evdanor.Datev.DesktopAPIs.Models.DMS.Public.V200;
 
 namespace Evdanor.Datev.DesktopAPIs;
+using Internal = Evdanor.Datev.DesktopAPIs.Models.DMS.Internal;
 
 public class DatevDesktopApis : IDatevDesktopApis
 {
@@ -350,12 +351,12 @@ public class DatevDesktopApis : IDatevDesktopApis
             try
             {
                 // A null response or a non-200 status yields null here and is silently skipped.
-                GetDomainsResponse200? getDomainsResponse = (await _diagnosticsAndFunctionalTestsApi.GetDomainsAsync())?.ResponseForStatus as GetDomainsResponse200;
+                Models.Diag.Internal.Responses.GetDomainsResponse200? getDomainsResponse = (await _diagnosticsAndFunctionalTestsApi.GetDomainsAsync())?.ResponseForStatus as Models.Diag.Internal.Responses.GetDomainsResponse200;
 
                 if (getDomainsResponse is not null)
                 {
                     _log.Debug($"GetDomains found {getDomainsResponse.Domains.Count} domains");
-                    foreach (Models.DMS.Internal.Domain domain in getDomainsResponse.Domains)
+                    foreach (Models.Diag.Internal.Domain domain in getDomainsResponse.Domains)
                     {
                         _log.Debug($"- Domain: '{domain.Name}'");
                     }
@@ -530,7 +531,7 @@ public class DatevDesktopApis : IDatevDesktopApis
             Guid datevGuidUserId = Guid.Parse(datevUserId);
             Guid datevGuidClientId = Guid.Parse(datevClientId);
 
-            User user = new(datevGuidUserId);
+            Internal.User user = new(datevGuidUserId);
 
             // The builder reads and encodes the file again itself; the values prepared above are
             // not passed on.
@@ -613,24 +614,23 @@ public class DatevDesktopApis : IDatevDesktopApis
         Guid datevGuidUserId = Guid.Parse(datevUserId);
         Guid datevGuidClientId = Guid.Parse(datevClientId);
 
-        User user = new(datevGuidUserId);
+        Internal.User user = new(datevGuidUserId);
 
         // Amount and cost amount are fixed at 1, and the cost date is the current local time.
         return new DocumentPost(
             amount: 1,
             application: "evdanor.",
-            httpsWwwDatevDeClass: httpsWwwDatevDeClass, //doc class
+            _class: httpsWwwDatevDeClass, //doc class
             correspondencePartnerGuid: datevGuidClientId, //client
             costAmount: 1f,
             costDate: DateTime.Now,
             cost1Nr: null,
             cost2Nr: null,
             description: "Test",
-            documentDomain: documentDomain,
-            documentFolder: documentFolder,
-            extensions: null,
-            ifIndividualReference1: null,
-            ifIndividualReference2: null,
+            domain: documentDomain,
+            folder: documentFolder,
+            individualReference1: null,
+            individualReference2: null,
             individualProperty1: null,
             individualProperty2: null,
             individualProperty3: null,
@@ -645,14 +645,10 @@ public class DatevDesktopApis : IDatevDesktopApis
             month: null,
             moreYears: null,
             noteNetto: null,
-            number: null,
-            order: null,
-            orderYear: null,
             receiptDate: null,
             receiptNumber: null,
             referenceFile: null,
             register: dmsRegister,
-            shareable: null,
             stateId: processingStatusDescription,
             structureItems: structureItemDocumentPosts,
             user: user,
@@ -803,7 +799,7 @@ public class DatevDesktopApis : IDatevDesktopApis
         {
             IDatevApiResponse datevApiResponse = await _documentManagementApiV120.GetDomains();
 
-            if (datevApiResponse.ResponseForStatus is GetDomainsResponse200 getDomainsResponse)
+            if (datevApiResponse.ResponseForStatus is Models.DMS.Internal.Responses.GetDomainsResponse200 getDomainsResponse)
             {
                 foreach (Models.DMS.Internal.Domain datevDomain in getDomainsResponse.Domains)
                 {
@@ -1059,7 +1055,7 @@ public class DatevDesktopApis : IDatevDesktopApis
 
                 // The posted class is always DmsClass.Document; the class actually sent is built
                 // from classId, so dmsClass is only carried along as a parameter.
-                DocumentCreateV200 documentCreateV200 = CreatePostDocumentModelV2(file, dmsFeature, documentId, DmsClass.Document, classId, domainId, 
+                DocumentCreateV200 documentCreateV200 = CreatePostDocumentModelV2(file, dmsFeature, documentId, DmsClass.Dokument, classId, domainId, 
                     folderId, registerId, documentStateId, userId, correspondencePartnerGuid,
                     description, propertyTemplateId);
 
@@ -1297,7 +1293,7 @@ public class DatevDesktopApis : IDatevDesktopApis
         DmsClass dmsClass, int classId, int? domainId, int? folderId, int? registerId, int documentStateId, string userId,
         string correspondencePartnerGuid, string description, int? propertyTemplateId = null)
     {
-        ModelClass httpsWwwDatevDeClass = new(classId);
+        Internal.ModelClass httpsWwwDatevDeClass = new(classId);
         Models.DMS.Internal.DocumentDomain? documentDomain = null;
 
         if (domainId.HasValue)
@@ -1309,11 +1305,11 @@ public class DatevDesktopApis : IDatevDesktopApis
         
         // The state is only sent for the outbox feature; for DocumentManagement it stays null, so
         // documentStateId is ignored there. Any other feature value also leaves it null.
-        if (dmsFeature == DmsFeature.DocumentManagement)
+        if (dmsFeature == DmsFeature.Dms)
         {
             documentState = null;
         }
-        else if (dmsFeature == DmsFeature.DocumentManagementOutbox)
+        else if (dmsFeature == DmsFeature.DokAb)
         {
             // The state id is sent as a string, e.g. 5 becomes "5".
             documentState = new(documentStateId.ToString());
@@ -1333,7 +1329,7 @@ public class DatevDesktopApis : IDatevDesktopApis
         StructureItemV200 structureItemDocumentPost = new(Path.GetFileName(file), 1, creationTime, lastWriteTime, 1, 0, null, documentFileId, null);
         structureItemDocumentPosts.Add(structureItemDocumentPost);
 
-        DocumentPropertyTemplates? documentPropertyTemplate = null;
+        Internal.DocumentPropertyTemplates? documentPropertyTemplate = null;
         if (propertyTemplateId is not null)
         {
             // The description is sent twice when a template is given: as the document description

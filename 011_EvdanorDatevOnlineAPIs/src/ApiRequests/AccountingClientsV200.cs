@@ -36,7 +36,7 @@ internal class AccountingClientsV200: ApiRequestBase, IAccountingClients
         IRestSharpHelper restSharpHelper,
         IApiRequestBase apiRequestBase,
         IDatevApiAppCredentials datevApiAppCredentials)
-        : base( logger, restSharpHelper, datevApiAppCredentials, DatevEndPointMode.Live )
+        : base( logger, restSharpHelper, datevApiAppCredentials, DatevEndPointMode.Production )
     {
         // A missing dependency fails at construction instead of at the first request.
         _apiRequestBase = apiRequestBase ?? throw new Exception( "IApiRequestBase not initialized!" );

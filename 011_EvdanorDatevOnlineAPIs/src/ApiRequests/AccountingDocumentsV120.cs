@@ -13,6 +13,9 @@ using Evdanor.Datev.OnlineAPIs.Models.AccountingDocuments;
 using Evdanor.Datev.OnlineAPIs.Models.Response.AccountingDocuments;
 using Evdanor.Datev.OnlineAPIs.Models.Response.AccountingClients.V1;
 using Evdanor.Datev.OnlineAPIs.Models.Response;
+using ApiResponse401 = Evdanor.Datev.OnlineAPIs.Models.Response.AccountingDocuments.ApiResponse401;
+using ApiResponse403 = Evdanor.Datev.OnlineAPIs.Models.Response.AccountingDocuments.ApiResponse403;
+using ApiResponse404 = Evdanor.Datev.OnlineAPIs.Models.Response.AccountingDocuments.ApiResponse404;
 
 namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 {

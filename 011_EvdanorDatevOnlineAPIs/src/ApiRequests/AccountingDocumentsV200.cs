@@ -10,6 +10,9 @@ using Evdanor.Helper.Interfaces;
 using Evdanor.Logging.Interfaces;
 using Evdanor.Models.Datev;
 using System.Net;
+using ApiResponse401 = Evdanor.Datev.OnlineAPIs.Models.Response.AccountingDocuments.ApiResponse401;
+using ApiResponse403 = Evdanor.Datev.OnlineAPIs.Models.Response.AccountingDocuments.ApiResponse403;
+using ApiResponse404 = Evdanor.Datev.OnlineAPIs.Models.Response.AccountingDocuments.ApiResponse404;
 
 namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 {

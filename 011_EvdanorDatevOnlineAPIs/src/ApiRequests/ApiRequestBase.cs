@@ -34,6 +34,12 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 
         protected const string DATEV_API_SANDBOX = "/datev-sandbox";
 
+        /// <summary>
+        /// Host of the subdomain APIs, "{SUBDOMAIN}" standing for the API's subdomain; the platform
+        /// path and version follow it. Defaults to "https://{SUBDOMAIN}.api.datev.de".
+        /// </summary>
+        public static string DatevApiHostUrl { get; set; } = DATEV_API_PROTOCOL + "{SUBDOMAIN}." + DATEV_API_BASE_URL;
+
         public const string CLIENT_ID_REPLACEMENT = "{CLIENT-ID}";
         protected internal const string DOCUMENT_ID_REPLACEMENT = "{DOCUMENT-ID}";
         protected internal const string YEAR_REPLACEMENT = "{YEAR}";
@@ -71,7 +77,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
         /// Unlike the two-argument constructor, this one rejects null credentials even though the
         /// parameter is declared nullable.
         /// </summary>
-        public ApiRequestBase(Evdanor.Logging.Interfaces.ILogger logger, IRestSharpHelper restSharpHelper, IDatevApiAppCredentials? datevApiAppCredentials, DatevEndPointMode datevEndPointMode = DatevEndPointMode.MODE_STANDARD)
+        public ApiRequestBase(Evdanor.Logging.Interfaces.ILogger logger, IRestSharpHelper restSharpHelper, IDatevApiAppCredentials? datevApiAppCredentials, DatevEndPointMode datevEndPointMode = DatevEndPointMode.Production)
         {
             _log = logger ?? throw new Exception("ILogger not initialized!");
             _restSharpHelper = restSharpHelper ?? throw new Exception("IRestSharpHelper not initialized!");
@@ -87,13 +93,13 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 
         public string GetBaseUrl(string subdomain, string datevApiVersion)
         {
-            string path = _datevEndPointMode == DatevEndPointMode.MODE_STANDARD ? DATEV_API_PLATFORM : DATEV_API_PLATFORM_SANDBOX;
-            return $"{DATEV_API_PROTOCOL}{subdomain}.{DATEV_API_BASE_URL}{path}{datevApiVersion}";
+            string path = _datevEndPointMode == DatevEndPointMode.Production ? DATEV_API_PLATFORM : DATEV_API_PLATFORM_SANDBOX;
+            return $"{DatevApiHostUrl.Replace("{SUBDOMAIN}", subdomain)}{path}{datevApiVersion}";
         }
 
         public string GetBaseUrl(string urlParameter)
         {
-            string url = _datevEndPointMode == DatevEndPointMode.MODE_STANDARD ? DATEV_API_BASE_URL : DATEV_API_BASE_URL_SANDBOX;
+            string url = _datevEndPointMode == DatevEndPointMode.Production ? DATEV_API_BASE_URL : DATEV_API_BASE_URL_SANDBOX;
             return DATEV_API_PROTOCOL + url + urlParameter;
         }
          

@@ -11,6 +11,7 @@ using Evdanor.Datev.OnlineAPIs.Interfaces.Internal;
 using Evdanor.Logging.Interfaces;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Datev.OnlineAPIs.Models.Response;
+using IDatevApiResponse = Evdanor.Datev.OnlineAPIs.Interfaces.Internal.IDatevApiResponse;
 
 namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 {

@@ -9,7 +9,6 @@ using Evdanor.Models.Interfaces.Wrapper;
 using Evdanor.Helper.Models;
 using Evdanor.Helper.Wrapper;
 using Evdanor.Logging.Interfaces;
-using Evdanor.Models.TenantManagement.Internal;
 using System.Net;
 
 
@@ -98,7 +97,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
             // This request is logged twice: once through the base and once through the helper.
             _apiRequestBase.LogRequest(_client, request);
 
-            _apiRequestsHelper.LogRequest(request, request.BuildUri(_client).ToString());
+            _apiRequestsHelper.LogRequest(request, _client.BuildUri(request).ToString());
 
             var response = await _client.ExecuteAsync(request);
 
@@ -134,7 +133,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 
             var request = _restSharpHelper.CreateDatevRestRequest(url, Method.Get, _apiRequestBase.DatevApiClientId, accessToken);
 
-            _apiRequestsHelper.LogRequest(request, request.BuildUri(_client).ToString());
+            _apiRequestsHelper.LogRequest(request, _client.BuildUri(request).ToString());
 
             var response = await _client.ExecuteAsync(request);
 
@@ -161,7 +160,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 
             var request = _restSharpHelper.CreateDatevRestRequest(url, Method.Get, _apiRequestBase.DatevApiClientId, accessToken);
 
-            _apiRequestsHelper.LogRequest(request, request.BuildUri(_client).ToString());
+            _apiRequestsHelper.LogRequest(request, _client.BuildUri(request).ToString());
 
             // This is the blocking variant; it runs the same request as GetClientTaxYearsAsync
             // with a synchronous Execute.
@@ -188,7 +187,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 
             var request = _restSharpHelper.CreateDatevRestRequest(url, Method.Get, _apiRequestBase.DatevApiClientId, accessToken);
 
-            _apiRequestsHelper.LogRequest(request, request.BuildUri(_client).ToString());
+            _apiRequestsHelper.LogRequest(request, _client.BuildUri(request).ToString());
 
             var response = await _client.ExecuteAsync(request);
 
@@ -223,7 +222,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
             var requestBody = JsonConvert.SerializeObject(new MyTaxConnectIncomePostTaxYear(int.Parse(taxYear)));
             request.AddParameter("application/json", requestBody, ParameterType.RequestBody);
 
-            _apiRequestsHelper.LogRequest(request, request.BuildUri(_client).ToString());
+            _apiRequestsHelper.LogRequest(request, _client.BuildUri(request).ToString());
 
             var response = await _client.ExecuteAsync(request);
 
@@ -259,7 +258,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
             // language.
             request.AddHeader("Accept-Language", "de");
 
-            _apiRequestsHelper.LogRequest(request, request.BuildUri(_client).ToString());
+            _apiRequestsHelper.LogRequest(request, _client.BuildUri(request).ToString());
 
             // This is the blocking variant of GetClientTaxYearFoldersAsync.
             var response = _client.Execute(request);
@@ -288,7 +287,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 
             request.AddHeader("Accept-Language", "de");
 
-            _apiRequestsHelper.LogRequest(request, request.BuildUri(_client).ToString());
+            _apiRequestsHelper.LogRequest(request, _client.BuildUri(request).ToString());
 
             var response = await _client.ExecuteAsync(request);
 
@@ -380,7 +379,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
             // with a wrong extension is therefore sent under the type of that extension.
             request.AddFile("file", file, mimeType);
 
-            _apiRequestsHelper.LogRequest(request, request.BuildUri(_client).ToString());
+            _apiRequestsHelper.LogRequest(request, _client.BuildUri(request).ToString());
 
             var response = await _client.ExecuteAsync(request);
 

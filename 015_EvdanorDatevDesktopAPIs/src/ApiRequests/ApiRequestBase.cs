@@ -12,7 +12,7 @@ using Evdanor.Logging.Interfaces;
 using Evdanor.Logging.Models.Enums;
 using System.Net;
 using System.Net.Security;
-using static Evdanor.Datev.DesktopAPIs.Interfaces.Public.IDmsVersion200;
+using static Evdanor.Datev.DesktopAPIs.Interfaces.Internal.IDocumentManagementV200;
 using DesktopApiSettings = Evdanor.Datev.DesktopAPIs.Models.DesktopApiSettings;
 
 namespace Evdanor.Datev.DesktopAPIs.ApiRequests;

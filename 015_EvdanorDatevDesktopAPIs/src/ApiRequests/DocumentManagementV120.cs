@@ -8,7 +8,6 @@ using Evdanor.Helper.Interfaces;
 using Evdanor.Logging.Interfaces;
 using Evdanor.Logging.Models.Enums;
 using System.Collections.Generic;
-using restsharphelpers = Evdanor.Helper.BasicHelper.RestSharpHelpers;
 
 namespace Evdanor.Datev.DesktopAPIs.ApiRequests
 {

@@ -164,9 +164,9 @@ internal static class DmsModelConverter {
     /// </summary>
     public static PublicModelV200.Note Convert(InternalModel.Note source) {
         if (source == null)
-            return new PublicModelV200.Note(category: null, popup: false);
+            return new PublicModelV200.Note(text: null, popup: false);
 
-        var model = new PublicModelV200.Note(category: null, popup: false) {
+        var model = new PublicModelV200.Note(text: null, popup: false) {
             Text = source.Text,
             Popup = source.Popup
         };
@@ -243,7 +243,7 @@ internal static class DmsModelConverter {
     #region StructureItem
     public static PublicModelV200.StructureItem Convert(InternalModel.V200.StructureItemV200 source) {
         if (source == null)
-            return new PublicModelV200.StructureItem(name: "", counter: default, createDate: null, lastModificationDate: null, type: 1, parentCounter: 0, documentLink: null, documentFileId: default, revisionComment: null);
+            return new PublicModelV200.StructureItem(name: "", counter: default, creationDate: null, lastModificationDate: null, structureType: 1, parentCounter: 0, documentLink: null, documentFileId: default, revisionComment: null);
 
         var model = new PublicModelV200.StructureItem(source.Name, source.Counter, source.CreationDate, source.LastModificationDate, source.Type, source.ParentCounter, source.DocumentLink, source.DocumentFileId, source.RevisionComment) {
             Id = source.Id
@@ -304,8 +304,8 @@ internal static class DmsModelConverter {
             name: source.Name,
             documentClass: source.DocumentClass,
             supplement: source.Supplement,
-            inboxType: source.InboxDocumentTypeNumber,
-            outboxType: source.OutboxDocumentTypeNumber
+            inboxDocumentTypeNumber: source.InboxDocumentTypeNumber,
+            outboxDocumentTypeNumber: source.OutboxDocumentTypeNumber
             );
         return model;
     }

@@ -1,8 +1,8 @@
 using Evdanor.Datev.DesktopAPIs.Interfaces.Internal;
 using Evdanor.Datev.DesktopAPIs.Models;
-using Evdanor.Datev.DesktopAPIs.Models.CMD.Internal.Responses;
+using Evdanor.Datev.DesktopAPIs.Models.ClientMasterData.Internal.Responses;
 using System.Threading.Tasks;
-using Response = Evdanor.Datev.DesktopAPIs.Models.CMD.Internal.Responses;
+using Response = Evdanor.Datev.DesktopAPIs.Models.ClientMasterData.Internal.Responses;
 
 namespace Evdanor.Datev.DesktopAPIs.Interfaces;
 

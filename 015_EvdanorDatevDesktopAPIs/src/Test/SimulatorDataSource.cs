@@ -22,5 +22,9 @@ namespace Evdanor.Datev.DesktopAPIs.Test
 		/// The data source for the DATEV ASP API Garladex example.
 		/// </summary>
 		DatevAspApiGarladex,
+		/// <summary>
+		/// The data source for the DATEV ASP API Happe example.
+		/// </summary>
+		DatevAspApiHappe,
 	}
 }

@@ -1,6 +1,5 @@
 using RestSharp;
 using Evdanor.Datev.OnlineAPIs.Models.MyTaxConnectIncome.Internal;
-using Evdanor.Datev.OnlineAPIs.Models.MyTaxConnectIncome.Response;
 using Evdanor.Datev.OnlineAPIs.Models.Public.Response;
 using Evdanor.Helper.Interfaces;
 

@@ -1,5 +1,6 @@
 using Evdanor.Datev.DesktopAPIs.Interfaces.Internal;
 using Evdanor.Datev.DesktopAPIs.Models;
+using Evdanor.Helper.Models;
 using System;
 using System.Net;
 

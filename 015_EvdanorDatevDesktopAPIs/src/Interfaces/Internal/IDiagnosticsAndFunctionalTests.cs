@@ -1,6 +1,6 @@
 using Evdanor.Datev.DesktopAPIs.Models;
 using System.Threading.Tasks;
-using Response = Evdanor.Datev.DesktopAPIs.Models.Internal.Responses;
+using Response = Evdanor.Datev.DesktopAPIs.Models.Diag.Internal.Responses;
 
 namespace Evdanor.Datev.DesktopAPIs.Interfaces.Internal;
 

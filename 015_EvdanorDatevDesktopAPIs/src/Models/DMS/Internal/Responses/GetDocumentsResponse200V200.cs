@@ -1,0 +1,13 @@
+using Evdanor.Helper.Models;
+using Evdanor.Datev.DesktopAPIs.Models.DMS.Internal.V200;
+
+namespace Evdanor.Datev.DesktopAPIs.Models.DMS.Internal.Responses
+{
+    /// <summary>
+    /// 200 answer of GET /datev/api/dms/v2/documents.
+    /// </summary>
+    internal class GetDocumentsResponse200V200 : ApiResponseObject
+    {
+        public List<DocumentV200> Documents { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using Evdanor.Helper.Models;
+using Evdanor.Datev.DesktopAPIs.Models.DMS.Internal.V200;
+
+namespace Evdanor.Datev.DesktopAPIs.Models.DMS.Internal.Responses
+{
+    /// <summary>
+    /// 200 answer of GET /datev/api/dms/v1/domains.
+    /// </summary>
+    internal class GetDomainsResponse200 : ApiResponseObject
+    {
+        public List<Domain> Domains { get; set; }
+    }
+}
