@@ -1,4 +1,5 @@
 using GdPicture14;
+using Evdanor.Helper.Converters;
 using Evdanor.ImageProcessing.Helper;
 using Evdanor.ImageProcessing.Interfaces;
 using Evdanor.ImageProcessing.Models;

@@ -2,6 +2,7 @@ using System.Diagnostics;
 using System.Security.Cryptography;
 using System.Xml.Linq;
 using EvdaNor.Models.Models.Workflow;
+using Evdanor.Helper.Converters;
 using Evdanor.ImageProcessing.Helper;
 using Evdanor.ImageProcessing.Interfaces;
 using Evdanor.ImageProcessing.Models.Enums;
@@ -262,7 +263,7 @@ public class DocumentGenerator : IDocumentGenerator
 
                 var pdfConformance =
                     EnumConverter.TryConvertEnum<PdfConformance, GdPicture14.PdfConformance>(
-                        workflowSettings.DocumentGeneration.PdfConformance, GdPicture14.PdfConformance.Unknown);
+                        workflowSettings.DocumentGeneration.PdfConformanceType, GdPicture14.PdfConformance.Unknown);
 
                 gdPicturePdf.NewPDF(pdfConformance);
                 gdPicturePdf.EnableCompression(true);
@@ -388,8 +389,8 @@ public class DocumentGenerator : IDocumentGenerator
 
                 // Encryption is only applied when the password is on, the text is not empty and
                 // encryption is not disabled. Otherwise the file is saved unencrypted.
-                if (workflowSettings.PdfPassword == WorkflowTypes.PDFPassword.On &&
-                    !string.IsNullOrEmpty(workflowSettings.PdfPasswordText) && workflowSettings.Encryption != PdfEncryption.Disabled)
+                if (workflowSettings.PdfPassword == WorkflowTypes.PDFPassword.Active &&
+                    !string.IsNullOrEmpty(workflowSettings.PdfPasswordText) && workflowSettings.Encryption != PdfEncryption.None)
                 {
                     bool res = Enum.TryParse(workflowSettings.Encryption.ToString(), out GdPicture14.PdfEncryption pdfEncryption);
 
@@ -422,7 +423,7 @@ public class DocumentGenerator : IDocumentGenerator
 
                     // The OCR language is fixed to Deu. The dpi comes from the scan resolution.
                     GdPictureOcrDictionary gdPictureOcrDictionary =
-                        GetGdPictureOcrDictionarySettings(DictionaryLanguage.Deu, workflowSettings.ScanResolution);
+                        GetGdPictureOcrDictionarySettings(DictionaryLanguage.DEU, workflowSettings.ScanResolution);
 
                     var dpi = Convert.ToInt16(gdPictureOcrDictionary.Dpi);
                     OcrMode ocrModeNew = OcrMode.Lstm;
@@ -1173,7 +1174,7 @@ public class DocumentGenerator : IDocumentGenerator
                     // Only in Individual mode is compression detected again for each page.
                     // Otherwise every page uses the value settled on for the first page, or the
                     // one from the Uniform scan.
-                    if (workflowSettings.TiffCreationMode == TiffCreationMode.Individual)
+                    if (workflowSettings.TiffCreationMode == TiffCreationMode.Dynamic)
                     {
                         tiffCompressionType =
                         DetectTiffCompression(tiffImage, pageImageId, workflowSettings.TiffCompression);
@@ -1432,16 +1433,16 @@ public class DocumentGenerator : IDocumentGenerator
         float gdPictureOcrDictionaryDpiResolution = 0;
         switch (scanResolution)
         {
-            case WorkflowTypes.ScanResolution.dpi200:
+            case WorkflowTypes.ScanResolution.Dpi200:
                 gdPictureOcrDictionaryDpiResolution = 200;
                 break;
-            case WorkflowTypes.ScanResolution.dpi250:
+            case WorkflowTypes.ScanResolution.Dpi250:
                 gdPictureOcrDictionaryDpiResolution = 250;
                 break;
-            case WorkflowTypes.ScanResolution.dpi300:
+            case WorkflowTypes.ScanResolution.Dpi300:
                 gdPictureOcrDictionaryDpiResolution = 300;
                 break;
-            case WorkflowTypes.ScanResolution.dpi600:
+            case WorkflowTypes.ScanResolution.Dpi600:
                 gdPictureOcrDictionaryDpiResolution = 600;
                 break;
         }

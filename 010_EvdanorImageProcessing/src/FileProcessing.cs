@@ -15,6 +15,8 @@ using Evdanor.ImageProcessing.Models;
 using Evdanor.ImageProcessing.Processing;
 using Evdanor.ImageProcessing.Models.Enums;
 using Evdanor.ImageProcessing.Helper;
+using Evdanor.Helper.Converters;
+using TiffCompression = GdPicture14.TiffCompression;
 
 namespace Evdanor.ImageProcessing
 {
@@ -267,7 +269,7 @@ namespace Evdanor.ImageProcessing
 
                             // color conversion #35
                             step++;
-                            if (fileProcessingSettings.ChangeColorMode != ChangeColorMode.None)
+                            if (fileProcessingSettings.ChangeColorMode != ChangeColorMode.DoNotChange)
                             {
                                 // An unmapped ChangeColorMode falls back to ColorMode.Color. The
                                 // detected output intent is passed on, but the conversion call
@@ -461,7 +463,7 @@ namespace Evdanor.ImageProcessing
             foundBarcodes = new List<KeyValuePair<BarcodeType, List<BarcodeInfo>>>();
             try
             {
-                foundBarcodes = _barcodeDetection.DetectBarcodes(barcodeTypes, gdPictureImaging, imageId, scanMode: BarcodeScanMode.BestQuality);
+                foundBarcodes = _barcodeDetection.DetectBarcodes(barcodeTypes, gdPictureImaging, imageId, barcodeScanMode: BarcodeScanMode.BestQuality);
 
                 foreach (var item in foundBarcodes)
                 {

@@ -586,11 +586,11 @@ public class Ocr : GdPictureInit, IOcr
     /// Resolves the trained-data folder under the application base directory. Any enum value not
     /// listed falls back to the "evdanor" folder. The folder is not checked to exist.
     /// </summary>
-    public static string GetResourceFolder(OcrTrainedData tessdataSet)
+    public static string GetResourceFolder(OcrTrainedData tessdataSet = default)
     {
         var selectedResources = tessdataSet switch
         {
-            OcrTrainedData.TessdataStandard => "tessdata",
+            OcrTrainedData.Tessdata => "tessdata",
             OcrTrainedData.TessdataBest => "tessdata_best",
             OcrTrainedData.TessdataFast => "tessdata_fast",
             _ => "evdanor",

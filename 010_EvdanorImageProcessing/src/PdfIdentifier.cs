@@ -75,7 +75,7 @@ public class PdfIdentifier : IDocumentIdentifier, IDisposable
             _gdPicturePdf = new GdPicturePDF();
 
             var status = _gdPicturePdf.LoadFromFile(imageFile, true);
-            GdPictureLogHelper.LogStatus(_log, status, "GdPicturePDF.LoadFromFile", firstStatus: true);
+            GdPictureLogHelper.LogStatus(_log, status, "GdPicturePDF.LoadFromFile", logOnlyFailed: true);
         }
         catch (Exception ex)
         {
@@ -90,7 +90,7 @@ public class PdfIdentifier : IDocumentIdentifier, IDisposable
     {
         _gdPicturePdf.Dispose();
         // The status is read after Dispose, so it reflects the state of the disposed object.
-        GdPictureLogHelper.LogStatus(_log, _gdPicturePdf.GetStat(), "GdPicturePDF.Dispose", firstStatus: true);
+        GdPictureLogHelper.LogStatus(_log, _gdPicturePdf.GetStat(), "GdPicturePDF.Dispose", logOnlyFailed: true);
     }
 
     /// <summary>

@@ -3,6 +3,7 @@ using GdPicture14.Imaging;
 using Evdanor.ImageProcessing.Models;
 using Evdanor.ImageProcessing.Models.Enums;
 using Evdanor.ImageProcessing.Interfaces;
+using TiffCompression = GdPicture14.TiffCompression;
 
 namespace Evdanor.ImageProcessing;
 

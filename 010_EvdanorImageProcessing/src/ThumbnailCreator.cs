@@ -4,6 +4,7 @@ using Evdanor.Logging.Interfaces;
 using Evdanor.ImageProcessing.Models.Enums;
 using LogLevel = Evdanor.Logging.Models.Enums.LogLevel;
 using Evdanor.ImageProcessing.Interfaces;
+using TiffCompression = GdPicture14.TiffCompression;
 
 namespace Evdanor.ImageProcessing;
 

@@ -32,7 +32,7 @@ public static class GdPictureEnumHelper
     /// <summary>
     /// Matches only when both enums use the same member name, ignoring case.
     /// </summary>
-    public static OCRMode ConvertOcrMode(OcrMode ocrMode, OCRMode defaultOcrMode)
+    public static OCRMode ConvertOcrMode(OcrMode ocrMode, OCRMode defaultOcrMode = default)
     {
         if (!Enum.TryParse(ocrMode.ToString(), ignoreCase: true, out OCRMode ocrModeOut))
         {
@@ -58,7 +58,7 @@ public static class GdPictureEnumHelper
     /// <summary>
     /// A language with no same-named OCRLanguage member falls back to the default.
     /// </summary>
-    public static OCRLanguage ConvertOcrLanguage(OcrLanguage ocrLanguage, OCRLanguage defaultOcrLanguage)
+    public static OCRLanguage ConvertOcrLanguage(OcrLanguage ocrLanguage, OCRLanguage defaultOcrLanguage = default)
     {
         if (!Enum.TryParse(ocrLanguage.ToString(), ignoreCase: true, out OCRLanguage ocrLanguageOut))
         {

@@ -1,5 +1,5 @@
 using GdPicture14;
-using Evdanor.Models.Models.Workflow.WorkflowTypes;
+using static Evdanor.Models.Models.Workflow.WorkflowTypes;
 using Evdanor.ImageProcessing.Models.Enums;
 
 namespace Evdanor.ImageProcessing.Interfaces;

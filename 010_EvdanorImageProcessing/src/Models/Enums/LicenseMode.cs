@@ -6,5 +6,7 @@ namespace Evdanor.ImageProcessing.Models.Enums;
 public enum LicenseMode
 {
     Trial,
-    Live
+    Live,
+    ImagingPro,
+    RegisterCreator
 }
