@@ -12,16 +12,13 @@ using Evdanor.ApiAuthentication.Interfaces;
 using Evdanor.ApiClient;
 using Evdanor.ApiClient.Interfaces;
 using Evdanor.ApiClient.Models;
-using Evdanor.ApiClient.Models.Update;
 using Evdanor.Config.Configuration;
 using Evdanor.Config.Interfaces;
 using Evdanor.Crypto;
 using Evdanor.Crypto.Interfaces;
 using Evdanor.Datev.DesktopAPIs;
-using Evdanor.Datev.DesktopAPIs.Config;
 using Evdanor.Datev.DesktopAPIs.Interfaces;
 using Evdanor.Datev.OnlineAPIs;
-using Evdanor.Datev.OnlineAPIs.Dtos;
 using Evdanor.Datev.OnlineAPIs.Interfaces;
 using Evdanor.Datev.OnlineAPIs.Interfaces.Public;
 using Evdanor.Helper;
@@ -52,13 +49,13 @@ using Evdanor.Models.Enums;
 using Evdanor.Models.Enums.Api;
 using Evdanor.Models.Interfaces;
 using Evdanor.Models.Interfaces.Wrapper;
-using Evdanor.Models.Website.Helper;
 using Evdanor.RegisterCreator.Components;
 using Evdanor.RegisterCreator.Interfaces;
 using Evdanor.RegisterCreator.Models;
 using Evdanor.RegisterCreator.Models.Enums;
 using Evdanor.Translation.Models;
 using ZipFile = System.IO.Compression.ZipFile;
+using Version = System.Version;
 
 namespace Evdanor.IndexCreator
 {
@@ -445,9 +442,9 @@ namespace Evdanor.IndexCreator
         private void InitApis()
         {
             // Datev-API members
-            DatevMsAuth = new DatevAuth(_log, DatevAuthenticationType.Ms, ConfigSettings.DatevSettings.DatevEndPointMode);
-            DatevUoAuth = new DatevAuth(_log, DatevAuthenticationType.Uo, ConfigSettings.DatevSettings.DatevEndPointMode);
-            DatevPersonalAkteAuth = new DatevAuth(_log, DatevAuthenticationType.DatevPersonalAkte, ConfigSettings.DatevSettings.DatevEndPointMode);
+            DatevMsAuth = new DatevAuth(_log, DatevAuthenticationType.MeineSteuern, ConfigSettings.DatevSettings.DatevEndPointMode);
+            DatevUoAuth = new DatevAuth(_log, DatevAuthenticationType.UnternehmenOnline, ConfigSettings.DatevSettings.DatevEndPointMode);
+            DatevPersonalAkteAuth = new DatevAuth(_log, DatevAuthenticationType.Personnel, ConfigSettings.DatevSettings.DatevEndPointMode);
             AgendaAuth = new AgendaApi(_log);
 
             RestSharpHelper restSharp = new RestSharpHelper(_log);

@@ -357,6 +357,8 @@ namespace GdPicture14
       }
       catch (Exception)
       {
+        // A failed save leaves no partial file behind.
+        if (File.Exists(filePath)) File.Delete(filePath);
         return Set(GdPictureStatus.GenericError);
       }
     }

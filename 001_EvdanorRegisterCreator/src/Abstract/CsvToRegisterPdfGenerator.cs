@@ -109,7 +109,7 @@ namespace Evdanor.RegisterCreator.Abstract
                             _logoLeftMm = 90;
 
                             //Bitmap an die Größe anpassen und rechtsbündig ausrichten
-                            _imageDimensionHelper.CalcFitDimension(_logoWidthPixel, _logoHeightPixel, 100, 30, ref _logoWidthMm, ref _logoHeightMm);
+                            _imageDimensionHelper.CalcFitDimension(_logoWidthPixel, _logoHeightPixel, 100, 30, out _logoWidthMm, out _logoHeightMm);
                             // The logo is fitted into a 100 by 30 mm box starting at X 90, so its
                             // right edge always sits at 190. A logo fitted to 60 mm wide starts at
                             // 90 + 40 = 130.

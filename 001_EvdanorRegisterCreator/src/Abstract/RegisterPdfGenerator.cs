@@ -32,6 +32,11 @@ namespace Evdanor.RegisterCreator.Abstract
         protected IGdPictureActivation _gdPictureActivation;
         protected IImageDimensionHelper _imageDimensionHelper;
 
+        // the generators read the logger and barcode generator under these names
+        protected ILogger _log => Logger;
+        protected ILogger _logger => Logger;
+        protected IRegisterBarcodeGenerator _registerBarcodeGenerator => BarcodeGenerator;
+
         /// <summary>
         /// PDF/A-3b output; fonts added to the document are embedded, which is why the TrueType
         /// font is requested embedded.
@@ -242,7 +247,7 @@ namespace Evdanor.RegisterCreator.Abstract
 
                             _logoLeftMm = LOGO_MARGIN_LEFT_MM;
 
-                            _imageDimensionHelper.CalcFitDimension(_logoWidthPixel, _logoHeightPixel, LOGO_MAX_WIDTH_MM, LOGO_MAX_HEIGHT_MM, ref _logoWidthMm, ref _logoHeightMm);
+                            _imageDimensionHelper.CalcFitDimension(_logoWidthPixel, _logoHeightPixel, LOGO_MAX_WIDTH_MM, LOGO_MAX_HEIGHT_MM, out _logoWidthMm, out _logoHeightMm);
                             // Right-aligns the fitted logo, e.g. a width of 60 mm gives a left
                             // edge of 90 + 100 - 60 = 130 mm.
                             _logoLeftMm += LOGO_MAX_WIDTH_MM - _logoWidthMm;

@@ -3,7 +3,6 @@ using Evdanor.Models.Interfaces.Wrapper;
 using Evdanor.RegisterCreator.Abstract;
 using Evdanor.RegisterCreator.Interfaces;
 using Evdanor.RegisterCreator.Models;
-using Evdanor.RegisterCreator.Models.Interfaces;
 using Evdanor.RegisterCreator.Models.Settings;
 using Evdanor.Translation;
 using System;

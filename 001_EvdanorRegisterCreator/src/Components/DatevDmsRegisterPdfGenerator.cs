@@ -71,6 +71,30 @@ namespace Evdanor.RegisterCreator.Components
             return result;
         }
 
+        /// <summary>
+        /// One group per checked client, named after the client, holding the pages
+        /// InitRegisterPages builds for that client.
+        /// </summary>
+        public List<RegisterGroup> InitGroupedRegisterPages(List<StructureSelection> structureSelection, RegisterSettings registerSettings, DatevSettings datevSettings)
+        {
+            var result = new List<RegisterGroup>();
+
+            foreach (var clientSelection in structureSelection)
+            {
+                if (clientSelection.IsChecked)
+                {
+                    var registerGroup = new RegisterGroup
+                    {
+                        ClientName = clientSelection.Name
+                    };
+                    registerGroup.RegisterPages.AddRange(InitRegisterPages(new List<StructureSelection> { clientSelection }, registerSettings, datevSettings));
+                    result.Add(registerGroup);
+                }
+            }
+
+            return result;
+        }
+
         private RegisterPage CreateRegisterPage(
             StructureSelection clientSelection,
             StructureSelection domainSelection,

@@ -179,11 +179,11 @@ namespace Evdanor.RegisterCreator.Components
             var toc = GetToc(categoryStructureSelection.Name);
             // The consultant number is taken from one level above the tax-year node. Every other
             // client value comes from the tax-year node itself.
-            var consultantNumber = taxYearStructureSelection.Parent.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevConsultantNr)?.Value;
+            var consultantNumber = taxYearStructureSelection.Parent.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.RegisterPrefix)?.Value;
             var clientNumber = taxYearStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevClientNr)?.Value;
             var baseNumber = taxYearStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevBaseNr)?.Value;
             var clientName = taxYearStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.Name)?.Value;
-            var clientId = taxYearStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevClientId)?.Value;
+            var clientId = taxYearStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.ClientId)?.Value;
 
             var folderId = categoryStructureSelection.InternalId;
             var category = string.Empty;

@@ -108,8 +108,8 @@ namespace Evdanor.RegisterCreator.Components
         {
             // A missing custom value makes FirstOrDefault return null, and the ?. operator passes
             // that null on. The null then flows into the barcode and page text unchanged.
-            string consultantId = consultantStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevConsultantNr)?.Value;
-            string baseId = clientStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevClientId)?.Value;
+            string consultantId = consultantStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.RegisterPrefix)?.Value;
+            string baseId = clientStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.ClientId)?.Value;
             string registerName = clientStructureSelection.Name;
             BarcodeInformation barcodeInformation = new BarcodeInformation
             {

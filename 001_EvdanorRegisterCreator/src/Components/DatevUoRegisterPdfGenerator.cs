@@ -120,12 +120,12 @@ namespace Evdanor.RegisterCreator.Components
         private RegisterPage CreateRegisterPage(StructureSelection consultantStructureSelection, StructureSelection clientStructureSelection, StructureSelection documentTypeStructureSelection,
             RegisterSettings registerSettings, DatevSettings datevSettings)
         {
-            // All DATEV numbers, including the consultant number, are read from the client node.
+            // All DATEV numbers are read from the client node, the consultant number from the consultant node.
             // Any value that is missing becomes null.
             string baseNumber = clientStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevBaseNr)?.Value;
             string clientNumber = clientStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevClientNr)?.Value;
-            string consultantNumber = clientStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevConsultantNr)?.Value;
-            string clientId = clientStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.DatevClientId)?.Value;
+            string consultantNumber = consultantStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.RegisterPrefix)?.Value;
+            string clientId = clientStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.ClientId)?.Value;
             // Category name and id come from the document-type node's custom values, not from its
             // Name property.
             string category = documentTypeStructureSelection.CustomValues.FirstOrDefault(f => f.Type == CustomValueType.Name)?.Value;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using System.Xml.Serialization;
-using Evdanor.Models;
+using Evdanor.Models.Annotations;
 using Evdanor.RegisterCreator.Models.Enums;
 
 namespace Evdanor.RegisterCreator.Models;

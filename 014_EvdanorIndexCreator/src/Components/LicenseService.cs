@@ -70,7 +70,7 @@ public class LicenseService : ILicenseService
         _licenseManager.CheckMyLicense(
             licenseKey,
             Helper.Windows.Helpers.HardwareIdentifier.Instance.GetHardwareSerialNumber(),
-            ApplicationName.Evdanor_IndexCreator
+            ApplicationName.IndexCreator
         );
 
         // update state

@@ -177,7 +177,7 @@ namespace Evdanor.IndexCreator.Components
             {
                 // An SVG is first rasterised into the target file, which then becomes the input of
                 // the later resize; if rasterising fails, Bitmap below throws on the SVG.
-                if (_imageConverter.ConvertSvg(logoFile, targetFile, FileExtension.Jpg))
+                if (_imageConverter.ConvertSvg(logoFile, targetFile, FileExtension.Jpeg))
                 {
                     logoFile = targetFile;
                 }
@@ -194,7 +194,7 @@ namespace Evdanor.IndexCreator.Components
             }
 
             // convert image
-            var success = _imageConverter.ConvertFile(logoFile, targetFile, FileExtension.Jpg, LOGO_DPI, width, height, maintainAspect: KeepAspectType.Width);
+            var success = _imageConverter.ConvertFile(logoFile, targetFile, FileExtension.Jpeg, LOGO_DPI, width, height, keepAspect: KeepAspectType.KeepWidth);
             _log.Result(success, "ConvertFile");
 
             return success;

@@ -61,10 +61,10 @@ public class StructureConverter : IStructureConverter
                         ref structureSelectionConsultant,
                         StructureSelectionType.Client); //parent = structureSelectionConsultant
 
-                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientName, client.Name));
-                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientNumber, client.ClientNumber));
+                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.Name, client.Name));
+                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.DatevClientNr, client.ClientNumber));
                 // Stores the pair as "consultant-client", for example "1001-42".
-                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ConsultantClient, consultant.ConsultantNumber + "-" + client.ClientNumber));
+                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientId, consultant.ConsultantNumber + "-" + client.ClientNumber));
 
                 foreach (var documentType in client.DatevUoDocumentTypes)
                 {
@@ -73,9 +73,9 @@ public class StructureConverter : IStructureConverter
                         StructureSelectionType.DocumentType);
 
                     structureSelectionDocumentType.CustomValues.Add(
-                        new CustomValue(CustomValueType.DocumentTypeName, documentType.Name));
+                        new CustomValue(CustomValueType.Name, documentType.Name));
                     structureSelectionDocumentType.CustomValues.Add(
-                        new CustomValue(CustomValueType.DocumentTypeId, documentType.Id));
+                        new CustomValue(CustomValueType.DatevCategoryId, documentType.Id));
 
                     structureSelectionClient.Childs.Add(structureSelectionDocumentType);
                 }
@@ -121,14 +121,14 @@ public class StructureConverter : IStructureConverter
                     new StructureSelection($"{client.Name} ({client.Id})", client.Id,
                         StructureSelectionType.Client);
 
-                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientName, client.Name));
-                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientNumber, client.ClientNumber.ToString()));
-                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientGuid, client.Id));
-                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.BaseNumber, client.BaseNumber.ToString()));
+                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.Name, client.Name));
+                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.DatevClientNr, client.ClientNumber.ToString()));
+                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientId, client.Id));
+                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.DatevBaseNr, client.BaseNumber.ToString()));
 
                 foreach (var taxYear in client.TaxYears)
                 {
-                    var structureSelectionTaxYear = new StructureSelection(taxYear.TaxYear.ToString() ?? "", taxYear.TaxYear.ToString(), ref structureSelectionClient, StructureSelectionType.TaxYear);
+                    var structureSelectionTaxYear = new StructureSelection(taxYear.TaxYear.ToString() ?? "", taxYear.TaxYear.ToString(), ref structureSelectionClient, StructureSelectionType.Tax);
 
                     foreach (var category in taxYear.Categories)
                     {
@@ -145,8 +145,8 @@ public class StructureConverter : IStructureConverter
                         var categoryValue = category.Id ?? category.Name;
                         var structureSelectionCategory = new StructureSelection(categoryName, categoryValue, ref structureSelectionTaxYear, StructureSelectionType.Category);
 
-                        structureSelectionCategory.CustomValues.Add(new CustomValue(CustomValueType.CategoryName, category.Name));
-                        structureSelectionCategory.CustomValues.Add(new CustomValue(CustomValueType.CategoryId, category.Id));
+                        structureSelectionCategory.CustomValues.Add(new CustomValue(CustomValueType.Name, category.Name));
+                        structureSelectionCategory.CustomValues.Add(new CustomValue(CustomValueType.DatevCategoryId, category.Id));
 
                         // SubCategories may be null, and then the category has no children.
                         if (category.SubCategories != null)
@@ -162,8 +162,8 @@ public class StructureConverter : IStructureConverter
                                 var subCategoryValue = subCategory.Id ?? subCategory.Name;
                                 var structureSelectionSubCategory = new StructureSelection(subCategoryName, subCategoryValue, ref structureSelectionCategory, StructureSelectionType.SubCategory);
 
-                                structureSelectionSubCategory.CustomValues.Add(new CustomValue(CustomValueType.SubCategoryName, subCategory.Name));
-                                structureSelectionSubCategory.CustomValues.Add(new CustomValue(CustomValueType.SubCategoryId, subCategory.Id));
+                                structureSelectionSubCategory.CustomValues.Add(new CustomValue(CustomValueType.Name, subCategory.Name));
+                                structureSelectionSubCategory.CustomValues.Add(new CustomValue(CustomValueType.DatevSubCategoryId, subCategory.Id));
 
                                 structureSelectionCategory.Childs.Add(structureSelectionSubCategory);
                             }
@@ -199,9 +199,9 @@ public class StructureConverter : IStructureConverter
             var structureSelectionKanzlei = new StructureSelection(
                 agendaKanzlei.Name ?? "",
                 agendaKanzlei.Name ?? "",
-                StructureSelectionType.Kanzlei);
+                StructureSelectionType.AgendaConsultant);
 
-            structureSelectionKanzlei.CustomValues.Add(new CustomValue(CustomValueType.KanzleiName, agendaKanzlei.Name));
+            structureSelectionKanzlei.CustomValues.Add(new CustomValue(CustomValueType.AgendaConsulantName, agendaKanzlei.Name));
 
             foreach (var agendaClient in agendaKanzlei.AgendaClients)
             {
@@ -221,8 +221,8 @@ public class StructureConverter : IStructureConverter
                         agendaTarget.Id ?? "",
                         StructureSelectionType.Target);
 
-                    structureSelectionTarget.CustomValues.Add(new CustomValue(CustomValueType.TargetName, agendaTarget.Name));
-                    structureSelectionTarget.CustomValues.Add(new CustomValue(CustomValueType.TargetId, agendaTarget.Id));
+                    structureSelectionTarget.CustomValues.Add(new CustomValue(CustomValueType.AgendaTargetName, agendaTarget.Name));
+                    structureSelectionTarget.CustomValues.Add(new CustomValue(CustomValueType.AgendaTargetId, agendaTarget.Id));
 
                     structureSelectionClient.Childs.Add(structureSelectionTarget);
                 }
@@ -291,7 +291,7 @@ public class StructureConverter : IStructureConverter
                 personnel.ClientNumber ?? "",
                 StructureSelectionType.DatevPersonalAkte);
 
-            structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientGuid, personnel.ClientGuid));
+            structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientId, personnel.ClientGuid));
             structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.RegisterPrefix, personnel.ConsulantNumber));
 
             structureSelectionConsultant.Childs.Add(structureSelectionClient);

@@ -3,6 +3,7 @@
 using System;
 using Evdanor.ApiClient.Interfaces;
 using Evdanor.ApiClient.Models;
+using Version = System.Version;
 using Evdanor.Helper.Interfaces;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.Logging.Interfaces;
@@ -64,8 +65,8 @@ public class UpdateCheck : IUpdateCheck
 
     public void OnUpdateFound(UpdateCheckEventArgs e)
     {
-        // The sender is the App type object, not this instance.
-        UpdateSearched?.Invoke(typeof(App), e);
+        // The sender is this instance; App raises its own UpdateSearched with the App type object.
+        UpdateSearched?.Invoke(this, e);
     }
 }
 

@@ -21,6 +21,7 @@ using Evdanor.Models.Datev.DatevUo;
 using Evdanor.RegisterCreator.Interfaces;
 using Evdanor.RegisterCreator.Models;
 using Evdanor.RegisterCreator.Models.Enums;
+using Version = System.Version;
 
 namespace Evdanor.IndexCreator.Interfaces;
 

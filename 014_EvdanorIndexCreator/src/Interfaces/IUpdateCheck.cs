@@ -1,4 +1,5 @@
 using Evdanor.ApiClient.Models;
+using Version = System.Version;
 using Evdanor.IndexCreator.Components;
 
 namespace Evdanor.IndexCreator.Interfaces;

@@ -1,5 +1,4 @@
 using Evdanor.IndexCreator.Components;
-using Evdanor.IndexCreator.UI.Pages.Index;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -270,7 +269,7 @@ namespace Evdanor.IndexCreator.Models
         /// Changes in Variable will be updated to all other parts which uses this variable
         /// </summary>
         /// <param name="propertyName"></param>
-        [Evdanor.IndexCreator.Annotations.NotifyPropertyChangedInvocator]
+        [Evdanor.Models.Annotations.NotifyPropertyChangedInvocator]
         public void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));

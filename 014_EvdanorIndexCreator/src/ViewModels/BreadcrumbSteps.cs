@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.Translation;
 
 namespace Evdanor.IndexCreator.ViewModels;

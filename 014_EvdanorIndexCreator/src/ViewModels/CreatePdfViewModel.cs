@@ -40,6 +40,7 @@ public class CreatePdfViewModel : INotifyPropertyChanged
     private IDatevRegisterPdfGenerator _datevMyTaxesRegisterPdfGenerator;
     private AgendaRegisterPdfGenerator _agendaRegisterPdfGenerator;
     private IDatevRegisterPdfGenerator _datevPersonalAktePdfGenerator;
+    private IDatevRegisterPdfGenerator _datevDmsRegisterPdfGenerator;
     private IStructureConverter _structureConverter;
     private StoragePath _storagePath;
 
@@ -190,6 +191,10 @@ public class CreatePdfViewModel : INotifyPropertyChanged
         contentManager4.ReadTocFile(_app.GetTocFileName());
         _datevPersonalAktePdfGenerator = new DatevPersonalAkteRegisterPdfGenerator(_log, _fileWrapper, new RegisterBarcodeGenerator(_log), contentManager4, LanguageSource.Instance, _app.GdPictureActivation, _app.GetLocalVersion(), _app.ConfigSettings.PdfSettings.IncludeLogo);
 
+        var contentManager5 = new RegisterContentManager(_log);
+        contentManager5.ReadTocFile(_app.GetTocFileName());
+        _datevDmsRegisterPdfGenerator = new DatevDmsRegisterPdfGenerator(_log, _fileWrapper, new RegisterBarcodeGenerator(_log), contentManager5, LanguageSource.Instance, _app.GdPictureActivation, _app.GetLocalVersion(), _app.ConfigSettings.PdfSettings.IncludeLogo);
+
         _storagePath = new StoragePath();
     }
 
@@ -241,6 +246,11 @@ public class CreatePdfViewModel : INotifyPropertyChanged
         {
             _selectedStructures.Add(StructureType.DatevPersonalAkte);
         }
+
+        if (_structureConverter.CalculateCheckedRegisterElements(_app.DatevDmsStructureSelection) > 0)
+        {
+            _selectedStructures.Add(StructureType.DatevDms);
+        }
     }
 
     private void InitView()
@@ -271,6 +281,10 @@ public class CreatePdfViewModel : INotifyPropertyChanged
         else if (_selectedStructures.Contains(StructureType.DatevPersonalAkte))
         {
             messageType = LanguageSource.Instance["SBIC_Create_DatevPersonalAkte"];
+        }
+        else if (_selectedStructures.Contains(StructureType.DatevDms))
+        {
+            messageType = LanguageSource.Instance["SBIC_DatevDMS"];
         }
 
         // A missing structure and an empty selection each yield their own error text; only the
@@ -328,6 +342,10 @@ public class CreatePdfViewModel : INotifyPropertyChanged
                 case StructureType.DatevPersonalAkte:
                     await CreateDatevRegisterPdfAsync(_datevPersonalAktePdfGenerator, StructureType.DatevPersonalAkte, _app.DatevPersonalAkteStructureSelection);
                     break;
+
+                case StructureType.DatevDms:
+                    await CreateDatevRegisterPdfAsync(_datevDmsRegisterPdfGenerator, StructureType.DatevDms, _app.DatevDmsStructureSelection);
+                    break;
             }
         }
 
@@ -367,6 +385,9 @@ public class CreatePdfViewModel : INotifyPropertyChanged
                 case StructureType.DatevPersonalAkte:
                     curStructureSelections = _app.DatevPersonalAkteStructureSelection;
                     break;
+                case StructureType.DatevDms:
+                    curStructureSelections = _app.DatevDmsStructureSelection;
+                    break;
                 default:
                     throw new ArgumentOutOfRangeException();
             }
@@ -390,6 +411,9 @@ public class CreatePdfViewModel : INotifyPropertyChanged
                     break;
                 case StructureType.DatevPersonalAkte:
                     curRegisterGroups = await Task.Run(() => _datevPersonalAktePdfGenerator.InitGroupedRegisterPages(curStructureSelections.ToList(), _registerSettings, _datevSettings));
+                    break;
+                case StructureType.DatevDms:
+                    curRegisterGroups = await Task.Run(() => _datevDmsRegisterPdfGenerator.InitGroupedRegisterPages(curStructureSelections.ToList(), _registerSettings, _datevSettings));
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -415,6 +439,10 @@ public class CreatePdfViewModel : INotifyPropertyChanged
 
                     case StructureType.DatevPersonalAkte:
                         await CreateDatevRegisterPdfAsync(_datevPersonalAktePdfGenerator, CreatePdfFilename(StructureType.DatevPersonalAkte, GetStoragePath(), curRegisterGroup.ClientName), curRegisterGroup.RegisterPages);
+                        break;
+
+                    case StructureType.DatevDms:
+                        await CreateDatevRegisterPdfAsync(_datevDmsRegisterPdfGenerator, CreatePdfFilename(StructureType.DatevDms, GetStoragePath(), curRegisterGroup.ClientName), curRegisterGroup.RegisterPages);
                         break;
                 }
             }

@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using Evdanor.Helper;
-using Evdanor.ImageProcessing.Drucken;
 
 namespace Evdanor.IndexCreator.ViewModels
 {

@@ -1,4 +1,4 @@
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.RegisterCreator.Models;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;

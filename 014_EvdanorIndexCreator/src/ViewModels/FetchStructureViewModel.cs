@@ -3,13 +3,14 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Evdanor.ApiAuthentication;
 using Evdanor.Config;
+using Configuration = Evdanor.Config.Configuration;
 using Evdanor.Datev.OnlineAPIs;
 using Evdanor.Datev.OnlineAPIs.Models.Personnel;
 using Evdanor.Helper.Components.StructureGenerator;
 using Evdanor.Helper.Helpers;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Helper.Wrapper;
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.IndexCreator.Components;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.IndexCreator.Models;
@@ -486,7 +487,7 @@ public class FetchStructureViewModel : INotifyPropertyChanged
 
             SavedStructure cachedSavedStructure = new SavedStructure
             {
-                StructureType = StructureType.DatevUO,
+                StructureType = StructureType.DatevUo,
                 FetchedAt = DateTime.Now,
                 Structure = structureSelection
             };
@@ -732,7 +733,7 @@ public class FetchStructureViewModel : INotifyPropertyChanged
 			_log.Debug("saving structure to file ...");
 			SavedStructure cachedSavedStructure = new SavedStructure
 			{
-				StructureType = StructureType.Datev_Personalakte,
+				StructureType = StructureType.DatevPersonalAkte,
 				FetchedAt = DateTime.Now,
 				Structure = structureSelection
 			};
@@ -908,6 +909,7 @@ public class FetchStructureViewModel : INotifyPropertyChanged
             // UseResponseSimulator is set to false, so this fetch goes to the configured host.
             _app.DatevDesktopApis.Settings = new(hostName, port, username, password)
             {
+                Protocol = _app.ConfigSettings.DatevSettings.DatevDmsSettings.Protocol,
                 UseResponseSimulator = false
             };
 
@@ -946,13 +948,13 @@ public class FetchStructureViewModel : INotifyPropertyChanged
 
 			_log.Debug("creating structure selection ...");
 			List<StructureSelection> structureSelection = _structureConverter.CreateStructureSelectionFromDatevDms(licencedDatevDmsStructure);
-            _app.DatevMyTaxesStructureSelection = structureSelection;
+            _app.DatevDmsStructureSelection = structureSelection;
             
 
             _log.Debug("saving structure to file ...");
             SavedStructure cachedSavedStructure = new SavedStructure
             {
-                StructureType = StructureType.DMS,
+                StructureType = StructureType.DatevDms,
                 FetchedAt = DateTime.Now,
                 Structure = structureSelection
             };

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Evdanor.ApiClient.Models;
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.IndexCreator.Components;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.IndexCreator.Models.Enums;
@@ -17,6 +17,7 @@ using Evdanor.Themes.Commands;
 using Evdanor.Translation;
 using System.Runtime.CompilerServices;
 using ToastNotifications;
+using Notifier = ToastNotifications.Notifier;
 
 namespace Evdanor.IndexCreator.ViewModels
 {
@@ -623,11 +624,13 @@ namespace Evdanor.IndexCreator.ViewModels
 					converter.CalculateCheckedRegisterElements(_app.AgendaStructureSelection);
 				var countDap =
 					converter.CalculateCheckedRegisterElements(_app.DatevPersonalAkteStructureSelection);
+				var countDms =
+					converter.CalculateCheckedRegisterElements(_app.DatevDmsStructureSelection);
 
 				// All five counts must be zero to block; one checked element in any source is
 				// enough.
 				if (countRegister == 0 && countMyTaxes == 0 && countUo == 0 && countAgenda == 0 &&
-				    countDap == 0)
+				    countDap == 0 && countDms == 0)
 				{
 					_log.Verbose("[weiter] disabled, because no elements where checked", VerbosityLevel.information);
 					return false;

@@ -1,5 +1,5 @@
-using Evdanor.Config.Configuration;
-using Evdanor.IndexCreator.Annotations;
+using Configuration = Evdanor.Config.Configuration;
+using Evdanor.Models.Annotations;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.Logging.Interfaces;
 using System;

@@ -1,4 +1,4 @@
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.Logging.Interfaces;
 using Evdanor.Models.Enums.Api;

@@ -1,14 +1,12 @@
 using Evdanor.Helper.Wrapper;
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.IndexCreator.Components;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.IndexCreator.Models.Enums;
-using Evdanor.Helper.Interfaces.Wrapper;
 using Evdanor.ImageProcessing;
 using Evdanor.ImageProcessing.Helper;
 using Evdanor.ImageProcessing.Models.Enums;
 using Evdanor.Logging.Interfaces;
-using Evdanor.Models.Enums.Register;
 using Evdanor.Models.Interfaces.Wrapper;
 using Evdanor.RegisterCreator.Components;
 using Evdanor.RegisterCreator.Models;
@@ -210,7 +208,7 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
     {
         var newSettingValue = string.Empty;
 
-        if (_lastUserAction == SettingsUserAction.Nothing)
+        if (_lastUserAction == SettingsUserAction.None)
         {
             return;
         }
@@ -408,26 +406,26 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
         var directory = new StructureSelection
         {
             Name = "123456",
-            Type = StructureSelectionType.Directory,
+            Type = StructureSelectionType.Consultant,
             IsChecked = true,
             Childs = new List<StructureSelection>
             {
                 new StructureSelection
                 {
                     Name = "Max Muster GmbH",
-                    Type = StructureSelectionType.Company,
+                    Type = StructureSelectionType.Client,
                     IsChecked = true,
                     CustomValues = new List<CustomValue>
                     {
-                        new(CustomValueType.RepositoryObjectVersionObjectOrganizationNumber, "789"),
-                        new(CustomValueType.FileDescription, "Max Muster GmbH")
+                        new(CustomValueType.DatevClientNr, "789"),
+                        new(CustomValueType.Name, "Max Muster GmbH")
                     },
                     Childs = new List<StructureSelection>
                     {
                         new StructureSelection
                         {
                             Name = "Rechungseingang",
-                            Type = StructureSelectionType.Document,
+                            Type = StructureSelectionType.DocumentType,
                             IsChecked = true,
                         }
                     }

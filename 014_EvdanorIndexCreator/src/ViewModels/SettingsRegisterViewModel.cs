@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.Logging.Interfaces;
 using Evdanor.RegisterCreator.Models.Enums;
@@ -102,7 +102,7 @@ namespace Evdanor.IndexCreator.ViewModels
                     {
                         new KeyValuePair<TocEnumerationSuffix, string>(TocEnumerationSuffix.Dot, LanguageSource.Instance["SBIC_Settings_RegisterTocSuffixDot"]),
                         new KeyValuePair<TocEnumerationSuffix, string>(TocEnumerationSuffix.Parenthesis, LanguageSource.Instance["SBIC_Settings_RegisterTocSuffixParenthesis"]),
-                        new KeyValuePair<TocEnumerationSuffix, string>(TocEnumerationSuffix.Spaced, "1 2 3")
+                        new KeyValuePair<TocEnumerationSuffix, string>(TocEnumerationSuffix.None, "1 2 3")
                     };
                 }
                 return _tocEnumerationSuffixes;

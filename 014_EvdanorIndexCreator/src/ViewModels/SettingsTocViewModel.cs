@@ -1,7 +1,7 @@
 using Microsoft.Win32;
 using Evdanor.IndexCreator.Models.Enums;
 using Evdanor.Models;
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.Models.Interfaces.Wrapper;
 using Evdanor.IndexCreator.Interfaces;
 using System;

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
-using Evdanor.Helper.Exceptions;
+using Evdanor.Models.Annotations;
 using Evdanor.Helper.Helpers;
 using Evdanor.Helper.Interfaces;
 using Evdanor.IndexCreator.Interfaces;
@@ -254,14 +254,14 @@ namespace Evdanor.IndexCreator.ViewModels
             if (license != null)
             {
                 // expiration date and expires in
-                if (((OfflineLicense)license).Checks.FirstOrDefault(c => c.Type == ValidationCheck.ExpirationDate) !=
+                if (((OfflineLicense)license).Checks.FirstOrDefault(c => c.Type == ValidationCheck.ExpirationTime) !=
                     null)
                 {
                     // FirstOrDefault was already checked above, so First cannot throw here. The
                     // check's Object is converted with Convert.ToDateTime, which throws for a
                     // value it cannot parse.
                     var expirationCheckObject = ((OfflineLicense)license).Checks.First(c =>
-                        c.Type == ValidationCheck.ExpirationDate);
+                        c.Type == ValidationCheck.ExpirationTime);
                     var expirationDateObject = Convert.ToDateTime(expirationCheckObject.Object);
 
                     licenseInfo.ExpirationDate = expirationDateObject;
@@ -384,10 +384,10 @@ namespace Evdanor.IndexCreator.ViewModels
         {
             return licenseType switch
             {
-                LicenseType.Api => "Api-Lizenz",
-                LicenseType.Offline => "Offline-Lizenz",
-                LicenseType.Temporary => "Temporäre Lizenz",
-                LicenseType.Longterm => "Langzeitlizenz",
+                LicenseType.ApiLicense => "Api-Lizenz",
+                LicenseType.OfflineLicense => "Offline-Lizenz",
+                LicenseType.TemporaryLicense => "Temporäre Lizenz",
+                LicenseType.LongTermLicense => "Langzeitlizenz",
                 _ => licenseType.ToString()
             };
         }

@@ -1,7 +1,7 @@
 using Evdanor.Helper.Helpers;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Helper.Wrapper;
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.IndexCreator.Models;
 using Evdanor.License.Models.Enums.IndexCreator;
@@ -301,7 +301,7 @@ namespace Evdanor.IndexCreator.ViewModels
 
                 //DATEV UO + My Taxes
                 if (_app.LicenseService.IndexCreatorLicense.LicenseEdition == LicenseEdition.Unlimited ||
-                    _app.LicenseService.IndexCreatorLicense.LicenseEdition == LicenseEdition.DatevConsultants)
+                    _app.LicenseService.IndexCreatorLicense.LicenseEdition == LicenseEdition.Standard)
                 {
                     var datevConsultants = _app.LicenseService.IndexCreatorLicense.UnlockedDatevConsultants;
                     // For example, three unlocked consultants produce "DATEV: 3 Beraternummern".

@@ -2,20 +2,14 @@ using Evdanor.Datev.OnlineAPIs;
 using Evdanor.Datev.OnlineAPIs.Models.MyTaxConnectIncome.Internal;
 using Evdanor.Helper.Components.StructureGenerator;
 using Evdanor.Helper.Interfaces;
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.IndexCreator.Components;
-using Evdanor.IndexCreator.Controls;
-using Evdanor.IndexCreator.Exceptions;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.IndexCreator.Models;
 using Evdanor.IndexCreator.Models.Enums;
-using Evdanor.IndexCreator.Properties;
-using Evdanor.IndexCreator.Windows;
 using Evdanor.License.Models.Enums;
 using Evdanor.Logging.Interfaces;
 using Evdanor.Models.Datev.DatevMyTaxes;
-using Evdanor.Models.Models.Datev.DatevMyTaxes;
-using Evdanor.Models.Models.Datev.DatevUo;
 using Evdanor.Models.Models.Settings;
 using Evdanor.RegisterCreator.Models;
 using Evdanor.RegisterCreator.Models.Enums;
@@ -34,7 +28,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using ToastNotifications;
 using ToastNotifications.Lifetime.Clear;
-using Button = Evdanor.IndexCreator.Controls.Button;
+using Notifier = ToastNotifications.Notifier;
 using MessageBox = System.Windows.MessageBox;
 
 namespace Evdanor.IndexCreator.ViewModels
@@ -1117,7 +1111,7 @@ namespace Evdanor.IndexCreator.ViewModels
 							IsEnabled = false
 						};
 
-						taxYearStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevMyTaxYear, taxYear.TaxYear.ToString()));
+						taxYearStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevTaxYear, taxYear.TaxYear.ToString()));
 						taxYearStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.ClientId, clientId));
 
 						clientStructureSelection.Childs.Add(taxYearStructureSelection);
@@ -1137,7 +1131,7 @@ namespace Evdanor.IndexCreator.ViewModels
 							IsNew = true
 						};
 
-						taxYearStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevMyTaxYear, taxYear.TaxYear.ToString()));
+						taxYearStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevTaxYear, taxYear.TaxYear.ToString()));
 
 						foreach (DatevMyTaxesCategory category in taxYear.Categories)
 						{
@@ -1153,7 +1147,7 @@ namespace Evdanor.IndexCreator.ViewModels
 								IsNew = true
 							};
 
-							myTaxCategoryStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevMyTaxMainCategory, category.Id));
+							myTaxCategoryStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevCategoryId, category.Id));
 
 
 							foreach (DatevMyTaxesSubCategory subCategory in category.SubCategories)
@@ -1170,7 +1164,7 @@ namespace Evdanor.IndexCreator.ViewModels
 									IsNew = true
 								};
 
-								mySubCategoryStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevMyTaxSubCategory, subCategory.Id));
+								mySubCategoryStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevSubCategoryId, subCategory.Id));
 
 								myTaxCategoryStructureSelection.Childs.Add(mySubCategoryStructureSelection);
 							}
@@ -1349,7 +1343,7 @@ namespace Evdanor.IndexCreator.ViewModels
 
 			string clientId = checkedStructure.CustomValues.First(c => c.Type == CustomValueType.ClientId).Value;
 
-			string year = checkedStructure.CustomValues.First(c => c.Type == CustomValueType.DatevMyTaxYear).Value;
+			string year = checkedStructure.CustomValues.First(c => c.Type == CustomValueType.DatevTaxYear).Value;
 
 			if (MessageBox.Show($"Wollen Sie das Jahr {year} einlegen?", "",
 					MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No)
@@ -1389,7 +1383,7 @@ namespace Evdanor.IndexCreator.ViewModels
 						IsNew = true
 					};
 
-					category.CustomValues.Add(new CustomValue(CustomValueType.DatevMyTaxMainCategory, cat.Id));
+					category.CustomValues.Add(new CustomValue(CustomValueType.DatevCategoryId, cat.Id));
 
 					foreach (DatevMyTaxesSubCategory subCategory in cat.SubCategories)
 					{
@@ -1405,7 +1399,7 @@ namespace Evdanor.IndexCreator.ViewModels
 							IsNew = true
 						};
 
-						myTaxSubCategoryStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevMyTaxSubCategory, subCategory.Id));
+						myTaxSubCategoryStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevSubCategoryId, subCategory.Id));
 
 						category.Childs.Add(myTaxSubCategoryStructureSelection);
 					}

@@ -14,7 +14,7 @@ using System.Windows.Media.Imaging;
 using Evdanor.Config.Configuration;
 using Evdanor.Config.Interfaces;
 using Evdanor.Helper.Wrapper;
-using Evdanor.IndexCreator.Annotations;
+using Evdanor.Models.Annotations;
 using Evdanor.IndexCreator.Components;
 using Evdanor.IndexCreator.Interfaces;
 using Evdanor.IndexCreator.Models;
@@ -29,6 +29,7 @@ using Evdanor.RegisterCreator.Models.Enums;
 using Evdanor.Themes.Commands;
 using Evdanor.Translation;
 using ToastNotifications;
+using Notifier = ToastNotifications.Notifier;
 
 namespace Evdanor.IndexCreator.ViewModels;
 
@@ -107,9 +108,9 @@ public class TocEditorViewModel : INotifyPropertyChanged
 
     private BitmapImage _bitmapImage;
 
-    private Toc _tocUo = new Toc(StructureType.AnnualToc);
+    private Toc _tocUo = new Toc(StructureType.DatevUo);
 
-    private Toc _tocMt = new Toc(StructureType.MyTaxesToc);
+    private Toc _tocMt = new Toc(StructureType.DatevMyTaxes);
 
     /// <summary>
     /// This constructor builds its own dependencies from App and needs Application.Current to be an
@@ -404,8 +405,8 @@ public class TocEditorViewModel : INotifyPropertyChanged
 
     private void LoadXml()
     {
-        this.TocUo.RegisterToc = this._app.RegisterContentManager.GetToc(StructureType.AnnualToc);
-        this.TocMt.RegisterToc = this._app.RegisterContentManager.GetToc(StructureType.MyTaxesToc);
+        this.TocUo.RegisterToc = this._app.RegisterContentManager.GetToc(StructureType.DatevUo);
+        this.TocMt.RegisterToc = this._app.RegisterContentManager.GetToc(StructureType.DatevMyTaxes);
     }
 
     private void InitStructure()
@@ -1050,7 +1051,7 @@ public class TocEditorViewModel : INotifyPropertyChanged
 
         ClientInfo clientInfo = new ClientInfo()
         {
-            Position = PagePosition.RegisterPageMiddle,
+            Position = PagePosition.CenterCenter,
             ClientName = "DefaultName",
             ClientNameLabel = "DefaultNameLabel",
             ClientNumber = "DefaultNumber",
@@ -1141,7 +1142,7 @@ public class TocEditorViewModel : INotifyPropertyChanged
         barcodeInformation.SubCategory = "";
         barcodeInformation.ClientId = "0";
 
-        clientInfo.Position = PagePosition.RegisterPageMiddle;
+        clientInfo.Position = PagePosition.CenterCenter;
         clientInfo.ClientName = "DefaultName";
         clientInfo.ClientNameLabel = "DefaultNameLabel";
         clientInfo.ClientNumber = "DefaultNumber";

@@ -16,6 +16,7 @@ namespace Evdanor.IndexCreator.Views
 
         public InfoWindow()
         {
+            InitCommands();
             InitializeComponent();
 
         }

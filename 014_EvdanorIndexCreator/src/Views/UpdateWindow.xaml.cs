@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Navigation;
+using Version = System.Version;
 
 namespace Evdanor.IndexCreator.Views
 {
@@ -39,7 +40,7 @@ namespace Evdanor.IndexCreator.Views
         public UpdateWindow(Version localVersion, UpdateCheckVersionInfo updateCheckVersionInfo)
         {
             LocalVersion = localVersion.ToString();
-            AvailableVersion = updateCheckVersionInfo.Version.ToString();
+            AvailableVersion = updateCheckVersionInfo?.Version?.ToString();
             VersionInfo = updateCheckVersionInfo;
             InitCommands();
             InitializeComponent();

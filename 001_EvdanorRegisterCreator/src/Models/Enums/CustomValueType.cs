@@ -18,6 +18,9 @@ namespace Evdanor.RegisterCreator.Models.Enums
         AgendaConsulantName,
         AgendaClientName,
         AgendaTargetName,
-        AgendaTargetId
+        AgendaTargetId,
+        RegisterPrefix,
+        ClientId,
+        DatevMyTaxAddYear
     }
 }

@@ -20,6 +20,17 @@ namespace Evdanor.RegisterCreator.Models.Enums
         DatevDmsFolder,
         DatevDmsRegister,
         AgendaTarget,
-        DatevPersonalAkte
+        DatevPersonalAkte,
+        Consultant,
+        Client,
+        DocumentType,
+        Tax,
+        Category,
+        SubCategory,
+        Target,
+        DmsClient,
+        DmsDomain,
+        DmsFolder,
+        DmsRegister
     }
 }

@@ -23,6 +23,14 @@ namespace Evdanor.RegisterCreator.Models.Enums
         DatevPersonalAkte,
 
         [Description("CSVToRegister")]
-        CsvToRegister
+        CsvToRegister,
+
+        AnnualToc,
+
+        MyTaxesToc,
+
+        Custom,
+
+        Invalid
     }
 }

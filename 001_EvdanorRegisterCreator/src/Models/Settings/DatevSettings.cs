@@ -72,7 +72,7 @@ public class DatevSettings
     ///     Gets or sets the authentication browser to be used.
     /// </summary>
     /// <value>The authentication browser.</value>
-    public AuthenticationBrowser AuthenticationBrowser { get; set; } = AuthenticationBrowser.External;
+    public AuthenticationBrowser AuthenticationBrowser { get; set; } = AuthenticationBrowser.SystemDefault;
 
     /// <summary>
     ///     Gets or sets a boolean indicating whether to move unsorted documents to the last position on register.
