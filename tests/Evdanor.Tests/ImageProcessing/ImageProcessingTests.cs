@@ -35,7 +35,7 @@ public class ImageProcessingTests
     using var log = new Logger(directory, "logo");
     string source = MakeImage(directory, format, width, height);
     string target = Path.Combine(directory, "temp.jpg");
-    var converter = new ImageConverter(log, new ImageDimensionHelper(), new ColorModeHelper(log), LicenseMode.Live);
+    var converter = new ImageConverter(log, new ImageDimensionHelper(), new ColorModeHelper(log), LicenseMode.RegisterCreator);
 
     bool success = converter.ConvertFile(source, target, FileExtension.Jpeg, 300, Math.Min(width, 1000), Math.Min(height, 500),
       keepAspect: KeepAspectType.KeepWidth);
@@ -51,7 +51,6 @@ public class ImageProcessingTests
   [InlineData(LicenseMode.Trial, false)]
   [InlineData(LicenseMode.Live, false)]
   [InlineData(LicenseMode.ImagingPro, true)]
-  [InlineData(LicenseMode.RegisterCreator, true)]
   public void ActivationRegistersKnownModesAndThrowsForOthers(LicenseMode mode, bool throws)
   {
     string directory = Directory.CreateTempSubdirectory().FullName;

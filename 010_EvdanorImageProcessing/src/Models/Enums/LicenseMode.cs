@@ -8,5 +8,6 @@ public enum LicenseMode
     Trial,
     Live,
     ImagingPro,
-    RegisterCreator
+    // The register creator (014's logo conversion) runs under the live licence.
+    RegisterCreator = Live
 }
