@@ -627,7 +627,7 @@ namespace Evdanor.IndexCreator.ViewModels
 				var countDms =
 					converter.CalculateCheckedRegisterElements(_app.DatevDmsStructureSelection);
 
-				// All five counts must be zero to block; one checked element in any source is
+				// All six counts must be zero to block; one checked element in any source is
 				// enough.
 				if (countRegister == 0 && countMyTaxes == 0 && countUo == 0 && countAgenda == 0 &&
 				    countDap == 0 && countDms == 0)
