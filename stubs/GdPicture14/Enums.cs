@@ -194,26 +194,11 @@ namespace GdPicture14
     LanguageZulu = 2,
   }
 
-  /// <summary>Names and values as 010's Models.DataType, which DataExtractor converts by name.</summary>
+  /// <summary>The key-value data type of an OCR result; the stand-in's OCR finds none, so it answers Unknown
+  /// (010's DataExtractor converts it by name).</summary>
   public enum DataType
   {
     Unknown = -1,
-    PhoneNumber = 0,
-    EmailAddress = 1,
-    Currency = 2,
-    Number = 3,
-    DateTime = 4,
-    String = 5,
-    PostCode = 6,
-    URL = 7,
-    Percentage = 8,
-    Symbol = 9,
-    VatIDValue = 10,
-    TimePeriod = 11,
-    IBAN = 12,
-    BIC = 13,
-    CreditCard = 14,
-    UID = 15,
   }
 
   /// <summary>Values follow 008's GdPictureOutputIntent where the meaning matches (unknown, bilevel, gray, RGB, palettized).</summary>

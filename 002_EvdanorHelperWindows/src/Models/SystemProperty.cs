@@ -5,12 +5,5 @@ namespace Evdanor.Helper.Windows.Models
     /// </summary>
     public class SystemProperty
     {
-        public string Name { get; set; }
-        public object Value { get; set; }
-        public int Type { get; set; }
-        public bool IsLocal { get; set; }
-        public bool IsArray { get; set; }
-        public string Origin { get; set; }
-        public List<Qualifier> Qualifiers { get; set; }
     }
 }

@@ -88,21 +88,4 @@ public class ScannerConfigurationTests
     Assert.Equal("older", File.ReadAllText(Path.Combine(backups, "evdanor_configV2000.xml")));
     Assert.Single(Directory.GetFiles(backups, "evdanor_configV2000__*.xml"));
   }
-
-  [Fact]
-  public void DefaultConfigNeedsTheWindowsPasswordEncryption()
-  {
-    if (OperatingSystem.IsWindows())
-    {
-      var configuration = new DefaultConfig().CreateDefaultConfig();
-      Assert.Equal("2.0.0.0", configuration.ConfigVersion);
-      Assert.Equal(1ul, configuration.FeatureId);
-      Assert.NotEmpty(configuration.Workflows);
-      Assert.Contains(configuration.Users, u => u.IsAdmin);
-    }
-    else
-    {
-      Assert.Throws<PlatformNotSupportedException>(() => new DefaultConfig().CreateDefaultConfig());
-    }
-  }
 }

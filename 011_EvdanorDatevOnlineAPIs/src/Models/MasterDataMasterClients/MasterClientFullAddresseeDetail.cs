@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
@@ -10,13 +9,5 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
     [DataContract]
     internal class MasterClientFullAddresseeDetail
     {
-        [DataMember(Name = "date_of_birth", EmitDefaultValue = false)]
-        public DateTime? DateOfBirth { get; set; }
-
-        [DataMember(Name = "nationality", EmitDefaultValue = false)]
-        public string Nationality { get; set; }
-
-        [DataMember(Name = "other_nationalities", EmitDefaultValue = false)]
-        public List<MasterClientFullAddresseeDetailOtherNationality> OtherNationalities { get; set; }
     }
 }

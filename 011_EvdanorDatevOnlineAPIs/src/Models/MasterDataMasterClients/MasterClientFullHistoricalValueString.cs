@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
@@ -10,16 +9,5 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
     [DataContract]
     internal class MasterClientFullHistoricalValueString
     {
-        [DataMember(Name = "value", EmitDefaultValue = false)]
-        public string Value { get; set; }
-
-        [DataMember(Name = "valid_from", EmitDefaultValue = false)]
-        public DateTime? ValidFrom { get; set; }
-
-        [DataMember(Name = "valid_to", EmitDefaultValue = false)]
-        public DateTime? ValidTo { get; set; }
-
-        [DataMember(Name = "currently_valid", EmitDefaultValue = false)]
-        public bool? CurrentlyValid { get; set; }
     }
 }
