@@ -62,6 +62,7 @@ namespace Evdanor.ApiClient2
                 {
                     _evdanorApiUrl = value;
                     _log.Warn($"using CUSTOM Environment for evdanor.API ('{_evdanorApiUrl}')");
+                    _restClient = _restSharpHelper.CreateRestClient(GetApiUrl());
                 }
             }
         }

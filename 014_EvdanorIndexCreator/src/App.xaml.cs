@@ -191,7 +191,7 @@ namespace Evdanor.IndexCreator
         {
             get
             {
-                return Path.Combine(_storagePath.GetPath(PathType.LocalApplicationData, Path.Combine(LOG_FILE_NAME, "TokenStorage")), "DatevMs.token");
+                return Path.Combine(_storagePath.GetPath(PathType.LocalApplicationData, Path.Combine(LOG_FILE_NAME, "TokenStorage"), createPath: true), "DatevMs.token");
             }
         }
 
@@ -199,7 +199,7 @@ namespace Evdanor.IndexCreator
         {
             get
             {
-                return Path.Combine(_storagePath.GetPath(PathType.LocalApplicationData, Path.Combine(LOG_FILE_NAME, "TokenStorage")), "DatevUo.token");
+                return Path.Combine(_storagePath.GetPath(PathType.LocalApplicationData, Path.Combine(LOG_FILE_NAME, "TokenStorage"), createPath: true), "DatevUo.token");
             }
         }
 
@@ -207,7 +207,7 @@ namespace Evdanor.IndexCreator
         {
             get
             {
-                return Path.Combine(_storagePath.GetPath(PathType.LocalApplicationData, Path.Combine(LOG_FILE_NAME, "TokenStorage")), "DatevPersonnel.token");
+                return Path.Combine(_storagePath.GetPath(PathType.LocalApplicationData, Path.Combine(LOG_FILE_NAME, "TokenStorage"), createPath: true), "DatevPersonnel.token");
             }
         }
 
@@ -445,6 +445,8 @@ namespace Evdanor.IndexCreator
             DatevMsAuth = new DatevAuth(_log, DatevAuthenticationType.MeineSteuern, ConfigSettings.DatevSettings.DatevEndPointMode);
             DatevUoAuth = new DatevAuth(_log, DatevAuthenticationType.UnternehmenOnline, ConfigSettings.DatevSettings.DatevEndPointMode);
             DatevPersonalAkteAuth = new DatevAuth(_log, DatevAuthenticationType.Personnel, ConfigSettings.DatevSettings.DatevEndPointMode);
+            AgendaApi.AgendaAuthority = ConfigSettings.AgendaSettings.AgendaAuthority;
+            AgendaApi.AgendaClientsEndpoint = ConfigSettings.AgendaSettings.AgendaClientsEndpoint;
             AgendaAuth = new AgendaApi(_log);
 
             RestSharpHelper restSharp = new RestSharpHelper(_log);

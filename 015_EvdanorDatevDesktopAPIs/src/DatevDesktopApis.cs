@@ -1463,7 +1463,7 @@ public class DatevDesktopApis : IDatevDesktopApis
     #region DMS Structure
 
     /// <summary>
-    /// The three parts are fetched in sequence, and each sub-call handles its own errors, so a
+    /// The four parts are fetched in sequence, and each sub-call handles its own errors, so a
     /// failed part leaves an empty list while the others are still filled. Only the LastError of
     /// the last failing part survives.
     /// </summary>
@@ -1477,6 +1477,8 @@ public class DatevDesktopApis : IDatevDesktopApis
         {
             List<Models.DMS.Public.V200.Domain>? datevV2domains = await DmsGetDomainsV2Async();
             dmsStructure.DmsDomains = DmsModelConverter.Convert(datevV2domains);
+
+            dmsStructure.DmsClients = await ClientMasterDataGetClientsAsync();
 
             List<ScimDatevUser> datevUsers = await ScimGetUsersAsync();
             dmsStructure.DatevUsers = datevUsers;

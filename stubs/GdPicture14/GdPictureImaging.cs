@@ -1,17 +1,20 @@
 // Stand-in for the GdPicture14 imaging/PDF SDK, written for this project (the SDK is served by no
 // registry). GdPictureImaging with only the members 001, 010 and 014 call. Images are SkiaSharp
 // bitmaps behind process-wide integer ids: loading (formats SkiaSharp decodes, e.g. JPEG, PNG, BMP,
-// GIF, WebP; not TIFF or SVG), new images, size, resolution, resizing, thumbnails, filled
+// GIF, WebP; the first page of a TIFF through BitMiracle.LibTiff.NET; an SVG rasterised at its own
+// size through Svg.Skia), new images, size, resolution, resizing, thumbnails, filled
 // rectangles, saving as JPEG, PNG, PDF (PDFsharp) or to a stream, and the Aztec size (ZXing.Net)
-// are real. Members only 010's scanning, OCR, barcode reading, TIFF and colour-reduction paths call
+// are real. Members only 010's scanning, OCR, barcode reading, TIFF saving and colour-reduction paths call
 // return GdPictureStatus.NotImplemented and do nothing.
 using System;
 using System.IO;
 using System.Text;
+using BitMiracle.LibTiff.Classic;
 using GdPicture14.Imaging;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using SkiaSharp;
+using Svg.Skia;
 
 namespace GdPicture14
 {
@@ -55,7 +58,11 @@ namespace GdPicture14
       try
       {
         using var codec = SKCodec.Create(filePath);
-        if (codec == null) return Fail(0);
+        if (codec == null)
+        {
+          var decoded = ReadTiffOrSvg(filePath);
+          return decoded == null ? Fail(0) : Ok(ImageStore.Add(new GdImage { Bitmap = decoded }));
+        }
         var source = codec.Info;
         bool opaque = source.AlphaType == SKAlphaType.Opaque;
         var info = new SKImageInfo(source.Width, source.Height, SKImageInfo.PlatformColorType, opaque ? SKAlphaType.Opaque : SKAlphaType.Premul);
@@ -83,6 +90,36 @@ namespace GdPicture14
       {
         return Fail(0);
       }
+    }
+
+    /// <summary>The first page of a TIFF (by its header) or an SVG (by its extension), as SkiaSharp does not read them; null otherwise.</summary>
+    private static SKBitmap ReadTiffOrSvg(string filePath)
+    {
+      var header = new byte[4];
+      using (var stream = File.OpenRead(filePath)) stream.ReadExactly(header, 0, Math.Min(4, (int)stream.Length));
+      if ((header[0] == 'I' && header[1] == 'I' && header[2] == 42) || (header[0] == 'M' && header[1] == 'M' && header[3] == 42))
+      {
+        using var tiff = Tiff.Open(filePath, "r");
+        if (tiff == null) return null;
+        int width = tiff.GetField(TiffTag.IMAGEWIDTH)[0].ToInt(), height = tiff.GetField(TiffTag.IMAGELENGTH)[0].ToInt();
+        var raster = new int[width * height];
+        if (!tiff.ReadRGBAImageOriented(width, height, raster, Orientation.TOPLEFT)) return null;
+        // Each value holds R, G, B, A from its lowest byte up: RGBA bytes in memory.
+        var bitmap = new SKBitmap(new SKImageInfo(width, height, SKColorType.Rgba8888, SKAlphaType.Unpremul));
+        System.Runtime.InteropServices.Marshal.Copy(raster, 0, bitmap.GetPixels(), raster.Length);
+        return bitmap;
+      }
+      if (!Path.GetExtension(filePath).Equals(".svg", StringComparison.OrdinalIgnoreCase)) return null;
+      using var svg = new SKSvg();
+      var picture = svg.Load(filePath);
+      if (picture == null || picture.CullRect.Width < 1 || picture.CullRect.Height < 1) return null;
+      var image = new SKBitmap(new SKImageInfo((int)Math.Ceiling(picture.CullRect.Width), (int)Math.Ceiling(picture.CullRect.Height), SKImageInfo.PlatformColorType, SKAlphaType.Premul));
+      using (var canvas = new SKCanvas(image))
+      {
+        canvas.Clear(SKColors.Transparent);
+        canvas.DrawPicture(picture);
+      }
+      return image;
     }
 
     /// <summary>A new image of width x height pixels filled with the colour; bitDepth 24 or less makes it opaque.</summary>

@@ -42,15 +42,15 @@ namespace Evdanor.ImageProcessing.Helper
                 case KeepAspectType.KeepWidth:
                 {
                     var faktor  = height / width;
-                    var hNeu    = targetHeight * faktor;
+                    var hNeu    = targetWidth * faktor;
                     newHeight = Convert.ToInt32(hNeu);
                     newWidth  = desiredWidth;
                     break;
                 }
                 case KeepAspectType.KeepHeight:
                 {
-                    var faktor  = height / width;
-                    var bNeu    = targetWidth * faktor;
+                    var faktor  = width / height;
+                    var bNeu    = targetHeight * faktor;
                     newHeight = desiredHeight;
                     newWidth  = Convert.ToInt32(bNeu);
                     break;

@@ -38,18 +38,16 @@ namespace Evdanor.Helper.Helpers
                 {
                     if (TryReadJson(url, out jsonContent))
                     {
-                        break;
+                        return true;
                     }
                 }
             }
             catch (Exception e)
             {
                 _log.Exception(e);
-
-                return false;
             }
 
-            return true;
+            return false;
         }
 
         private bool TryReadJson(string url, out string content)

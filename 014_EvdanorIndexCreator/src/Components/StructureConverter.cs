@@ -125,6 +125,8 @@ public class StructureConverter : IStructureConverter
                 structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.DatevClientNr, client.ClientNumber.ToString()));
                 structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.ClientId, client.Id));
                 structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.DatevBaseNr, client.BaseNumber.ToString()));
+                // Marks the client whose tax years load when it is ticked.
+                structureSelectionClient.CustomValues.Add(new CustomValue(CustomValueType.DatevMyTaxAddYear, client.Id));
 
                 foreach (var taxYear in client.TaxYears)
                 {

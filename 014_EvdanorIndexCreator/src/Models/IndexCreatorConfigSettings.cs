@@ -18,4 +18,6 @@ public class IndexCreatorConfigSettings
     public RegisterSettings RegisterSettings { get; set; } = new RegisterSettings();
 
     public PdfSettings PdfSettings { get; set; } = new PdfSettings();
+
+    public AgendaSettings AgendaSettings { get; set; } = new AgendaSettings();
 }

@@ -50,6 +50,10 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
     /// means nothing was moved.
     /// </summary>
     private string _restoreLogoFile = string.Empty;
+    /// <summary>
+    /// The configured logo file before the first upload since the last save, put back by Discard.
+    /// </summary>
+    private string _configuredLogoFile;
 
     public bool ShowErrorMessage
     {
@@ -63,6 +67,7 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
         {
             _errorMessage = value;
             OnPropertyChanged();
+            OnPropertyChanged(nameof(ShowErrorMessage));
         }
     }
 
@@ -227,6 +232,7 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
 
         _app.ConfigSettings.PdfSettings.LogoFile = newSettingValue;
         _app.SaveConfig();
+        _configuredLogoFile = null;
     }
 
     public void Discard()
@@ -235,6 +241,12 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
 
         RestoreLogo();
         _logoHandler.DeleteTempLogo();
+
+        if (_configuredLogoFile != null)
+        {
+            _app.ConfigSettings.PdfSettings.LogoFile = _configuredLogoFile;
+            _configuredLogoFile = null;
+        }
     }
 
     /// <summary>
@@ -274,6 +286,7 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
         ShowLogoPreview(_currentTempFile);
 
         // Set in the live config right away so the preview uses the temp logo before any save.
+        _configuredLogoFile ??= _app.ConfigSettings.PdfSettings.LogoFile ?? string.Empty;
         _app.ConfigSettings.PdfSettings.LogoFile = _currentTempFile;
 
         LogoImageSelected = true;

@@ -186,23 +186,22 @@ namespace Evdanor.IndexCreator.ViewModels
 
             try
             {
-                // Ordering: the backup is dropped, the current file is deleted, then the import is
-                // moved in; without an import the current file is still removed and InitTocFile
-                // runs afterwards.
+                // Ordering: the backup is dropped; an import replaces the current file, which
+                // otherwise stays; InitTocFile runs afterwards.
                 string restoreConfigFile = GetRestoreTextsConfigFileName();
                 if (_fileWrapper.Exists(restoreConfigFile))
                 {
                     _fileWrapper.Delete(restoreConfigFile);
                 }
                 string currentConfigFile = GetCurrentTextsConfig();
-                if (_fileWrapper.Exists(currentConfigFile))
-                {
-                    _fileWrapper.Delete(currentConfigFile);
-                }
                 string importedConfigFile = GetImportedTextsConfigFileName();
                 if (_fileWrapper.Exists(importedConfigFile))
                 {
-                    // Move needs the target to be absent, which the delete above ensures.
+                    // Move needs the target to be absent, which the delete ensures.
+                    if (_fileWrapper.Exists(currentConfigFile))
+                    {
+                        _fileWrapper.Delete(currentConfigFile);
+                    }
                     _fileWrapper.Move(importedConfigFile, currentConfigFile);
                 }
 

@@ -240,6 +240,22 @@ namespace Evdanor.IndexCreator.ViewModels
                 _log.Exception(exception);
             }
 
+            try
+            {
+                if (_fileWrapper.Exists(_structureRepository.DatevDmsStructureCacheFile))
+                {
+                    var datev = _structureRepository.LoadFromFile(_structureRepository.DatevDmsStructureCacheFile);
+                    _app.DatevDmsStructureSelection = datev.Structure;
+
+                    FetchedDatevDmsDate = $"{LanguageSource.Instance["SBIC_Start_LastFetch"]}{datev.FetchedAt.ToShortDateString()}" +
+                                         $" {datev.FetchedAt.ToShortTimeString()}";
+                }
+            }
+            catch (Exception exception)
+            {
+                _log.Exception(exception);
+            }
+
             //Agenda cache
             try
             {

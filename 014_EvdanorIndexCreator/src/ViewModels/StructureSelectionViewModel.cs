@@ -1002,9 +1002,9 @@ namespace Evdanor.IndexCreator.ViewModels
 				isStructureChanged = true;
 			}
 
-			// A ticked top-level group with no custom values loads the years for each visible
-			// client, one request after another.
-			if (checkedStructure.CustomValues.Count == 0 && checkedStructure.Parent == null)
+			// A ticked top-level Meine Steuern group with no custom values loads the years for each
+			// visible client, one request after another.
+			if (_structureType == StructureType.DatevMyTaxes && checkedStructure.CustomValues.Count == 0 && checkedStructure.Parent == null)
 			{
 				foreach (StructureSelection child in checkedStructure.Childs)
 				{
@@ -1020,8 +1020,7 @@ namespace Evdanor.IndexCreator.ViewModels
 			{
 				InitStructureCommandsAndParents(StructureItems);
 
-				// Saved as the DatevMyTaxes cache regardless of the type being shown, because only
-				// that type loads children dynamically.
+				// Saved as the DatevMyTaxes cache, because only that type loads children dynamically.
 				SavedStructure savedStructure = new SavedStructure
 				{
 					StructureType = StructureType.DatevMyTaxes,

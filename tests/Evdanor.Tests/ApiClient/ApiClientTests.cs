@@ -5,6 +5,8 @@ using Evdanor.ApiClient;
 using Evdanor.Helper.Helpers;
 using Evdanor.Helper.Wrapper;
 using Evdanor.Logging;
+using Evdanor.Models.Enums.Api;
+using Evdanor.Models.Models.Api;
 using Microsoft.AspNetCore.Builder;
 using Xunit;
 
@@ -73,6 +75,20 @@ public class ApiClientTests : IDisposable
     using var archive = ZipFile.OpenRead(zip);
     Assert.Contains(archive.Entries, e => e.FullName.EndsWith("Evdanor.IndexCreator.log"));
     Assert.True(File.Exists(Path.Combine(logs, "Evdanor.IndexCreator.log")));
+  }
+
+  [Fact]
+  public async Task ApiClient2OnACustomUrlAsksThatHost()
+  {
+    Directory.CreateDirectory(Path.Combine(_data, "api", "DeviceStyle", "SBIC"));
+    File.WriteAllText(Path.Combine(_data, "api", "DeviceStyle", "SBIC", "kanzlei-1.json"), """{ "Name": "Kanzlei", "PrimaryColor": "#003366" }""");
+    await using WebApplication server = await ApiStandIn.StandInServer.StartAsync(_data);
+    var client = new Evdanor.ApiClient2.EvdanorApiClient2(_log) { EvdanorApiEnvironment = EvdanorApiEnvironment.Custom };
+    client.EvdanorApiUrl = server.Urls.First();
+
+    DeviceStyle style = await client.GetDeviceStyleAsync(EvdanorApplicationType.SBIC, "kanzlei-1");
+
+    Assert.Equal(("Kanzlei", "#003366"), (style.Name, style.PrimaryColor));
   }
 
   [Fact]

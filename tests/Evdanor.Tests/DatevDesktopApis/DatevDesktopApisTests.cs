@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 using Evdanor.Datev.DesktopAPIs;
+using Evdanor.IndexCreator.Components;
 using Evdanor.Logging;
 using Evdanor.Models.Datev.DatevDms;
 using Microsoft.AspNetCore.Builder;
@@ -73,11 +74,17 @@ public class DatevDesktopApisTests : IDisposable
     Assert.Equal((7, "Auftrag", 3, 4), (template.Id, template.Name, template.InboxDocumentTypeNumber, template.OutboxDocumentTypeNumber));
     Assert.Null(api.GetErrorMessage());
 
-    List<DmsClient> clients = await api.ClientMasterDataGetClientsAsync();
+    // The clients are the master-data clients.
+    List<DmsClient> clients = structure.DmsClients;
     Assert.Equal(["Muster GmbH", "Erika Beispiel"], clients.Select(c => c.Name));
     Assert.Equal((10001L, StatusEnum.Active, TypeEnum.Legalperson), (clients[0].Number.Value, clients[0].Status.Value, clients[0].Type));
     // A type the enum does not name falls back to Unknown.
     Assert.Equal((StatusEnum.Inactive, TypeEnum.Unknown), (clients[1].Status.Value, clients[1].Type));
+
+    // As FetchDatevDms hands it on: one tree root per client with its domains, folders and registers.
+    var tree = new StructureConverter(_log).CreateStructureSelectionFromDatevDms(structure);
+    Assert.Equal(["Muster GmbH", "Erika Beispiel"], tree.Select(t => t.Name));
+    Assert.Equal(["Belege", "Bescheide"], tree[1].Childs[0].Childs[0].Childs.Select(r => r.Name));
   }
 
   [Fact]

@@ -47,5 +47,9 @@ public class JsonHelperTests
     Assert.Equal("22H2", checks.RequiredHotfixes.Single().OperatingSystem);
     Assert.Equal("KB5005565", checks.RequiredHotfixes[0].HotfixKbName);
     Assert.Empty(jsonHelper.TryParseJson<WindowsUpdatesChecks>("{ not json").RequiredHotfixes);
+
+    // No URL answering is no success.
+    Assert.False(jsonHelper.TryDownloadJson([$"http://127.0.0.1:{deadPort}/windowsUpdates.json"], out json));
+    Assert.Empty(json);
   }
 }

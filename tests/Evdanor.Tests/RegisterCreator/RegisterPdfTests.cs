@@ -8,6 +8,7 @@ using Evdanor.Models.Datev.DatevMyTaxes;
 using Evdanor.Models.Datev.DatevPersonnel;
 using Evdanor.Models.Datev.DatevUo;
 using Evdanor.RegisterCreator.Components;
+using Evdanor.RegisterCreator.Models.Enums;
 using Evdanor.RegisterCreator.Models.Settings;
 using Evdanor.Translation;
 using Xunit;
@@ -104,6 +105,8 @@ public class RegisterPdfTests : IDisposable
     };
     var selection = Ticked(new StructureConverter(_log).CreateStructureSelectionFromDatevMyTaxes(structure), _log);
     var generator = new DatevMyTaxesRegisterPdfGenerator(_log, new FileWrapper(), LanguageSource.Instance, new RegisterBarcodeGenerator(_log), TocManager(_log, _dir), new GdPictureActivation(_log), AppVersion, false);
+    // Ticking a fetched client loads its tax years (StructureSelectionViewModel) only when it carries this mark.
+    Assert.Contains(selection[0].Childs[0].CustomValues, c => c.Type == CustomValueType.DatevMyTaxAddYear);
 
     var pages = generator.InitRegisterPages(selection, new RegisterSettings(), new DatevSettings());
 

@@ -7,7 +7,8 @@ public enum LicenseMode
 {
     Trial,
     Live,
-    ImagingPro,
-    // The register creator (014's logo conversion) runs under the live licence.
+    // The program's start (ImagingPro) and the register creator (014's logo conversion) run
+    // under the live licence.
+    ImagingPro = Live,
     RegisterCreator = Live
 }
