@@ -92,12 +92,11 @@ namespace GdPicture14
       }
     }
 
-    /// <summary>The first page of a TIFF (by its header) or an SVG (by its extension), as SkiaSharp does not read them; null otherwise.</summary>
+    /// <summary>The first page of a TIFF or an SVG (by the file's extension), as SkiaSharp does not read them; null otherwise.</summary>
     private static SKBitmap ReadTiffOrSvg(string filePath)
     {
-      var header = new byte[4];
-      using (var stream = File.OpenRead(filePath)) stream.ReadExactly(header, 0, Math.Min(4, (int)stream.Length));
-      if ((header[0] == 'I' && header[1] == 'I' && header[2] == 42) || (header[0] == 'M' && header[1] == 'M' && header[3] == 42))
+      string extension = Path.GetExtension(filePath).ToLowerInvariant();
+      if (extension is ".tif" or ".tiff")
       {
         using var tiff = Tiff.Open(filePath, "r");
         if (tiff == null) return null;
@@ -109,7 +108,7 @@ namespace GdPicture14
         System.Runtime.InteropServices.Marshal.Copy(raster, 0, bitmap.GetPixels(), raster.Length);
         return bitmap;
       }
-      if (!Path.GetExtension(filePath).Equals(".svg", StringComparison.OrdinalIgnoreCase)) return null;
+      if (extension != ".svg") return null;
       using var svg = new SKSvg();
       var picture = svg.Load(filePath);
       if (picture == null || picture.CullRect.Width < 1 || picture.CullRect.Height < 1) return null;

@@ -240,6 +240,7 @@ namespace Evdanor.IndexCreator.ViewModels
                 _log.Exception(exception);
             }
 
+            //DATEV DMS cache
             try
             {
                 if (_fileWrapper.Exists(_structureRepository.DatevDmsStructureCacheFile))

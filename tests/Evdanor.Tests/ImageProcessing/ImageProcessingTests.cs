@@ -1,10 +1,10 @@
+using BitMiracle.LibTiff.Classic;
 using Evdanor.ImageProcessing;
 using Evdanor.ImageProcessing.Helper;
 using Evdanor.ImageProcessing.Models;
 using Evdanor.ImageProcessing.Models.Enums;
 using Evdanor.Logging;
 using Evdanor.Models.Common.Workflow;
-using BitMiracle.LibTiff.Classic;
 using SkiaSharp;
 using Xunit;
 
