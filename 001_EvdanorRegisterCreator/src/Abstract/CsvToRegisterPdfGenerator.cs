@@ -238,9 +238,9 @@ namespace Evdanor.RegisterCreator.Abstract
                         gdPicturePdf.SetTextSize(_csvToRegisterSetting.TabTextSize);
 
                         // TabNumber selects the 12, 24 or 36 layout, and any other value throws
-                        // here and aborts the page. Index % 12 keeps the slot in the range 0 to 11
-                        // for every layout.
-                        float tabYStart = CalculateStringPositionWithSettings(registerPage.TabNumber, registerPage.Index % 12);
+                        // here and aborts the page. Index % TabNumber keeps the slot within the
+                        // layout's own range.
+                        float tabYStart = CalculateStringPositionWithSettings(registerPage.TabNumber, registerPage.Index % registerPage.TabNumber);
 
                         var tabXStart = _csvToRegisterSetting.TabXStart;
 
