@@ -655,7 +655,7 @@ namespace Evdanor.RegisterCreator.Abstract
                     // don't add empty lines. This cuts the section at empty line
                     break;
                 }
-                else if (lineText[0] == '*' && lineText[lineText.Length - 1] == '*')
+                else if (lineText.Length > 1 && lineText[0] == '*' && lineText[lineText.Length - 1] == '*')
                 {
                     // not a list item, it's a section header!
                     lineText = lineText.Substring(1, lineText.Length - 2);
