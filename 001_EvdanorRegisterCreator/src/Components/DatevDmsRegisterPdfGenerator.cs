@@ -111,8 +111,7 @@ namespace Evdanor.RegisterCreator.Components
 
             var barcodeValue = _registerBarcodeGenerator.GenerateBarcodeValue(barcodeInformation, datevSettings.QrCodeWithFullClientInformation, datevSettings.QrCodeUseShortInformationVariants);
 
-            // The title is the client name, not the folder name, so all pages of one client carry
-            // the same title.
+            // The folder page carries the client name as its title.
             var registerPage = new RegisterPage
             {
                 Title = clientSelection.Name,
@@ -124,8 +123,8 @@ namespace Evdanor.RegisterCreator.Components
         }
 
         /// <summary>
-        /// This overload takes the register selection as well, yet builds the same page as the
-        /// folder overload.
+        /// This overload takes the register selection as well and titles the page with the
+        /// register name.
         /// </summary>
         private RegisterPage CreateRegisterPage(
             StructureSelection clientSelection,
@@ -144,7 +143,7 @@ namespace Evdanor.RegisterCreator.Components
 
             var registerPage = new RegisterPage
             {
-                Title = clientSelection.Name,
+                Title = registerSelection.Name,
                 BarcodeValue = barcodeValue,
                 HintText = _hintText
             };
