@@ -120,7 +120,7 @@ namespace Evdanor.RegisterCreator.Components
             // structure's barcode.
             string barcodeValue = _registerBarcodeGenerator.GenerateBarcodeValue(barcodeInformation, false, false);
             var tocContent = GetToc(registerName);
-            if (tocContent != null)
+            if (tocContent is not ContentListTextBox)
             {
                 tocContent = new ContentListTextBox();
             }
@@ -130,9 +130,9 @@ namespace Evdanor.RegisterCreator.Components
             {
                 Label1 = _textClientName,
                 Value1 = consultantId,
-                Text = consultantId,
+                Text = ((ContentListTextBox)tocContent).Text,
             };
-            // Only the label and value are blanked here. Text still carries the consultant number.
+            // Only the label and value are blanked here. Text still carries the table of contents.
             if (registerSettings.HideClientNames)
             {
                 contentList.Label1 = string.Empty;
