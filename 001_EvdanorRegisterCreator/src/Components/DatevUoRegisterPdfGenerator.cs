@@ -102,7 +102,7 @@ namespace Evdanor.RegisterCreator.Components
                                     {
                                         if (documentSubTypeStructureSelection.IsChecked)
                                         {
-                                            var subPage = CreateRegisterPage(consultantStructureSelection, clientStructureSelection, documentTypeStructureSelection, registerSettings, datevSettings);
+                                            var subPage = CreateRegisterPage(consultantStructureSelection, clientStructureSelection, documentSubTypeStructureSelection, registerSettings, datevSettings);
                                             registerGroup.RegisterPages.Add(subPage);
                                         }
                                     }
