@@ -64,9 +64,9 @@ namespace Evdanor.RegisterCreator.Components
             if (index == 0)
             {
                 tableOfContents.Lines = new List<TextBoxLine>();
-                // The list always starts at the first client, not at the start of the current set.
-                // For 30 clients, set 1 lists clients 1–12, set 2 lists 1–24 and set 3 lists 1–30.
-                for (int i = 0; i < Math.Min(repetition * 12, _mandants.Count); i++)
+                // The list starts at the first client of the current set.
+                // For 30 clients, set 1 lists clients 1–12, set 2 lists 13–24 and set 3 lists 25–30.
+                for (int i = (repetition - 1) * 12; i < Math.Min(repetition * 12, _mandants.Count); i++)
                 {
                     tableOfContents.Lines.Add(new TextBoxLine()
                     {
