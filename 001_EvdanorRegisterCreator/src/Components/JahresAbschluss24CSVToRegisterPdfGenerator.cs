@@ -64,9 +64,9 @@ namespace Evdanor.RegisterCreator.Components
             if (index == 0)
             {
                 tableOfContents.Lines = new List<TextBoxLine>();
-                // The list always starts at the first client, not at the start of the current set.
-                // For 60 clients, set 1 lists clients 1–24, set 2 lists 1–48 and set 3 lists 1–60.
-                for (int i = 0; i < Math.Min(repetition * 24, _mandants.Count); i++)
+                // The list starts at the first client of the current set.
+                // For 60 clients, set 1 lists clients 1–24, set 2 lists 25–48 and set 3 lists 49–60.
+                for (int i = (repetition - 1) * 24; i < Math.Min(repetition * 24, _mandants.Count); i++)
                 {
                     tableOfContents.Lines.Add(new TextBoxLine()
                     {
