@@ -64,9 +64,9 @@ namespace Evdanor.RegisterCreator.Components
             if (index == 0)
             {
                 tableOfContents.Lines = new List<TextBoxLine>();
-                // The list always starts at the first client, not at the start of the current set.
-                // For 80 clients, set 1 lists clients 1–36, set 2 lists 1–72 and set 3 lists 1–80.
-                for (int i = 0; i < Math.Min(repetition * 36, _mandants.Count); i++)
+                // The list starts at the first client of the current set.
+                // For 80 clients, set 1 lists clients 1–36, set 2 lists 37–72 and set 3 lists 73–80.
+                for (int i = (repetition - 1) * 36; i < Math.Min(repetition * 36, _mandants.Count); i++)
                 {
                     tableOfContents.Lines.Add(new TextBoxLine()
                     {
