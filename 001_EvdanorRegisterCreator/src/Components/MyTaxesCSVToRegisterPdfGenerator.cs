@@ -25,6 +25,7 @@ namespace Evdanor.RegisterCreator.Components
         private readonly string _textClientName = LanguageSource.Instance["SBIC_PDF_ClientName"];
         private List<CsvMandant> _mandants;
         private string _saveDir;
+        private RegisterPage? _indexPage;
 
         public MyTaxesCSVToRegisterPdfGenerator(ILogger log, Models.Settings.CSVToRegisterSetting.CSVToRegisterSetting setting, List<CsvMandant> mandants, string saveDir, IRegisterContentManager registerContentManager,
             IGdPictureActivation gdPictureActivation, Version version, bool includeLogo)
@@ -80,6 +81,7 @@ namespace Evdanor.RegisterCreator.Components
         private List<RegisterPage> InitRegisterPages()
         {
             List<RegisterPage> registerPages = new List<RegisterPage>();
+            _indexPage = null;
 
             foreach (CsvMandant mandant in _mandants)
             {
@@ -105,6 +107,10 @@ namespace Evdanor.RegisterCreator.Components
                     // Inserting at position 0 puts the contents page in front of that client's
                     // tabs.
                     tabsPerClient.Insert(0, tableOfContentsPage);
+                    if (registerPages.Count == 0)
+                    {
+                        _indexPage = tableOfContentsPage;
+                    }
                 }
                 registerPages.AddRange(tabsPerClient);
             }
@@ -119,8 +125,9 @@ namespace Evdanor.RegisterCreator.Components
             string pdfFilename = CreatePdfFilename(StructureType.CsvToRegister, _saveDir);
 
             // remove inhaltsverzeichnis
-            RegisterPage inhaltsverzeichnis = tabs[0];
-            tabs.RemoveAt(0);
+            bool hasInhaltsverzeichnis = tabs.Count > 0 && ReferenceEquals(tabs[0], _indexPage);
+            RegisterPage? inhaltsverzeichnis = hasInhaltsverzeichnis ? tabs[0] : null;
+            if (hasInhaltsverzeichnis) tabs.RemoveAt(0);
             List<RegisterPage> inhaltsverzeichnisList = new() { inhaltsverzeichnis };
 
             string directory = Path.GetDirectoryName(pdfFilename);
@@ -129,7 +136,7 @@ namespace Evdanor.RegisterCreator.Components
             // e.g. "index_mytaxes_<timestamp>.pdf".
             string indexFilename = Path.Combine(directory, "index_" + filename);
 
-            CreatePdf(indexFilename, inhaltsverzeichnisList);
+            if (hasInhaltsverzeichnis) CreatePdf(indexFilename, inhaltsverzeichnisList);
             CreatePdf(pdfFilename, tabs);
         }
 
