@@ -20,6 +20,7 @@ public class RegisterContentManager(ILogger logger) : IRegisterContentManager
         // Requires ReadTocFile or ResetToc to have run first, since _indexCreatorTextSettings is
         // only assigned there.
         var toc = _indexCreatorTextSettings.RegisterToc.FirstOrDefault(t => t.StructureType == structureType);
+        _registerNameMatchCache.RegisterNameMatches.Clear();
         if (toc != null)
         {
             // Every branch refreshes _loadedRegisterNames, the list that MatchRegisterName
@@ -234,7 +235,8 @@ public class RegisterContentManager(ILogger logger) : IRegisterContentManager
         }
 
         // Save match in cache for next search
-        SaveRegisterMatchCache(registerSearchName, foundRegisterName);
+        if (idxFound)
+            SaveRegisterMatchCache(registerSearchName, foundRegisterName);
 
         // True means at least one word matched a configured name; foundRegisterName then holds the
         // name with the most matching words.
