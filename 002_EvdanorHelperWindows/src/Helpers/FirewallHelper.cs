@@ -239,6 +239,7 @@ namespace Evdanor.Helper.Windows.Helpers
                 // UAC prompt. If the user declines, Process.Start throws, and the catch below logs
                 // the error instead of rethrowing it.
                 startInfo.Verb = "runas"; 
+                startInfo.UseShellExecute = true;
                 _log?.Info("[INFO] running process as Admin");
             }
 
