@@ -178,17 +178,24 @@ public class PowerShellHelper : IPowerShellHelper
                 return false;
             }
             
-            process.WaitForExit();
+            var errorTask = Task.Run(() =>
+            {
+                var lines = new List<string>();
+                while( !process.StandardError.EndOfStream)
+                {
+                    lines.Add( process.StandardError.ReadLine() );
+                }
+                return lines;
+            });
             
             while( !process.StandardOutput.EndOfStream)
             {
                 output.Add( process.StandardOutput.ReadLine() );
             }
 
-            while( !process.StandardError.EndOfStream)
-            {
-                errors.Add( process.StandardError.ReadLine() );
-            }
+            errors.AddRange( errorTask.Result );
+
+            process.WaitForExit();
 
             // True only when nothing was written to stderr. The exit code is not consulted.
             return errors.Count == 0;
@@ -305,18 +312,28 @@ public class PowerShellHelper : IPowerShellHelper
                 return (false, output);
             }
             
-            process.WaitForExit();
+            var errorTask = Task.Run(async () =>
+            {
+                var lines = new List<string>();
+                while( !process.StandardError.EndOfStream)
+                {
+                    lines.Add( await process.StandardError.ReadLineAsync() );
+                }
+                return lines;
+            });
 
             while( !process.StandardOutput.EndOfStream)
             {
                 output.Add( await process.StandardOutput.ReadLineAsync() );
             }
 
-            while( !process.StandardError.EndOfStream)
+            foreach( var line in await errorTask )
             {
                 error = true;
-                output.Add( await process.StandardError.ReadLineAsync() );
+                output.Add( line );
             }
+
+            process.WaitForExit();
 
             return (error, output);
         }
