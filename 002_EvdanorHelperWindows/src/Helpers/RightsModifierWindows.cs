@@ -232,8 +232,7 @@ public class RightsModifierWindows : IRightsModifierWindows
 
     /// <summary>
     /// True when any Allow rule for exactly this account string, explicit or inherited, has a mask
-    /// whose numeric value is at least one of the expected rights. The comparison is on the integer
-    /// value, not on contained bits, and the account match is case-sensitive.
+    /// that contains all bits of one of the expected rights. The account match is case-sensitive.
     /// </summary>
     private bool CheckRights( List<WindowsRights> rightsList, string expectedAccount, List<FileSystemRights> expectedRights, AccessControlType expectedControlType )
     {
@@ -245,7 +244,7 @@ public class RightsModifierWindows : IRightsModifierWindows
             {
                 foreach( var right in expectedRights )
                 {
-                    if( rights.FileSystemRights >= right )
+                    if( ( rights.FileSystemRights & right ) == right )
                     {
                         rightsExist = true;
                     }
@@ -470,9 +469,8 @@ public class RightsModifierWindows : IRightsModifierWindows
     {
         _log.Verbose($"{nameof(GetFileRights)}( fileName: '{fileName}' )", VerbosityLevel.High);
 
-        // AccessControlSections.All includes the SACL, and reading it requires the
-        // SeSecurityPrivilege.
-        var fileSecurity = new FileSecurity( fileName, AccessControlSections.All );
+        // Only the access section is read, so the SeSecurityPrivilege is not required.
+        var fileSecurity = new FileSecurity( fileName, AccessControlSections.Access );
             
         AuthorizationRuleCollection authorizationRuleCollection =
             fileSecurity.GetAccessRules( true, true, typeof( SecurityIdentifier ) );
@@ -519,14 +517,14 @@ public class RightsModifierWindows : IRightsModifierWindows
 
     private void SetFileRights( string fileName, string account, FileSystemRights rights, AccessControlType controlType )
     {
-        var fileSecurity = new FileSecurity( fileName, AccessControlSections.All );
+        var fileSecurity = new FileSecurity( fileName, AccessControlSections.Access );
             
         bool modified;
         // Add merges the rights into an existing Allow rule for the same account instead of adding
         // a duplicate. The rule carries no inheritance flags.
         fileSecurity.ModifyAccessRule( AccessControlModification.Add, new FileSystemAccessRule( account, rights, controlType ), out modified );
 
-        // Writes back every section that was read, not only the changed DACL.
+        // Writes back the section that was read, the changed DACL.
         new FileInfo( fileName ).SetAccessControl( fileSecurity );
 
         _log.Debug($"Added Access rule for '{fileName}': {modified}");
