@@ -415,7 +415,8 @@ public class WindowsServiceHelper : IWindowsServiceHelper
 
         // sc.exe treats "binPath=", "DisplayName=" and "start=" as option names. Each value must
         // follow after a space, or sc.exe rejects the command.
-        string arguments = $"create {QuoteScArgument(serviceName)} binPath= {QuoteScArgument(binPath)} DisplayName= {QuoteScArgument(displayName)} start= {CommonHelper.GetDescription(scStartType)}";
+        string imagePath = binPath != null && !binPath.StartsWith("\"") ? "\"" + binPath + "\"" : binPath;
+        string arguments = $"create {QuoteScArgument(serviceName)} binPath= {QuoteScArgument(imagePath)} DisplayName= {QuoteScArgument(displayName)} start= {CommonHelper.GetDescription(scStartType)}";
 
         var result = TryRunScCommand(arguments);
 
