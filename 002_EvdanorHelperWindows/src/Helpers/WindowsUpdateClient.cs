@@ -327,8 +327,8 @@ namespace Evdanor.Helper.Windows.Helpers
                 _log.Debug($"=> InstallationResult - RebootRequired: {installationResult.RebootRequired}");
 
                 // Commit for updates that require it
-                if (installationResult.ResultCode == WUApi.OperationResultCode.orcSucceeded ||
-                    (installationResult.ResultCode == WUApi.OperationResultCode.orcSucceededWithErrors && (_runCommit || installationResult.RebootRequired)))
+                if ((installationResult.ResultCode == WUApi.OperationResultCode.orcSucceeded ||
+                    installationResult.ResultCode == WUApi.OperationResultCode.orcSucceededWithErrors) && (_runCommit || installationResult.RebootRequired))
                 {
                     _log.Warn("== Commit für Feature Update ...");
                     _log.Debug($"dwFlags: '{1}'");
