@@ -63,7 +63,9 @@ public class GoogleAuth : OAuth2<GoogleApiUserInfo>, IGoogleAuth
     public override async Task<TokenResponse?> RequestAccessTokenAsync(string refreshToken)
     {
         var tokenResponse = await base.RequestAccessTokenAsync(refreshToken);
-        tokenResponse!.RefreshTokenExpiresIn = 999999999;
+        if (tokenResponse == null)
+            return null;
+        tokenResponse.RefreshTokenExpiresIn = 999999999;
         return tokenResponse;
     }
 }
