@@ -463,7 +463,7 @@ namespace Evdanor.ApiAuthentication.Helper
             _log.Info("StartFirefoxBrowser()");
             url = EscapeUrlArgument(url);
 
-            var info = new ProcessStartInfo(firefoxExe, "-new-window \"" + url + "\"");
+            var info = new ProcessStartInfo(firefoxExe, "-new-window \"" + url + "\"") { UseShellExecute = true };
             _log.Debug("FileName: " + info.FileName);
             _log.Debug("Arguments: " + info.Arguments);
 
