@@ -44,6 +44,10 @@ public class Microsoft365Auth : OAuth2<Microsoft365ApiUserInfo>, IMicrosoft365Au
         var response = await client.PostAsync(url, new FormUrlEncodedContent(keyValuePairs!));
 
         var json = await response.Content.ReadAsStringAsync();
+        if (!response.IsSuccessStatusCode)
+        {
+            throw new HttpRequestException($"Token request failed ({(int)response.StatusCode}): {json}");
+        }
 
         var m365AccessToken = JsonConvert.DeserializeObject<M365AccessToken>(json)!;
 
