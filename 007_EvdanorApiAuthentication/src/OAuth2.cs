@@ -684,9 +684,14 @@ public abstract class OAuth2<TUserInfo> where TUserInfo : ApiUserInfo
                 if (repeatOrCancelAuthentificationAfterTimeout.Invoke())
                 {
                     _log.Warn("User wants to repeat the authentification -> cancel + run again");
-                    // Cancelling first aborts the listener of the stuck attempt; RunAsync then
-                    // waits on the running flag until that attempt resets it.
+                    // Cancelling first aborts the listener of the stuck attempt; the loop below
+                    // then waits on the running flag until that attempt resets it.
                     TryCancelAuthentication();
+
+                    while (IsAuthenticationRunning)
+                    {
+                        await Task.Delay(100);
+                    }
                     
                     if (!string.IsNullOrEmpty(_tokenStorageFile))
                     {
@@ -1138,10 +1143,10 @@ public abstract class OAuth2<TUserInfo> where TUserInfo : ApiUserInfo
                     }
                 }
 
-                if (!string.IsNullOrEmpty(_tokenStorageFile))
+                if (!string.IsNullOrEmpty(_tokenStorageFile) && TokenResponse != null)
                 {
-                    // If the login failed, TokenResponse may be null or empty here, and this saves
-                    // or throws accordingly.
+                    // If the login failed, TokenResponse may be null or empty here; a null one is
+                    // skipped and an empty one is still saved.
                     _tokenStorage.SaveTokens(TokenResponse.RefreshToken, TokenResponse.RefreshTokenExpiration);
                 }
 
