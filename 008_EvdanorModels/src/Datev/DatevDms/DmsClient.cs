@@ -74,21 +74,25 @@ public class DmsClient
     /// <summary>
     /// Gets or Sets Timestamp
     /// </summary>
+    [JsonProperty]
     public DateTime? Timestamp { get; private set; }
 
     /// <summary>
     /// Gets or Sets OrganizationId
     /// </summary>
+    [JsonProperty]
     public string OrganizationId { get; private set; }
 
     /// <summary>
     /// Gets or Sets OrganizationName
     /// </summary>
+    [JsonProperty]
     public string OrganizationName { get; private set; }
 
     /// <summary>
     /// Gets or Sets OrganizationNumber
     /// </summary>
+    [JsonProperty]
     public long? OrganizationNumber { get; private set; }
 
     /// <summary>
@@ -99,16 +103,19 @@ public class DmsClient
     /// <summary>
     /// Gets or Sets EstablishmentName
     /// </summary>
+    [JsonProperty]
     public string EstablishmentName { get; private set; }
 
     /// <summary>
     /// Gets or Sets EstablishmentNumber
     /// </summary>
+    [JsonProperty]
     public int? EstablishmentNumber { get; private set; }
 
     /// <summary>
     /// Gets or Sets EstablishmentShortName
     /// </summary>
+    [JsonProperty]
     public string EstablishmentShortName { get; private set; }
 
     /// <summary>
@@ -119,11 +126,13 @@ public class DmsClient
     /// <summary>
     /// Gets or Sets FunctionalAreaName
     /// </summary>
+    [JsonProperty]
     public string FunctionalAreaName { get; private set; }
 
     /// <summary>
     /// Gets or Sets FunctionalAreaShortName
     /// </summary>
+    [JsonProperty]
     public string FunctionalAreaShortName { get; private set; }
 
     /// <summary>
