@@ -32,8 +32,10 @@ public class DmsPropertyTemplate
     /// These two numbers have private setters. They are set only by the full constructor or by
     /// deserialization, never by callers afterwards.
     /// </summary>
+    [JsonProperty]
     public int? InboxDocumentTypeNumber { get; private set; }
 
+    [JsonProperty]
     public int? OutboxDocumentTypeNumber { get; private set; }
 
     /// <summary>
