@@ -12,16 +12,19 @@ public class DmsUser
     /// <summary>
     /// Gets or Sets Name
     /// </summary>
+    [JsonProperty]
     public string Name { get; private set; }
 
     /// <summary>
     /// Gets or Sets IsDeleted
     /// </summary>
+    [JsonProperty]
     public bool? IsDeleted { get; private set; }
 
     /// <summary>
     /// Gets or Sets IsUserGroup
     /// </summary>
+    [JsonProperty]
     public bool? IsUserGroup { get; private set; }
 
     /// <summary>
