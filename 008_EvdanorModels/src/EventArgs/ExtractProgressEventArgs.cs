@@ -22,9 +22,9 @@ namespace Evdanor.Models.EventArgs
         {
             get
             {
-                // Guards the start of extraction; when EntriesTotal is 0 and EntriesExtracted is
-                // not, this still divides by zero.
-                if (EntriesExtracted == 0) return 0;
+                // Guards the start of extraction, including when EntriesTotal has not been set
+                // yet, so the division below never divides by zero.
+                if (EntriesTotal == 0) return 0;
                 return (int) System.Math.Abs(EntriesExtracted * 100 / EntriesTotal);
             }
         }
