@@ -57,13 +57,13 @@ namespace Evdanor.Models.Ldap
         public int MemberOfGroups { get; set; }
 
         /// <summary>
-        /// No initializer; ToString throws if this is null.
+        /// No initializer; ToString reports 0 if this is null.
         /// </summary>
         public List<LdapUserProperty> Properties { get; set; }
 
         public override string ToString()
         {
-            return $"LdapUser - DisplayName: '{DisplayName}', DistinguishedName: '{DistinguishedName}', Name: '{Name}', SamAccountName: '{SamAccountName}', userPrincipalName: '{UserPrincipalName}', MemberOfGroups: {MemberOfGroups}, Properties: {Properties.Count}";
+            return $"LdapUser - DisplayName: '{DisplayName}', DistinguishedName: '{DistinguishedName}', Name: '{Name}', SamAccountName: '{SamAccountName}', userPrincipalName: '{UserPrincipalName}', MemberOfGroups: {MemberOfGroups}, Properties: {(Properties?.Count ?? 0)}";
         }
     }
 }
