@@ -117,6 +117,7 @@ namespace Evdanor.Themes.Controls.LoggerView
                 return;
             }
 
+            _filterVersion++;
             FilterByLevel();
             _filterTextBox.Text = string.Empty;
             RefreshUiBinding();
@@ -326,6 +327,8 @@ namespace Evdanor.Themes.Controls.LoggerView
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        private int _filterVersion;
+
         [NotifyPropertyChangedInvocator]
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
@@ -345,7 +348,16 @@ namespace Evdanor.Themes.Controls.LoggerView
                 var entries = LoggerViewEntries.ToList();
                 var text = textBox.Text;
 
-                LoggerViewEntries = await Task.Run(() => this.FilterByTextAsync(entries, text));
+                var version = ++_filterVersion;
+
+                var filtered = await Task.Run(() => this.FilterByTextAsync(entries, text));
+
+                if (version != _filterVersion)
+                {
+                    return;
+                }
+
+                LoggerViewEntries = filtered;
 
                 RefreshUiBinding();
             }
