@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Diagnostics;
+using System.ComponentModel;
 
 namespace Evdanor.Themes.Controls;
 
@@ -46,7 +47,14 @@ public class TouchEnabledTextBlock : TextBlock
     {
         // Each trigger starts a new process and overwrites the stored one, so only the last can be
         // ended.
-        _touchKeyboardProcess = Process.Start(_touchKeyboardPath);
+        try
+        {
+            _touchKeyboardProcess = Process.Start(_touchKeyboardPath);
+        }
+        catch (Win32Exception)
+        {
+            // The keyboard executable is unavailable on this machine.
+        }
     }
 
     private void KillKeyboard()
