@@ -12,8 +12,8 @@ namespace Evdanor.Themes.Views.Converters
         #region Private Methods
 
         /// <summary>
-        /// Returns the field's name when the field carries no attributes at all; otherwise the
-        /// first attribute is read as a DescriptionAttribute.
+        /// Returns the description when the field's first attribute is a DescriptionAttribute;
+        /// otherwise the field's name.
         /// </summary>
         private string GetEnumDescription(Enum enumObj)
         {
@@ -25,7 +25,7 @@ namespace Evdanor.Themes.Views.Converters
                 return enumObj.ToString();
             }
             var attrib = attribArray[0] as DescriptionAttribute;
-            return attrib.Description;
+            return attrib?.Description ?? enumObj.ToString();
         }
 
 
