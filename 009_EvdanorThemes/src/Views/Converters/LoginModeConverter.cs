@@ -7,9 +7,8 @@ namespace Evdanor.Themes.Views.Converters
     public class LoginModeConverter : IValueConverter
     {
         /// <summary>
-        /// Returns false when the bound value is not a LoginMode. Otherwise the result depends only
-        /// on the parameter: true when it parses to a mode whose number is at most 3, or when it
-        /// fails to parse and stays None.
+        /// Returns false when the bound value is not a LoginMode. Otherwise true when the value
+        /// equals the mode named by the parameter; a parameter that fails to parse counts as User.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -19,7 +18,7 @@ namespace Evdanor.Themes.Views.Converters
                 return false;
 
             Enum.TryParse((string)parameter, out loginMode);
-            if ((int)loginMode <= 3) return true;
+            if ((LoginMode)value == loginMode) return true;
             return false;
         }
 
