@@ -81,7 +81,7 @@ public class BarcodeRemoval : IBarcodeRemoval
         // Throws if the output file has no extension, because there is no leading dot to remove.
         var outputfileFormat = Path.GetExtension(outputFile).ToLower().Remove(0, 1);
 
-        // Any extension other than jpg, jpeg, png, tif or tiff saves nothing and logs nothing, but
+        // Any extension other than jpg, jpeg, png, tif or tiff saves nothing and logs an error, but
         // the image is still released.
         switch (outputfileFormat)
         {
@@ -102,6 +102,10 @@ public class BarcodeRemoval : IBarcodeRemoval
                 // encoding.
                 _gdPictureStatus = gdpictureImaging.SaveAsTIFF(imageId, outputFile, gdpictureImaging.GetTiffCompression(imageId));
                 LogStatus(_gdPictureStatus, $"gdPicture status SaveAsTIFF: {_gdPictureStatus}");
+                break;
+
+            default:
+                _log.Error($"Unsupported output file format '{outputfileFormat}', nothing saved: {outputFile}");
                 break;
         }
             
