@@ -60,7 +60,7 @@ public class BurstPages : GdPictureInit, IBurstPages
 
         using var gdPicturePdf = new GdPicturePDF();
 
-        // If the PDF fails to load, the method returns without output or exception.
+        // If the PDF fails to load, an exception is thrown.
         if (gdPicturePdf.LoadFromFile(inputFile) == GdPictureStatus.OK)
         {
             int pdfPageCount = gdPicturePdf.GetPageCount();
@@ -103,6 +103,10 @@ public class BurstPages : GdPictureInit, IBurstPages
                     throw new Exception($"Could not select page {page} of file: {inputFile}");
                 }
             }
+        }
+        else
+        {
+            throw new Exception($"GdPicturePDF.LoadFromFile failed ({gdPicturePdf.GetStat()}) for file: {inputFile}");
         }
         // Redundant with the using declaration; disposing twice is tolerated.
         gdPicturePdf.Dispose();
