@@ -32,6 +32,12 @@ namespace Evdanor.ImageProcessing
             {
                 // Load the document from file on disk.
                 int imageId = gdPictureImaging.CreateGdPictureImageFromFile(file);
+                var loadStatus = gdPictureImaging.GetStat();
+                if (loadStatus != GdPictureStatus.OK)
+                {
+                    _log.Result(false);
+                    throw new Exception("Image could not be loaded: " + loadStatus);
+                }
                 extractorResult = ExtractKeyValuePairs(imageId, ocrSettings);
                 gdPictureImaging.ReleaseGdPictureImage(imageId);
             }
