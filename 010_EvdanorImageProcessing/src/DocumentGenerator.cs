@@ -82,6 +82,8 @@ public class DocumentGenerator : IDocumentGenerator
         _licenseMode = LicenseMode.Trial;
         _licenseMode = LicenseMode.Live;
         _ocr = ocr ?? throw new Exception("IOcr not initialized!");
+
+        _fileCompressor = new FileCompressor(logger);
     }
     public DocumentGenerator(ILogger logger, IOcr ocr, IFileCompressor fileCompressor)
     {
@@ -404,7 +406,7 @@ public class DocumentGenerator : IDocumentGenerator
                 }
 
                 _log.Debug($"SaveToFile Filename: '{filenameFirst}', status: {status2}");
-                if (status2 != GdPicture14.GdPictureStatus.OK && throwExceptions)
+                if (status2 != GdPicture14.GdPictureStatus.OK)
                 {
                     throw new Exception($"Error: SaveToFile failed - Filename: '{filenameFirst}', status: {status2}");
                 }
@@ -671,15 +673,23 @@ public class DocumentGenerator : IDocumentGenerator
                         }
 
                         string hashTempFile = pdfFileName + ".hash.tmp";
-                        // The result of this save is not checked. The original is replaced by the
-                        // hash temp file regardless.
-                        pdf.SaveToFile(hashTempFile);
+                        // The original is only replaced by the hash temp file when this save
+                        // returned OK.
+                        GdPicture14.GdPictureStatus hashStatus = pdf.SaveToFile(hashTempFile);
                         pdf.CloseDocument();
 
-                        File.Delete(pdfFileName);
-                        File.Move(hashTempFile, pdfFileName);
+                        if (hashStatus != GdPicture14.GdPictureStatus.OK)
+                        {
+                            _log.Warn($"ReapplyXmpMetadata: SaveToFile (hash) failed: {hashStatus}");
+                            if (File.Exists(hashTempFile)) File.Delete(hashTempFile);
+                        }
+                        else
+                        {
+                            File.Delete(pdfFileName);
+                            File.Move(hashTempFile, pdfFileName);
 
-                        _log.Debug($"ReapplyXmpMetadata: Doc.Hash.SHA256={pdfHash}, FinalizationTimestamp={timestamp}");
+                            _log.Debug($"ReapplyXmpMetadata: Doc.Hash.SHA256={pdfHash}, FinalizationTimestamp={timestamp}");
+                        }
                     }
                     else
                     {
@@ -1066,6 +1076,11 @@ public class DocumentGenerator : IDocumentGenerator
                 _log.Debug($"TiffSaveAsMultiPageFile Page: 0, Filename: '{tiffFileName}', status: {status}, compression: {tiffCompressionType}");
 
                 tiffImage.ReleaseGdPictureImage(pageImageId);
+                if (status != GdPicture14.GdPictureStatus.OK)
+                {
+                    _log.Error($"Error: SaveAsTIFF failed - Filename: '{tiffFileName}', status: {status}");
+                    return false;
+                }
 
                 // fire the FileFinished event
                 Interlocked.Increment(ref _filesProcessed);
@@ -1307,7 +1322,7 @@ public class DocumentGenerator : IDocumentGenerator
                                 itemImage.ConvertTo4BppQ(id);
                                 break;
                             case WorkflowTypes.BitDepths.bpp8:
-                                itemImage.ConvertTo4BppQ(id);
+                                itemImage.ConvertTo8BppQ(id);
                                 break;
                             case WorkflowTypes.BitDepths.bpp24:
                                 itemImage.ConvertTo24BppRGB(id);
@@ -1333,10 +1348,10 @@ public class DocumentGenerator : IDocumentGenerator
                                     itemImage.ConvertTo4BppQ(id);
                                     break;
                                 case WorkflowTypes.BitDepths.bpp8:
-                                    itemImage.ConvertTo4BppQ(id);
+                                    itemImage.ConvertTo8BppQ(id);
                                     break;
                                 case WorkflowTypes.BitDepths.bpp24:
-                                    itemImage.ConvertTo4BppQ(id);
+                                    itemImage.ConvertTo24BppRGB(id);
                                     break;
                                 default:
                                     throw new ArgumentOutOfRangeException();
