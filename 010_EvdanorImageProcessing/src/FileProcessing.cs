@@ -737,11 +737,10 @@ namespace Evdanor.ImageProcessing
 
                 if (keepAspect != KeepAspectType.None)
                 {
-                    // Scales by the larger of the two clamped limits. For a 3000x2000 image with
-                    // limits 1000x2500, the height limit is clamped to 2000, and since 1000 < 2000
-                    // the page is scaled by height to 2000, which leaves the width at 3000, above
-                    // its limit. Any keepAspect other than None, Auto included, takes this path.
-                    if (maxWidth > maxHeight)
+                    // Scales by the side that exceeds its clamped limit by the larger ratio, so
+                    // both sides end within their limits. Any keepAspect other than None, Auto
+                    // included, takes this path.
+                    if ((long)width * maxHeight > (long)height * maxWidth)
                         gdPictureImaging.ResizeWidthRatio(imageId, maxWidth, GdPictureInterpolationMode.HighQualityBicubic);
                     else
                         gdPictureImaging.ResizeHeightRatio(imageId, maxHeight, GdPictureInterpolationMode.HighQualityBicubic);
