@@ -441,6 +441,7 @@ public class ImageConverter : GdPictureInit, IImageConverter
 	{
 		var pdfToExtractPagesFrom = new GdPicturePDF();
 		var extractedPagesPdf = new GdPicturePDF();
+		var success = false;
 
 		if (pdfToExtractPagesFrom.LoadFromFile(pdf) == GdPictureStatus.OK &&
 		    extractedPagesPdf.NewPDF() == GdPictureStatus.OK)
@@ -450,6 +451,7 @@ public class ImageConverter : GdPictureInit, IImageConverter
 
 			if (pdfToExtractPagesFrom.GetStat() == GdPictureStatus.OK)
 			{
+				success = true;
 				foreach (var pageNumber in pagesToSeparate)
 				{
 					if (extractedPagesPdf.ClonePage(pdfToExtractPagesFrom, pageNumber) !=
@@ -457,6 +459,7 @@ public class ImageConverter : GdPictureInit, IImageConverter
 					{
 						_log.Error("Error occurred when cloning the page. Status: " +
 						           extractedPagesPdf.GetStat());
+						success = false;
 						break;
 					}
 				}
@@ -469,6 +472,7 @@ public class ImageConverter : GdPictureInit, IImageConverter
 				{
 					_log.Error("Error occurred when handling destination file. Status: " +
 					           extractedPagesPdf.GetStat());
+					success = false;
 				}
 			}
 			else
@@ -486,6 +490,6 @@ public class ImageConverter : GdPictureInit, IImageConverter
 
 		pdfToExtractPagesFrom.Dispose();
 		extractedPagesPdf.Dispose();
-		return true;
+		return success;
 	}
 }
