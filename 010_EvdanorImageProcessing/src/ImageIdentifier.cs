@@ -166,11 +166,14 @@ public class ImageIdentifier : IDocumentIdentifier, IDisposable
 	/// </summary>
 	private void ReleaseAll()
 	{
+		if (_gdPictureImaging == null) return;
+
 		var gdStatus = _gdPictureImaging.ReleaseGdPictureImage(_imageId);
 
 		GdPictureLogHelper.LogStatus(_log, gdStatus, "GdPictureImaging.ReleaseGdPictureImage");
 
 		_gdPictureImaging.Dispose();
+		_gdPictureImaging = null;
 	}
 
 	/// <summary>
