@@ -133,8 +133,8 @@ public class Ocr : GdPictureInit, IOcr
 
     /// <summary>
     /// Uses the same flow as OcrPdf, but hands the whole page range to OcrPages in one call. The
-    /// replace step has no zero-length guard, and a failed OCR or save status is logged without
-    /// stopping the replace.
+    /// replace step has no zero-length guard, and a failed OCR status is logged without stopping
+    /// the replace, while a failed save skips it.
     /// </summary>
     public void OcrPdfPages(string inputFile, OcrTrainedData tessdataSet, string outputFile = null,
         string pageRange = "*", string dictionary = "deu", int dpi = 300, string charWhiteList = "",
@@ -156,6 +156,7 @@ public class Ocr : GdPictureInit, IOcr
             gdPicturePdf.BeforePageOcr += OnBeforePageOcr;
             gdPicturePdf.OcrPagesProgress += OnOcrPagesProgress;
             gdPicturePdf.OcrPagesDone += OnOcrPagesDone;
+            _cancellationToken = CancellationToken.None;
 
             // The thread count is fixed at 1 here, so the threadCount parameter only shows up in
             // the log line. The OcrPagesAsync path passes it through.
@@ -183,7 +184,7 @@ public class Ocr : GdPictureInit, IOcr
             // deleted while it may still be open.
             gdPicturePdf.CloseDocument();
 
-            if (needToReplaceInputFile)
+            if (needToReplaceInputFile && status == GdPictureStatus.OK)
             {
                 _log.Info("renaming temp-file to input-file ...");
                 try

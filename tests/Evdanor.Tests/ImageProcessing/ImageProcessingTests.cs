@@ -4,6 +4,7 @@ using Evdanor.ImageProcessing.Helper;
 using Evdanor.ImageProcessing.Models;
 using Evdanor.ImageProcessing.Models.Enums;
 using Evdanor.Logging;
+using Evdanor.Models.Enums;
 using Evdanor.Models.Common.Workflow;
 using SkiaSharp;
 using Xunit;
@@ -143,5 +144,25 @@ public class ImageProcessingTests
     Assert.Equal(string.Empty, item.OcrText);
     Assert.Contains("GdPictureError on", File.ReadAllText(Path.Combine(directory, "scan.log")));
     Assert.True(File.Exists(target));
+  }
+
+  // DocumentGenerator's searchable PDF: OCR in place. The stand-in cannot save a loaded PDF, so the input must stay.
+  [Fact]
+  public void PdfOcrInPlaceKeepsTheInputWhenTheResultCannotBeSaved()
+  {
+    string directory = Directory.CreateTempSubdirectory().FullName;
+    string pdf = Path.Combine(directory, "scan.pdf");
+    using (var stream = File.OpenWrite(pdf))
+    using (var document = SKDocument.CreatePdf(stream))
+    {
+      document.BeginPage(595, 842).Clear(SKColors.White);
+      document.EndPage();
+    }
+    byte[] original = File.ReadAllBytes(pdf);
+
+    using (var log = new Logger(directory, "ocr"))
+      new Ocr(log, LicenseMode.ImagingPro).OcrPdfPages(pdf, OcrTrainedData.Tessdata);
+
+    Assert.Equal(original, File.ReadAllBytes(pdf));
   }
 }
