@@ -94,10 +94,13 @@ public class PdfIdentifier : IDocumentIdentifier, IDisposable
     }
 
     /// <summary>
-    /// Dispose assumes a document was opened. If GetPageCount never ran, the field is null.
+    /// Dispose releases only when a document was opened. If GetPageCount never ran, the field is null.
     /// </summary>
     public void Dispose()
     {
-        ReleaseAll();
+        if (_gdPicturePdf != null)
+        {
+            ReleaseAll();
+        }
     }
 }
