@@ -57,7 +57,7 @@ public class Rotation : GdPictureInit, IRotation
       }
 
       // The format is chosen from the source extension, not the output one, and any other
-      // extension is silently not saved while status stays true.
+      // extension is not saved and makes the result false.
       var extension = Path.GetExtension(sourceFile).ToLower();
       switch (extension)
       {
@@ -86,6 +86,10 @@ public class Rotation : GdPictureInit, IRotation
             _log.Error($"SaveAsTIFF of file '{sourceFile}' to file '{outputFile}' failed");
             status = false;
           }
+          break;
+        default:
+          _log.Error($"Saving file '{sourceFile}' to file '{outputFile}' failed: unsupported extension '{extension}'");
+          status = false;
           break;
       }
 
@@ -170,7 +174,9 @@ public class Rotation : GdPictureInit, IRotation
 
       if (result == GdPictureStatus.OK)
       {
-       return ProcessManualRotation(imaging,imageId, ocrSettings, out pageRotation);
+       var rotated = ProcessManualRotation(imaging,imageId, ocrSettings, out pageRotation);
+       imaging.ReleaseGdPictureImage(imageId);
+       return rotated;
       }
 
       return false;
@@ -266,6 +272,7 @@ public class Rotation : GdPictureInit, IRotation
               HandleGdPictureStatus("Rotation - ProcessManualRotationPdf - ReleaseOCRResults", result, imageID);
             }
           }
+          imaging.ReleaseGdPictureImage(imageID);
         }
       }
     }
