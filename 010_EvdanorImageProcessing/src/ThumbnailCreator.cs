@@ -109,9 +109,9 @@ public class ThumbnailCreator : GdPictureInit, IThumbnailCreator
         break;
 
       case ThumbnailType.Tiff:
-        // CCITT4 is bitonal compression; jpegQuality is passed in here as well, even though this
-        // is a TIFF save.
-        statusSave = gdPictureImage.SaveAsTIFF(thumbId, thumbnailFile, TiffCompression.TiffCompressionCCITT4, jpegQuality);
+        // AUTO uses CCITT4 for bitonal images and LZW for others; jpegQuality is passed in here as
+        // well, even though this is a TIFF save.
+        statusSave = gdPictureImage.SaveAsTIFF(thumbId, thumbnailFile, TiffCompression.TiffCompressionAUTO, jpegQuality);
         _log.FileProcessing($"status {nameof(gdPictureImage.SaveAsTIFF)}: {statusSave}");
         break;
 
@@ -266,10 +266,10 @@ public class ThumbnailCreator : GdPictureInit, IThumbnailCreator
         {
           gdPictureImage.TiffSelectPage(imageId, i);
 
-          // This drops the last four characters, which assumes a four-character extension such as
-          // ".tif". For example, "out.tif" becomes "out_1.tif", "out_2.tif" and so on. The result
-          // always ends in ".tif", even for JPEG output.
-          var thumbnailFileMultiTiff = $"{thumbnailFile.Remove(thumbnailFile.Length - 4, 4)}_{i}.tif";
+          // This drops the extension, whatever its length. For example, "out.tif" becomes
+          // "out_1.tif", "out_2.tif" and so on. The result ends in ".jpg" for JPEG output and
+          // ".tif" otherwise.
+          var thumbnailFileMultiTiff = $"{Path.ChangeExtension(thumbnailFile, null)}_{i}{(thumbnailType == ThumbnailType.Jpeg ? ".jpg" : ".tif")}";
           thumbnails.Add(thumbnailFileMultiTiff);
 
           int thumbId;
@@ -298,7 +298,7 @@ public class ThumbnailCreator : GdPictureInit, IThumbnailCreator
               break;
 
             case ThumbnailType.Tiff:
-              statusSetThumb = gdPictureImage.SaveAsTIFF(thumbId, thumbnailFileMultiTiff, TiffCompression.TiffCompressionCCITT4, jpegQuality);
+              statusSetThumb = gdPictureImage.SaveAsTIFF(thumbId, thumbnailFileMultiTiff, TiffCompression.TiffCompressionAUTO, jpegQuality);
               _log.FileProcessing($"status {nameof(gdPictureImage.SaveAsTIFF)}: {statusSetThumb}");
               break;
 
