@@ -253,11 +253,13 @@ public class TransfervermerkGenerator
                 {
                     using var doc = JsonDocument.Parse(entry.Details);
                     var root = doc.RootElement;
+                    string? seite = root.TryGetProperty("PageNumber", out var pn) ? pn.ToString() : null;
+                    string? richtung = entry.EventType == "PageRotated" && root.TryGetProperty("Direction", out var dir)
+                        ? (dir.GetString() == "Left" ? "Links" : "Rechts")
+                        : null;
                     w.WriteStartElement("Attribute");
-                    if (root.TryGetProperty("PageNumber", out var pn))
-                        WriteAttribut(w, "Seitennummer", pn.ToString());
-                    if (entry.EventType == "PageRotated" && root.TryGetProperty("Direction", out var dir))
-                        WriteAttribut(w, "Richtung", dir.GetString() == "Left" ? "Links" : "Rechts");
+                    WriteAttribut(w, "Seitennummer", seite);
+                    WriteAttribut(w, "Richtung", richtung);
                     w.WriteEndElement();
                 }
                 catch
