@@ -120,9 +120,8 @@ internal class AccountingClientsV100 : ApiRequestBase, IAccountingClients
 
         RestResponse response = await _client.ExecuteAsync(request);
 
-        // The result is created as DatevApiResponse, so the cast to GetClientsResponse200 below
-        // succeeds only if that type derives from it.
-        IDatevApiResponse result = new DatevApiResponse
+        // The result is created as DatevApiResponse; a 200 body is stored in ResponseForStatus.
+        var result = new DatevApiResponse
         {
             StatusCode = response.StatusCode, StatusDescription = response.StatusDescription,
             IsSuccessful = response.IsSuccessful, ErrorMessage = response.ErrorMessage
@@ -131,8 +130,9 @@ internal class AccountingClientsV100 : ApiRequestBase, IAccountingClients
         // Only 200 is mapped here; every other status returns with no ResponseForStatus.
         if (response.StatusCode == HttpStatusCode.OK)
         {
-            var rClients = JsonConvert.DeserializeObject<List<DatevApiClient>>(response.Content);
-            ((GetClientsResponse200)result).ApiClients = rClients;
+            // The single-client endpoint returns one object, not an array.
+            var rClient = JsonConvert.DeserializeObject<DatevApiClient>(response.Content);
+            result.ResponseForStatus = new GetClientsResponse { ApiClients = new List<DatevApiClient> { rClient } };
         }
 
         LogResponseResult(response);
