@@ -69,6 +69,11 @@ internal class AccountingClientsV200: ApiRequestBase, IAccountingClients
 
         RestRequest getClientsRestRequest = _restSharpHelper.CreateDatevRestRequest( GET_CLIENTS_ENDPOINT, Method.Get, DatevApiClientId, accessToken );
 
+        if( !string.IsNullOrEmpty( filter ) )
+        {
+            getClientsRestRequest.AddQueryParameter( "filter", filter );
+        }
+
         // Paging values are sent only when given; otherwise the service applies its own defaults.
         // For example, top 100 with skip 200 asks for the third page of 100.
         if( top.HasValue )
