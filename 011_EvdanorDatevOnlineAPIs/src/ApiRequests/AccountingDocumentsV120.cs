@@ -74,7 +74,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 					case System.Net.HttpStatusCode.Unauthorized:
 						// The parsed body is discarded; the caller gets an empty ApiResponse401
 						// and only the status code tells it what happened.
-						var unauthorizedError = JsonConvert.DeserializeObject<List<RequestIdResponse401>>(response.Content);
+						var unauthorizedError = JsonConvert.DeserializeObject<RequestIdResponse401>(response.Content);
 						apiResponse.ResponseForStatus = new ApiResponse401();
 						break;
 					// A 402 leaves ResponseForStatus unset, as does any status not listed in the
@@ -85,7 +85,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 						apiResponse.ResponseForStatus = new ApiResponse403();
 						break;
 					case System.Net.HttpStatusCode.NotFound:
-						var notFoundError = JsonConvert.DeserializeObject<List<ApiResponse404>>(response.Content);
+						var notFoundError = JsonConvert.DeserializeObject<ApiResponse404>(response.Content);
 						apiResponse.ResponseForStatus = new ApiResponse404();
 						break;
 					case System.Net.HttpStatusCode.ServiceUnavailable:
@@ -146,7 +146,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 						apiResponse.ResponseForStatus = new ApiResponse403();
 						break;
 					case System.Net.HttpStatusCode.NotFound:
-						var notFoundError = JsonConvert.DeserializeObject<List<ApiResponse404>>(response.Content);
+						var notFoundError = JsonConvert.DeserializeObject<ApiResponse404>(response.Content);
 						apiResponse.ResponseForStatus = new ApiResponse404();
 						break;
 				}
