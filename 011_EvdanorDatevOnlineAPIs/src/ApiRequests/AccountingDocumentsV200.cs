@@ -94,14 +94,14 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
                     case HttpStatusCode.Unauthorized:
                         // The parsed 401 body is not copied into the result. The caller only gets
                         // an empty ApiResponse401 marker.
-                        var deserializeResult401 = Newtonsoft.Json.JsonConvert.DeserializeObject<List<RequestIdResponse401>>(response.Content);
+                        var deserializeResult401 = Newtonsoft.Json.JsonConvert.DeserializeObject<RequestIdResponse401>(response.Content);
                         result.ResponseForStatus = new ApiResponse401();
                         break;
                     case HttpStatusCode.Forbidden:
                         result.ResponseForStatus = new ApiResponse403();
                         break;
                     case HttpStatusCode.NotFound:
-                        var deserializeResult404 = Newtonsoft.Json.JsonConvert.DeserializeObject<List<ApiResponse404>>(response.Content);
+                        var deserializeResult404 = Newtonsoft.Json.JsonConvert.DeserializeObject<ApiResponse404>(response.Content);
                         result.ResponseForStatus = new ApiResponse404();
                         break;
                     case HttpStatusCode.ServiceUnavailable:
@@ -149,11 +149,11 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
                         result.ResponseForStatus = new GetClientResponse { ApiClient = apiClientsResult };
                         break;
                     case HttpStatusCode.BadRequest:
-                        // The 400 body is parsed with the AccountingClients V2 model, but the
-                        // result is set to an ApiResponse401 instance. Callers that check the
-                        // result type for this status will see 401.
-                        var deserializeResult400 = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Models.Response.AccountingClients.V2.ApiResponse400>>(response.Content);
-                        result.ResponseForStatus = new ApiResponse401();
+                        // The 400 body is parsed with the AccountingClients V2 model, and the
+                        // result is set to an ApiResponse400 instance. Callers that check the
+                        // result type for this status will see 400.
+                        var deserializeResult400 = Newtonsoft.Json.JsonConvert.DeserializeObject<Models.Response.AccountingClients.V2.ApiResponse400>(response.Content);
+                        result.ResponseForStatus = new ApiResponse400();
                         break;
                     // 401, 402 and every status without a case leave ResponseForStatus null.
                     case HttpStatusCode.Unauthorized:
@@ -162,7 +162,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
                         result.ResponseForStatus = new ApiResponse403();
                         break;
                     case HttpStatusCode.NotFound:
-                        var deserializeResult404 = Newtonsoft.Json.JsonConvert.DeserializeObject<List<ApiResponse404>>(response.Content);
+                        var deserializeResult404 = Newtonsoft.Json.JsonConvert.DeserializeObject<ApiResponse404>(response.Content);
                         result.ResponseForStatus = new ApiResponse404();
                         break;
                     case HttpStatusCode.ServiceUnavailable:
@@ -221,7 +221,7 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
                         result.ResponseForStatus = new ApiResponse403();
                         break;
                     case HttpStatusCode.NotFound:
-                        var deserializeResult404 = Newtonsoft.Json.JsonConvert.DeserializeObject<List<ApiResponse404>>(response.Content);
+                        var deserializeResult404 = Newtonsoft.Json.JsonConvert.DeserializeObject<ApiResponse404>(response.Content);
                         result.ResponseForStatus = new ApiResponse404();
                         break;
                     // Unlike the other methods, 503 here leaves ResponseForStatus null.

@@ -2,12 +2,14 @@ using System.Diagnostics;
 using Evdanor.Datev.OnlineAPIs.ApiRequests;
 using Evdanor.Datev.OnlineAPIs.Components;
 using Evdanor.Datev.OnlineAPIs.Models.Exceptions;
+using Evdanor.Datev.OnlineAPIs.Models.Public.MasterDataMasterClients;
 using Evdanor.Datev.OnlineAPIs.Models.MyTaxConnectIncome.Internal;
 using Evdanor.Helper.Helpers;
 using Evdanor.Logging;
 using Evdanor.Models.Datev.DatevMyTaxes;
 using Evdanor.Models.Datev.DatevUo;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
 using Xunit;
 using OnlineApis = Evdanor.Datev.OnlineAPIs.DatevOnlineApis;
 
@@ -123,6 +125,46 @@ public class DatevOnlineApisTests : IDisposable
     // 401: no clients, no structure.
     Assert.Null(await api.GetDatevPersonnelClientsAsync(() => Task.FromResult("expired")));
     Assert.Empty((await api.GetDatevUoStructureAsync(() => Task.FromResult("expired"))).DatevUoConsultants);
+  }
+
+  [Fact]
+  public async Task UnternehmenOnlineErrorsWithAJsonBody()
+  {
+    // DATEV sends 401 and 404 with a JSON object body; the stand-in sends none.
+    WebApplication server = WebApplication.Create();
+    server.Urls.Add("http://127.0.0.1:0");
+    server.Run(c =>
+    {
+      bool list = c.Request.Path.Value!.EndsWith("/clients");
+      c.Response.StatusCode = c.Request.Headers.Authorization != "Bearer token-1" ? 401 : list ? 200 : 404;
+      return c.Response.WriteAsync(c.Response.StatusCode == 200
+        ? """[ { "id": "uo-1", "name": "Muster GmbH", "client_number": 10001, "consultant_number": 4711 } ]"""
+        : """{ "error": "not_found", "error_description": "Not found" }""");
+    });
+    await server.StartAsync();
+    await using var _ = server;
+    ApiRequestBase.DatevApiHostUrl = server.Urls.First() + "/{SUBDOMAIN}";
+    var api = new OnlineApis(_log, new RestSharpHelper(_log) { Timeout = TimeSpan.FromSeconds(30) });
+
+    DatevUoConsultant consultant = Assert.Single((await api.GetDatevUoStructureAsync(Token)).DatevUoConsultants);
+    Assert.Empty(Assert.Single(consultant.DatevUoClients).DatevUoDocumentTypes);
+    Assert.Empty((await api.GetDatevUoStructureAsync(() => Task.FromResult("expired"))).DatevUoConsultants);
+  }
+
+  [Fact]
+  public async Task MasterClientsWithANaturalAndALegalPerson()
+  {
+    Write("master-data-master-clients/platform/v3/master-clients/expand=false.json", """
+      [ { "id": "0f8fad5b-d9cb-469f-a165-70867728950e", "data_environment_number": 1,
+          "container": { "name": "Muster", "number": 10001, "consultant_number": 4711,
+            "addressees": [ { "type": "natural_person", "current_surname": "Muster", "firstname": "Max" },
+                            { "type": "legal_person", "current_company_name": "Muster GmbH" } ] } } ]
+      """);
+    var (server, api) = await StartAsync();
+    await using var _ = server;
+
+    MasterDataClient client = Assert.Single(await api.GetMasterClientsAsync(Token));
+    Assert.Equal(("Muster", 10001, 4711), (client.Name, client.Number, client.ConsultantNumber));
   }
 
   [Fact]
