@@ -101,10 +101,8 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
         public async Task<DatevApiApiUserInfo?> PostUserInfoAsync(string accessToken)
         {
             IRestClient _client = _restSharpHelper.CreateRestClient(_apiRequestBase.GetBaseUrl(USER_INFO_ENDPOINT));
-            // Here the endpoint is also given as the resource while the base URL already ends in
-            // "/userinfo", so the final path may repeat it depending on how RestSharp joins the
-            // two.
-            RestRequest request = new(USER_INFO_ENDPOINT, Method.Post);
+            // The endpoint is part of the base URL, so the request has no resource of its own.
+            RestRequest request = new() { Method = Method.Post };
             request.AddHeader("Authorization", "Bearer " + accessToken);
             request.AddHeader("accept", "application/json;charset=utf-8");
             _apiRequestsHelper.LogRequest(request, _client.BuildUri(request).ToString(), true);
