@@ -78,9 +78,9 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
 
             if (!string.IsNullOrEmpty(searchTerm))
             {
-                // The search term is appended without encoding, so characters such as "&" or "#"
-                // would change the query.
-                uriParameter = _apiRequestBase.AddUrlParameter(uriParameter, "search-term=" + searchTerm);
+                // The search term is percent-encoded, so characters such as "&" or "#" cannot
+                // change the query.
+                uriParameter = _apiRequestBase.AddUrlParameter(uriParameter, "search-term=" + Uri.EscapeDataString(searchTerm));
             }
 
             if (!string.IsNullOrEmpty(status))
