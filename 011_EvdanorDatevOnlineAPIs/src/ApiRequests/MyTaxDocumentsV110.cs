@@ -194,11 +194,11 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
             // e.g. 2023 gives ".../categories?year=2023".
             if (year < 0)
             {
-                // With a negative year the query is dropped: cutting the last 6 characters of the
-                // template removes "?year=" and leaves "{YEAR}" as well, which works only while
+                // With a negative year the query is dropped: cutting the last 12 characters of the
+                // template removes "?year=" and "{YEAR}" as well, which works only while
                 // YEAR_REPLACEMENT is exactly "{YEAR}" (6 characters). Changing either placeholder
                 // or the query text breaks this length.
-                endpoint = CLIENT_CATEGORIES_ENDPOINT.Substring(0, CLIENT_CATEGORIES_ENDPOINT.Length - 6).Replace(CLIENT_ID_REPLACEMENT, clientId); //remove year value
+                endpoint = CLIENT_CATEGORIES_ENDPOINT.Substring(0, CLIENT_CATEGORIES_ENDPOINT.Length - 12).Replace(CLIENT_ID_REPLACEMENT, clientId); //remove year query
             }
             RestSharp.RestRequest request = new RestSharp.RestRequest(endpoint, Method.Get);
             request.AddHeader("X-Datev-Client-Id", DatevApiClientId);
