@@ -807,18 +807,17 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
             // Naturalperson nor Legalperson, since both enum members start at 1.
             this.Type = type;
             // to ensure "currentCompanyName" is required (not null)
-            if (currentCompanyName == null)
+            if (currentCompanyName == null && type != TypeEnum.Naturalperson)
             {
-                // Both name checks run for every addressee, whatever its Type. A natural person
-                // must still be given a non-null currentCompanyName, and a legal person a non-null
-                // currentSurname. An empty string passes, because only null is rejected.
+                // A natural person may leave currentCompanyName null, and a legal person may leave
+                // currentSurname null. An empty string passes, because only null is rejected.
                 throw new InvalidDataException("currentCompanyName is a required property for MasterClientFullAddressee and cannot be null");
             }
             // Assigned only after the null check. If the check throws, the constructor never
             // completes, so no instance with a null required name is ever returned from it.
             this.CurrentCompanyName = currentCompanyName;
             // to ensure "currentSurname" is required (not null)
-            if (currentSurname == null)
+            if (currentSurname == null && type != TypeEnum.Legalperson)
             {
                 // The same rule as for currentCompanyName applies. The property setters are
                 // public, so these two names can still be set to null after construction.
