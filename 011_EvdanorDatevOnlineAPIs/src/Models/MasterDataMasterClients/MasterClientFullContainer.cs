@@ -741,22 +741,33 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
                     hashCode = hashCode * 59 + this.TransparencyRegister.GetHashCode();
                 if (this.EstoId != null)
                     hashCode = hashCode * 59 + this.EstoId.GetHashCode();
-                // This takes the list's own GetHashCode, not a hash built from its elements.
+                // This takes a hash built from the list's elements, not the list's own GetHashCode.
                 if (this.InvoiceRecipients != null)
-                    hashCode = hashCode * 59 + this.InvoiceRecipients.GetHashCode();
+                    hashCode = hashCode * 59 + ListHashCode(this.InvoiceRecipients);
                 if (this.CorrespondenceRecipient != null)
                     hashCode = hashCode * 59 + this.CorrespondenceRecipient.GetHashCode();
                 if (this.AccountHolderForBilling != null)
                     hashCode = hashCode * 59 + this.AccountHolderForBilling.GetHashCode();
-                // Addressees is hashed by list reference, like InvoiceRecipients.
+                // Addressees is hashed by its elements, like InvoiceRecipients.
                 if (this.Addressees != null)
-                    hashCode = hashCode * 59 + this.Addressees.GetHashCode();
-                // Marriages is hashed by list reference, like InvoiceRecipients.
+                    hashCode = hashCode * 59 + ListHashCode(this.Addressees);
+                // Marriages is hashed by its elements, like InvoiceRecipients.
                 if (this.Marriages != null)
-                    hashCode = hashCode * 59 + this.Marriages.GetHashCode();
+                    hashCode = hashCode * 59 + ListHashCode(this.Marriages);
                 // Two objects that are equal produce the same value only when every field's own
                 // hash agrees with that field's equality comparison above.
                 return hashCode;
+            }
+        }
+
+        internal static int ListHashCode<T>(List<T> list)
+        {
+            unchecked
+            {
+                int hash = 41;
+                foreach (T item in list)
+                    hash = hash * 59 + (item == null ? 0 : item.GetHashCode());
+                return hash;
             }
         }
     }
