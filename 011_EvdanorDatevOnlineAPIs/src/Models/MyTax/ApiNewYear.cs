@@ -7,6 +7,15 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MyTax;
 /// </summary>
 public class ApiNewYear
 {
+    public ApiNewYear()
+    {
+    }
+
+    public ApiNewYear(string taxYear)
+    {
+        TaxYear = taxYear;
+    }
+
     [JsonProperty("tax_year")]
     private string TaxYear { get; set; }
 }
