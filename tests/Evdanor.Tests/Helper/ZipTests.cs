@@ -38,5 +38,14 @@ public class ZipTests
     Assert.Equal("second", File.ReadAllText(Path.Combine(target, "Belege", "b.txt")));
     Assert.Equal(ZipProgressEventType.ExtractingAfterExtractAll, events.Last().EventType);
     Assert.Equal(2, events.Last().EntriesExtracted);
+
+    // A target that cannot be written (here a file in place of the folder) must fail the extraction.
+    string blocked = Path.Combine(root, "blocked");
+    File.WriteAllText(blocked, "");
+    using (var zip = new Zip(log, new FileWrapper()))
+    {
+      zip.Init(zipFile);
+      Assert.ThrowsAny<IOException>(() => zip.ExtractToDirectory(blocked));
+    }
   }
 }

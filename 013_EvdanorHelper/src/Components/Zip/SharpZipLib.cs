@@ -141,7 +141,7 @@ namespace Evdanor.Helper.Components.Zip
         }
 
         /// <summary>
-        /// Errors are logged, not thrown, and the archive is always closed at the end, so the
+        /// Errors are logged and then rethrown, and the archive is always closed at the end, so the
         /// instance cannot be used again after extracting.
         /// </summary>
         public void ExtractToDirectory(string extractPath)
@@ -235,6 +235,7 @@ namespace Evdanor.Helper.Components.Zip
             catch (Exception exception)
             {
                 _log.Exception(exception);
+                throw;
             }
             finally
             {
