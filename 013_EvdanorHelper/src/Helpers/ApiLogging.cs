@@ -28,15 +28,15 @@ namespace Evdanor.Helper.Helpers
 			{
 				if (token.StartsWith("Basic ") && token.Length >= 23)
 				{
-					// Keeps the scheme plus 17 credential characters. Output is 6 + 17 + (length -
-					// 17) characters, so it ends up 6 longer than the input.
-					return "Basic " + token.Substring(6, 17) + new String('X', token.Length - 17);
+					// Keeps the scheme only and replaces every credential character with X, so the
+					// output has the same length as the input.
+					return "Basic " + new String('X', token.Length - 6);
 				}
 				if (token.StartsWith("Bearer ") && token.Length >= 23)
 				{
-					// Same as Basic with 16 kept characters; output is 7 characters longer than
-					// the input.
-					return "Bearer " + token.Substring(7, 16) + new String('X', token.Length - 16);
+					// Same as Basic: keeps the scheme only; output has the same length as the
+					// input.
+					return "Bearer " + new String('X', token.Length - 7);
 				}
 				return token.Substring(0, 10) + new String('X', token.Length - 10);
 			}
