@@ -98,17 +98,17 @@ namespace Evdanor.Helper.Helpers
 					okResponse.Invoke(response.Content!, ref apiResponse);
 					break;
 				case HttpStatusCode.BadRequest:
-					// The parsed body is thrown away. The call still throws on malformed JSON, and
-					// that exception reaches the caller before LogResponseResult runs.
-					JsonConvert.DeserializeObject<T400>(response.Content!);
+					// The parsed body is thrown away. Malformed JSON is ignored, so LogResponseResult
+					// still runs.
+					TryDeserialize<T400>(response.Content!);
 					apiResponse.ResponseForStatus = new ErrorResponse();
 					break;
 				case HttpStatusCode.Unauthorized:
-					JsonConvert.DeserializeObject<T401>(response.Content!);
+					TryDeserialize<T401>(response.Content!);
 					apiResponse.ResponseForStatus = new ErrorResponse();
 					break;
 				case HttpStatusCode.Forbidden:
-					JsonConvert.DeserializeObject<T403>(response.Content!);
+					TryDeserialize<T403>(response.Content!);
 					apiResponse.ResponseForStatus = new ErrorResponse();
 					break;
 				case HttpStatusCode.NotFound:
@@ -122,7 +122,7 @@ namespace Evdanor.Helper.Helpers
 					apiResponse.ResponseForStatus = new ErrorResponse();
 					break;
 				case HttpStatusCode.InternalServerError:
-					JsonConvert.DeserializeObject<T500>(response.Content!);
+					TryDeserialize<T500>(response.Content!);
 					apiResponse.ResponseForStatus = new ErrorResponse();
 					break;
 				default:
@@ -132,6 +132,17 @@ namespace Evdanor.Helper.Helpers
 
 			LogResponseResult(response);
 			return apiResponse;
+		}
+
+		private static void TryDeserialize<T>(string content)
+		{
+			try
+			{
+				JsonConvert.DeserializeObject<T>(content);
+			}
+			catch (JsonException)
+			{
+			}
 		}
 
 		/// <summary>
