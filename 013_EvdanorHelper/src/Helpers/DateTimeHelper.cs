@@ -30,8 +30,8 @@ public class DateTimeHelper : IDateTimeHelper
     public ulong DateTimeToUnixTimestamp(DateTime dateTime)
     {
         // The epoch here has Kind Unspecified, and subtraction ignores Kind, so a local dateTime
-        // yields seconds shifted by the UTC offset.
-        var timeSpan = (dateTime - new DateTime(1970, 1, 1));
+        // is converted to UTC first.
+        var timeSpan = ((dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime) - new DateTime(1970, 1, 1));
         return (ulong) timeSpan.TotalSeconds;
     }
 
