@@ -90,8 +90,11 @@ namespace Evdanor.Helper.Helpers
             }
             finally
             {
-                _webClientWithTimeout.DownloadProgressChanged -= WebClient_DownloadProgressChanged;
-                _webClientWithTimeout.DownloadFileCompleted -= WebClient_DownloadFileCompleted;
+                if (!_webClientWithTimeout.IsBusy)
+                {
+                    _webClientWithTimeout.DownloadProgressChanged -= WebClient_DownloadProgressChanged;
+                    _webClientWithTimeout.DownloadFileCompleted -= WebClient_DownloadFileCompleted;
+                }
             }
         }
 
