@@ -229,10 +229,14 @@ public class FileSystemHelper : IFileSystemHelper
         string cmdOutput = p.StandardOutput.ReadToEnd();
         _log.Debug(cmdOutput);
 
-        // The exit code is not checked, so a failing copy command still counts as success for
-        // TryCopyFile.
+        // A non-zero exit code of the copy command is reported to TryCopyFile as a failure.
         p.WaitForExit();
+        int exitCode = p.ExitCode;
         p.Close();
+        if (exitCode != 0)
+        {
+            throw new IOException("Copy command failed with exit code " + exitCode + ".");
+        }
     }
 
     #endregion Copy file
