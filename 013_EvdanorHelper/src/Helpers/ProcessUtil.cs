@@ -54,10 +54,10 @@ namespace Evdanor.Helper.Helpers
 
             if (runAsAdmin)
             {
-                // Verb is only honoured by the shell when UseShellExecute is true, so on the first
-                // attempt "runas" has no effect and the program starts without elevation.
+                // Verb is only honoured by the shell when UseShellExecute is true, so shell execution
+                // is used so that "runas" takes effect.
                 processStartInfo.Verb = "runas";
-                processStartInfo.UseShellExecute = false;
+                processStartInfo.UseShellExecute = true;
                 _log?.Debug("running process as Admin");
             }
 
@@ -202,8 +202,8 @@ namespace Evdanor.Helper.Helpers
             while (!process.StandardOutput.EndOfStream)
             {
                 string line = process.StandardOutput.ReadLine();
-                // Lines are appended without separators, so "a" and "b" become "ab".
-                sb.Append(line);
+                // Each line is appended followed by a line terminator.
+                sb.AppendLine(line);
 
                 OnProcessOutput(new ProcessOutputEventArgs
                 {
