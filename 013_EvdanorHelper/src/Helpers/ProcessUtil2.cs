@@ -81,8 +81,7 @@ namespace Evdanor.Helper.Helpers
 
         public int RunProcess(string program, string arguments, out List<string> output)
         {
-            // Exceptions are logged and swallowed. A failed start then returns 0, the same value
-            // as success.
+            // Exceptions are logged and swallowed. A failed start then returns -1.
             int exitCode = 0;
             output = new List<string>();
 
@@ -112,14 +111,14 @@ namespace Evdanor.Helper.Helpers
             catch (Exception ex)
             {
                 _log.Exception(ex);
+                exitCode = -1;
             }
 
             return exitCode;
         }
 
         /// <summary>
-        /// Does not wait for the program. When useShell is false, output is redirected but never
-        /// read, so a program writing much output can block once the pipe buffer fills.
+        /// Does not wait for the program. Output is not redirected.
         /// </summary>
         public void RunProcess(string program, string arguments, bool useShell, bool createNoWindow)
         {
@@ -130,7 +129,7 @@ namespace Evdanor.Helper.Helpers
                     process.StartInfo.FileName = program;
                     process.StartInfo.Arguments = arguments;
                     process.StartInfo.UseShellExecute = useShell;
-                    process.StartInfo.RedirectStandardOutput = !useShell;
+                    process.StartInfo.RedirectStandardOutput = false;
                     process.StartInfo.CreateNoWindow = createNoWindow;
 
                     if (process.Start())
