@@ -15,8 +15,8 @@ namespace Evdanor.Helper.Helpers
         /// <example>var foo = new Serializer().Deserialize<Foo>(xml);</example>
         public T Deserialize<T>(string input) where T : class
         {
-            // FromTypes returns one serializer per type passed. Index 0 is the one for T.
-            XmlSerializer ser = XmlSerializer.FromTypes(new[] { typeof(T) })[0];
+            // The single-type constructor reuses the generated serializer assembly for T.
+            XmlSerializer ser = new XmlSerializer(typeof(T));
 
             using (StringReader sr = new StringReader(input))
             {
@@ -35,7 +35,7 @@ namespace Evdanor.Helper.Helpers
         {
             // Uses the runtime type rather than T, so a derived instance is written as its own
             // type. A null object throws a NullReferenceException here.
-            XmlSerializer ser = XmlSerializer.FromTypes(new[] { objectToSerialize.GetType() })[0];
+            XmlSerializer ser = new XmlSerializer(objectToSerialize.GetType());
 
             // The writer reports UTF-8, so the XML declaration says utf-8 instead of the utf-16 a
             // plain StringWriter reports.
