@@ -21,7 +21,8 @@ namespace Evdanor.Helper.Helpers
         {
             try
             {
-                using var key = Registry.LocalMachine.OpenSubKey(RegistryKeyPath);
+                using var baseKey = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64);
+                using var key = baseKey.OpenSubKey(RegistryKeyPath);
 
                 var value = key?.GetValue(name);
 
