@@ -144,7 +144,8 @@ public class TaskSchedulerHelper : ITaskSchedulerHelper
         _log.Verbose($"UpdateTaskEnabled( name: '{name}', enabled: '{enabled}' )", VerbosityLevel.Helper);
 
         // A missing task is ignored without a warning, unlike the other update methods.
-        var task = GetTask(name);
+        using var taskService = new TaskService();
+        var task = taskService.GetTask(name);
 
         if (task != null)
         {
