@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.Text.RegularExpressions;
 using Evdanor.Helper.Interfaces;
 using Evdanor.Helper.Models;
 using Evdanor.Helper.Models.Enums.Windows;
@@ -14,12 +13,6 @@ public class Windows11CompatibilityCheck : IWindows11CompatibilityCheck
 {
     #region Constants
 
-    /// <summary>
-    /// Describes the regular expression pattern for processors.
-    /// </summary>
-    private const string PROCESSOR_REGEX_PATTERN =
-        @"\b(?:\d{1,2}(th|st|nd|rd)\sGen\s)?(Intel(R)?\sCore(TM)?\s(i[3579]-\d{4,5}[A-Z]?)|(AMD\sRyzen\s[3579]\s\d{4}(G|X|XT)?))\b";
-    
     /// <summary>
     /// Parsed with the invariant culture so the hard-coded end-of-support dates read the same under
     /// any system locale.
@@ -140,12 +133,6 @@ public class Windows11CompatibilityCheck : IWindows11CompatibilityCheck
                 // Throws on a null processor name; the catch below turns that into a false result
                 // with every output left null.
                 if (processorName.IndexOf(info, StringComparison.OrdinalIgnoreCase) >= 0)
-                {
-                    intelCpu = false;
-                }
-
-                // intelCpu processors no longer only x.Generation or (x)thGeneration, but now 1010x can be 12th generation etc..
-                if (intelCpu && Regex.IsMatch(processorName, PROCESSOR_REGEX_PATTERN, RegexOptions.IgnoreCase))
                 {
                     intelCpu = false;
                 }
