@@ -49,9 +49,8 @@ public class WordWrapper : IWordWrapper
 
                 sb.Append(text, pos, len);
 
-                // Compares the output length with the input length, not the position, so whether a
-                // trailing newline is added depends on how much text has been written so far.
-                if (sb.Length < text.Length) sb.Append(Environment.NewLine);
+                // Adds a newline unless this piece reaches the end of the input text.
+                if (pos + len < text.Length) sb.Append(Environment.NewLine);
 
                 // Trim whitespace following break
                 pos += len;
