@@ -21,7 +21,7 @@ namespace Evdanor.IndexCreator.Components
 
         public const string EXTENSION_FILTER = "Bilddateien (*.jpg;*.png;*.tif;*.svg)|*.jpg;*.jpeg;*.png;*.tif;*.tiff;*.svg|Alle Dateien (*.*)|*.*";
         private const int LOGO_DPI = 300;
-        public static readonly string[] AllowedExtensions = { "jpg", "png", "tif", "svg" };
+        public static readonly string[] AllowedExtensions = { "jpg", "jpeg", "png", "tif", "tiff", "svg" };
 
         // public members
         public const int LOGO_MAX_WIDTH_PX = 1000;
@@ -49,7 +49,7 @@ namespace Evdanor.IndexCreator.Components
         public bool IsFileAllowed(string logoFile)
         {
             // Only the final extension counts and the dot is removed, so "Logo.PNG" matches "png";
-            // jpeg and tiff pass the dialog filter but are rejected here.
+            // jpeg and tiff, offered by the dialog filter, are accepted as well.
             var currentExtension = Path.GetExtension(logoFile).ToLower().Replace(".", "");
             return AllowedExtensions.Contains(currentExtension);
         }
