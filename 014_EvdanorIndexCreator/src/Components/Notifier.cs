@@ -113,9 +113,13 @@ namespace Evdanor.IndexCreator.Components
         /// <returns></returns>
         public ToastNotifications.Notifier Show(NotificationType notificationType, string message, int offsetX = 10, int offsetY = 10, int notificationLifeTime = 3)
         {
-            // Passes a null notifier on when no window is set, so the Show below then throws
-            // NullReferenceException.
+            // Returns null without showing anything when no window is set.
             var notifier = Create(offsetX: offsetX, offsetY: offsetY, notificationLifetime: notificationLifeTime);
+
+            if (notifier == null)
+            {
+                return null;
+            }
 
             Show(notifier, notificationType, message);
 
