@@ -352,11 +352,11 @@ public class CreatePdfViewModel : INotifyPropertyChanged
         CreatePdfStatusText = "PDF erstellt.";
 
         // Opening the file directly only makes sense when exactly one structure produced exactly
-        // one file; with several structures the user picks from CreatedFiles instead. CreatedFiles
-        // is read at index 0, so this relies on the list holding the file just created.
-        if (_selectedStructures.Count == 1 && !CreatedFiles[0].HasError)
+        // one file; with several structures the user picks from CreatedFiles instead. The last
+        // entry of CreatedFiles is read, which is the file just created.
+        if (_selectedStructures.Count == 1 && !CreatedFiles[CreatedFiles.Count - 1].HasError)
         {
-            OpenPdf(CreatedFiles[0].File);
+            OpenPdf(CreatedFiles[CreatedFiles.Count - 1].File);
         }
     }
 
