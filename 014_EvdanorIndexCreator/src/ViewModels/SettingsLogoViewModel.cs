@@ -327,8 +327,8 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
 
     /// <summary>
     /// The image source is cleared and there is a short pause so the file can be moved; the worker
-    /// then retries until BackupUserLogo and the flag update run without throwing, which loops
-    /// while the file stays locked.
+    /// then retries every 100 ms until BackupUserLogo and the flag update run without throwing,
+    /// which loops while the file stays locked; the first failure is logged and shown.
     /// </summary>
     private async Task DeleteUserLogoAsync()
     {
@@ -338,6 +338,8 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
 
         var deleteThread = new Thread(() =>
         {
+            var errorReported = false;
+
             while (true)
             {
                 try
@@ -345,8 +347,16 @@ public class SettingsLogoViewModel : INotifyPropertyChanged
                     BackupUserLogo();
                     LogoImageSelected = false;
                 }
-                catch
+                catch (Exception e)
                 {
+                    if (!errorReported)
+                    {
+                        _log.Exception(e);
+                        ErrorMessage = "Fehler: Logo konnte nicht gelöscht werden.";
+                        errorReported = true;
+                    }
+
+                    Thread.Sleep(100);
                     continue;
                 }
 
