@@ -255,6 +255,7 @@ namespace Evdanor.IndexCreator.ViewModels
 			_log = logger ?? throw new Exception($"{nameof(ILogger)} not initialized!");
 			_structureConverter = structureConverter ?? throw new Exception($"{nameof(IStructureConverter)} not initialized!");
 
+			InitDependencies();
 			Init();
 		}
 
@@ -516,6 +517,9 @@ namespace Evdanor.IndexCreator.ViewModels
 					break;
 			}
 
+			_structureSelectionSelectedItem = StructureSelectionItemsSource.FirstOrDefault(x => x.Key == _structureType) ?? _structureSelectionSelectedItem;
+			OnPropertyChanged(nameof(StructureSelectionSelectedItem));
+
 			InitFetchStructureHint();
 		}
 
@@ -701,6 +705,9 @@ namespace Evdanor.IndexCreator.ViewModels
 					break;
 				case StructureType.Agenda:
 					FilterAgenda(startsWith, contains, filterMethod);
+					break;
+				case StructureType.DatevPersonalAkte:
+					FilterDatevUo(startsWith, contains, filterMethod);
 					break;
 			}
 		}
@@ -1008,7 +1015,7 @@ namespace Evdanor.IndexCreator.ViewModels
 			{
 				foreach (StructureSelection child in checkedStructure.Childs)
 				{
-					if(child.IsVisible == false)
+					if(child.IsVisible == false || child.HasChilds)
 						continue;
 					await FetchDatevMyTaxCategoriesForClient(child);
 
@@ -1350,6 +1357,8 @@ namespace Evdanor.IndexCreator.ViewModels
 				return;
 			}
 
+			try
+			{
 			if (await this.AddYear(year, clientId))
 			{
 				checkedStructure.HasExtraCommand = false;
@@ -1407,10 +1416,17 @@ namespace Evdanor.IndexCreator.ViewModels
 				}
 
 				checkedStructure.HasChilds = true;
+
+				await CheckDynamicStructureAsync(checkedStructure, true);
 			}
 			else
 			{
 				this._log.Error($"Steuerjahr {year} konnte nicht angelegt werden!");
+			}
+			}
+			catch (Exception e)
+			{
+				_log.Exception(e);
 			}
 		}
 
