@@ -124,8 +124,8 @@ public class TocEditorViewModel : INotifyPropertyChanged
     }
 
     /// <summary>
-    /// The constructor takes no Uo generator, so _datevUoRegisterPdfGenerator stays null on this
-    /// path. Previews for the Annual structure would then get a null generator.
+    /// The constructor takes no Uo generator, so _datevUoRegisterPdfGenerator is built here from
+    /// the injected dependencies.
     /// </summary>
     public TocEditorViewModel(
         IApp app,
@@ -141,6 +141,7 @@ public class TocEditorViewModel : INotifyPropertyChanged
         this._languageSource = languageSource ?? throw new Exception("ILanguageSource not initialized!");
         this._tocfile = configFile ?? throw new Exception("IConfigFile not initialized!");
         this._datevMyTaxesRegisterPdfGenerator = datevMyTaxesRegisterPdfGenerator ?? throw new Exception("IDatevRegisterPdfGenerator not initialized!");
+        this._datevUoRegisterPdfGenerator = new DatevUoRegisterPdfGenerator(this._log, this._fileWrapper, new RegisterBarcodeGenerator(this._log), this._app.RegisterContentManager, this._languageSource, this._app.GdPictureActivation, this._app.GetLocalVersion(), this._app.ConfigSettings.PdfSettings.IncludeLogo);
         this.Init();
     }
 
@@ -919,7 +920,7 @@ public class TocEditorViewModel : INotifyPropertyChanged
 
                     if (!string.IsNullOrEmpty(this.TocEditorContent.TocEditorRegisters[i].ListItems[j].Desc))
                     {
-                        text = text.Insert(text.LastIndexOf('\n'), "\n*" + this.TocEditorContent.TocEditorRegisters[i].ListItems[j].Desc + "*");
+                        text = text.Insert(text.LastIndexOf('\n'), (string.IsNullOrEmpty(this.TocEditorContent.TocEditorRegisters[i].ListItems[j].Text) ? "- " : string.Empty) + "\n*" + this.TocEditorContent.TocEditorRegisters[i].ListItems[j].Desc + "*");
                     }
 
                     // An item with neither Text nor Desc is written as "- \n". Reading that back
@@ -980,9 +981,9 @@ public class TocEditorViewModel : INotifyPropertyChanged
             await this.PdfPreviewAllRegister(this._datevUoRegisterPdfGenerator, this._pdfFile);
         }
 
-        // Looks only at the first file in CreatedFiles. ShowRegisterFile adds files to the end, so
-        // this is the result of the first preview ever made, not the latest one.
-        if (!this.CreatedFiles[0].HasError)
+        // Looks at the last file in CreatedFiles. ShowRegisterFile adds files to the end, so
+        // this is the result of the latest preview.
+        if (!this.CreatedFiles.Last().HasError)
         {
             Process.Start(new ProcessStartInfo(this._pdfFile) { UseShellExecute = true });
         }
@@ -1012,7 +1013,7 @@ public class TocEditorViewModel : INotifyPropertyChanged
 
         // An external viewer opens only after the preview button was pressed. Live previews from
         // typing only refresh BitmapImage.
-        if (!this.CreatedFiles[0].HasError && this._pdfPreviewButtonWasPressed)
+        if (!this.CreatedFiles.Last().HasError && this._pdfPreviewButtonWasPressed)
         {
             Process.Start(new ProcessStartInfo(this._pdfFile) { UseShellExecute = true });
         }
