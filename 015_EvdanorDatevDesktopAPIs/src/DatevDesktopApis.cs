@@ -596,8 +596,8 @@ public class DatevDesktopApis : IDatevDesktopApis
             dmsRegister = new(dmsRegisterId.Value);
         }
         
-        // Every v1.2.0 upload is posted with state id 5 regardless of belegStateId.
-        int? processingStatusDescription = 5;
+        // A v1.2.0 upload is posted with belegStateId, or with state id 5 when none is given.
+        int? processingStatusDescription = belegStateId ?? 5;
         
         List<StructureItemDocumentPost> structureItemDocumentPosts = new();
 
@@ -778,7 +778,18 @@ public class DatevDesktopApis : IDatevDesktopApis
                 State = DmsModelConverter.Convert(doc.State),
                 StructureItems = DmsModelConverter.Convert(doc.StructureItems),
                 User = DmsModelConverter.Convert(doc.User),
-                Year = doc.Year
+                Year = doc.Year,
+                Number = doc.Number,
+                ExportDateTime = doc.ExportDateTime,
+                Extensions = doc.Extensions,
+                IsShared = doc.IsShared,
+                ImportDateTime = doc.ImportDateTime,
+                Inbox = doc.Inbox,
+                InboxDate = doc.InboxDate,
+                Outbox = doc.Outbox,
+                OutboxDate = doc.OutboxDate,
+                OutboxParked = doc.OutboxParked,
+                Id = doc.Id
             };
         }
         catch (Exception ex)
@@ -1374,7 +1385,7 @@ public class DatevDesktopApis : IDatevDesktopApis
             }
             else
             {
-                // Exceptions from this method are logged only; LastException is not set.
+                // Exceptions from this method are logged and stored in LastException.
                 _log.Error("SCIM GetUsers() failed");
                 _log.Error(datevApiResponse.ToString());
                 LastError = CreateErrorMessageFromApiResponse(datevApiResponse);
@@ -1383,6 +1394,7 @@ public class DatevDesktopApis : IDatevDesktopApis
         catch (Exception ex)
         {
             _log.Exception(ex);
+            LastException = ex;
         }
 
         return datevUsers;
@@ -1409,10 +1421,10 @@ public class DatevDesktopApis : IDatevDesktopApis
             }
             else
             {
-                // LastError is not set here, so a failed call returns an empty user and
-                // GetErrorMessage may report nothing.
+                // A failed call returns an empty user and records the error in LastError.
                 _log.Error("SCIM GetUsersMe() failed");
                 _log.Error(datevApiResponse.ToString());
+                LastError = CreateErrorMessageFromApiResponse(datevApiResponse);
             }
         }
         catch (Exception ex)

@@ -99,6 +99,10 @@ public class DatevDesktopApisTests : IDisposable
       Assert.Empty(structure.DmsDomains);
       Assert.Empty(structure.DatevUsers);
       Assert.Contains("Status: '401 - Unauthorized'", api.GetErrorMessage());
+
+      // The current-user request records its failure as well.
+      await api.ScimGetUsersMeAsync();
+      Assert.Contains("Status: '401 - Unauthorized'", api.GetErrorMessage());
     }
 
     var listener = new TcpListener(IPAddress.Loopback, 0);
