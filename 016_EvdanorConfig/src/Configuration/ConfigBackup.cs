@@ -139,6 +139,12 @@ namespace Evdanor.Config.Configuration
 
             try
             {
+                if (!_fileWrapper.Exists(_backupFile.FullName))
+                {
+                    _log?.Warn("No backup file found - skipping restore ...");
+                    return false;
+                }
+
                 // Copy is called without an overwrite flag, so an existing configuration file is
                 // removed first.
                 if (_fileWrapper.Exists(_sourceBackupFile))

@@ -26,6 +26,8 @@ public class ConfigBackupTests
 
     Assert.False(Init("").CreateBackupIfNeeded());
     Assert.False(Init("1d").CheckBackupExists());
+    Assert.False(Init("1d").Restore());
+    Assert.Equal("v1", File.ReadAllText(source));
 
     Assert.True(Init("1d").CreateBackupIfNeeded());
     Assert.Equal("v1", File.ReadAllText(backupFile));
