@@ -61,7 +61,7 @@ namespace Evdanor.Config.Configuration
                 CreateDefaultConfig();
             }
 
-            Configuration = ConfigFile.Load();
+            Configuration = ConfigFile.Load() ?? throw new IOException("evdanor_config.xml could not be read.");
 
             Configuration.Users.CollectionChanged += UsersOnCollectionChanged;
             Configuration.Workflows.CollectionChanged += WorkflowsOnCollectionChanged;
