@@ -172,7 +172,7 @@ namespace Evdanor.Config.Configuration
             {
                 // De-facto renamed
                 case "IgnoreBlankPages":
-                    settings.IncludeBlankPages = Convert.ToBoolean(xmlElement.FirstChild?.InnerText);
+                    settings.IncludeBlankPages = !Convert.ToBoolean(xmlElement.FirstChild?.InnerText);
                     Logger.Warn("Serializer updated value of element: 'IncludeBlankPages' with value from 'IgnoreBlankPages'");
                     break;
 
@@ -199,7 +199,7 @@ namespace Evdanor.Config.Configuration
                 case "IncludeBackPages":
                     if (xmlElement.FirstChild?.InnerText != null)
                     {
-                        settings.OnlyFrontPages = bool.Parse(xmlElement.FirstChild.InnerText);
+                        settings.OnlyFrontPages = !bool.Parse(xmlElement.FirstChild.InnerText);
                         Logger.Warn("Serializer updated value of element: 'OnlyFrontPages' with value from 'KiModelVersions.IncludeBackPages'");
                     }
                     break;
