@@ -25,7 +25,7 @@ public class Serializer
     {
         // The serializer is built from the runtime type rather than T, so a derived instance
         // writes its own members. A null argument throws here.
-        var xmlSerializer = XmlSerializer.FromTypes(new[] { objectToSerialize!.GetType() })[0];
+        var xmlSerializer = new XmlSerializer(objectToSerialize!.GetType());
 
         // A plain StringWriter reports UTF-16, so the XML declaration would say utf-16; this
         // writer makes the header say UTF-8.
@@ -38,9 +38,9 @@ public class Serializer
 
     public T? Deserialize<T>(string input) where T : class
     {
-        // FromTypes returns a new serializer every call, so the handlers added below stay on this
-        // one instance and do not pile up across calls.
-        var xmlSerializer = XmlSerializer.FromTypes(new[] { typeof(T) })[0];
+        // The constructor returns a new serializer instance every call, so the handlers added below
+        // stay on this one instance and do not pile up across calls.
+        var xmlSerializer = new XmlSerializer(typeof(T));
         xmlSerializer.UnknownAttribute += XmlSerializerOnUnknownAttribute;
         xmlSerializer.UnknownElement += XmlSerializerOnUnknownElement;
         xmlSerializer.UnknownNode += XmlSerializerOnUnknownNode;
