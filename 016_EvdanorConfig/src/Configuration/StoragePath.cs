@@ -834,12 +834,10 @@ public class StoragePath : IStoragePath
         {
             case PathType.EvdanorTransferToken:
             case PathType.EvdanorTransferTokenProfile:
+            case PathType.AgendaTransferToken:
                 path = GetEvdanorTransferTokenProfilePath(profile);
                 break;
 
-            // AgendaTransferToken maps to the structure cache profile folder here, although
-            // GetPathForType maps it to the token folder.
-            case PathType.AgendaTransferToken:
             case PathType.EvdanorTransferStructureProfileCache:
                 path = GetEvdanorTransferStructureCacheProfilePath(profile);
                 break;
