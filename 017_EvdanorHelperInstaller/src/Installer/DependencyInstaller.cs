@@ -924,7 +924,7 @@ public abstract class DependencyInstaller : INotifyPropertyChanged, Evdanor.Help
         // https://learn.microsoft.com/en-us/windows/win32/fileio/moving-a-file#determining-whether-files-can-be-moved-or-directories-can-be-merged
         // if ERROR_ALREADY_EXISTS is set in flags, Win32 api replaces existing files
         // -> command-line move can be used
-        var exitCode = _processUtil2.RunProcess("cmd.exe", $"/C move /Y \"\"{sourceFile}\"\" \"\"{targetFile}\"\"", true,
+        var exitCode = _processUtil2.RunProcess("cmd.exe", $"/C move /Y \"{sourceFile}\" \"{targetFile}\"", true,
             out var output);
         _log.Result(exitCode == 0, $"copy of '{sourceFile}' to '{targetFile}' with cmd.exe as admin returned {exitCode} and output: '{output}'");
         return exitCode == 0;
