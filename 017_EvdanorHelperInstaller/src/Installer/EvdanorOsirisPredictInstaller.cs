@@ -30,7 +30,7 @@ namespace Evdanor.Helper.Installer.Installer
 #pragma warning disable IDE1006 // Benennungsstile
         protected override string DownloadFileName => System.IO.Path.Combine(InstallerOptions.Folders.DownloadFolder, System.IO.Path.GetFileName(InstallerOptions.PackageInfo.DownloadUrl));
 
-        private string KiDownloadFileName { get; set; }
+        private string KiDownloadFileName => DownloadFileName;
 
         protected override bool RunInstall => true;
 
@@ -92,8 +92,6 @@ namespace Evdanor.Helper.Installer.Installer
 
         protected override bool StartInstall()
         {
-            // This passes the KI download file instead of DownloadFileName, which is the one used
-            // for the download.
             return Install(KiDownloadFileName, InstallerArguments, InstallAsAdmin);
         }
 
