@@ -109,10 +109,12 @@ namespace Evdanor.Helper.Installer.Installer
         {
             _log.Info("CopyEvdanorPinExe()");
 
-            if (_fileWrapper.Exists(LinkTarget) == false)
+            if (_fileWrapper.Exists(LinkTarget))
             {
-                _fileWrapper.Copy(installerLocalPath, LinkTarget);
+                _fileWrapper.Delete(LinkTarget);
             }
+
+            _fileWrapper.Copy(installerLocalPath, LinkTarget);
         }
 
         private void CreateLink()
@@ -256,6 +258,12 @@ namespace Evdanor.Helper.Installer.Installer
             if (_fileWrapper.Exists(LinkFile))
             {
                 _fileWrapper.Delete(LinkFile);
+                result = true;
+            }
+
+            if (_fileWrapper.Exists(LinkTarget))
+            {
+                _fileWrapper.Delete(LinkTarget);
                 result = true;
             }
 
