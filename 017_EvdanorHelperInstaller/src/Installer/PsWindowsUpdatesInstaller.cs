@@ -81,9 +81,10 @@ namespace Evdanor.Helper.Installer.Installer
                 // The path is built from the current user name under C:\Users, so it targets that
                 // user's Documents module folder.
                 System.IO.Directory.CreateDirectory($"C:\\Users\\{user}\\Documents\\WindowsPowerShell\\Modules\\PSWindowsUpdate");
-                // The extraction task is not awaited before Import-Module runs below, so the
-                // import can start before the files are in place.
+                // The extraction task is waited on before Import-Module runs below, so the
+                // files are in place before the import starts.
                 extractAsync = ExtractAsync(DownloadFileName, $"C:\\Users\\{user}\\Documents\\WindowsPowerShell\\Modules\\PSWindowsUpdate");
+                extractAsync.Wait();
 
                 using (PowerShell powerShell = PowerShell.Create())
                 {
@@ -95,9 +96,9 @@ namespace Evdanor.Helper.Installer.Installer
                         _log.Verbose(pSObject.ToString());
                     }
 
-                    // Import-Module normally writes nothing to the pipeline, so this count can be
-                    // zero even when the import succeeded.
-                    return results.Count > 0;
+                    // Import-Module normally writes nothing to the pipeline, so success is judged
+                    // by the absence of errors.
+                    return !powerShell.HadErrors;
                 }
             }
             catch (System.Exception e)
