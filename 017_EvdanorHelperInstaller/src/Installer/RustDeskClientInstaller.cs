@@ -66,8 +66,7 @@ namespace Evdanor.Helper.Installer.Installer
         protected override string CleanUpDesktopLink => Path.Combine(InstallerOptions.Folders!.PublicDesktopFolder, DESKTOP_LINK_NAME);
 
         /// <summary>
-        /// This constructor leaves the helper null, so IsInstalled would throw a
-        /// NullReferenceException when this instance is used.
+        /// This constructor leaves the helper null, so IsInstalled gives the base result, false.
         /// </summary>
         public RustDeskClientInstaller(ILogger logger) : base(logger)
 #pragma warning restore IDE1006 // Benennungsstile
@@ -81,12 +80,12 @@ namespace Evdanor.Helper.Installer.Installer
         }
 
         /// <summary>
-        /// This method does not look at the registry; the injected helper decides whether the
-        /// client is installed.
+        /// When a helper is injected, this method does not look at the registry; the helper decides
+        /// whether the client is installed.
         /// </summary>
         public override bool IsInstalled()
         {
-            return _evdanorRustDeskClientHelper.IsInstalled();
+            return _evdanorRustDeskClientHelper?.IsInstalled() ?? base.IsInstalled();
         }
     }
 }
