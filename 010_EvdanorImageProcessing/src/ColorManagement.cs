@@ -72,13 +72,19 @@ public class ColorManagement : GdPictureInit, IColorManagement
                         case Evdanor.Models.Models.Workflow.WorkflowTypes.ColorMode.Grayscale:
                             switch (bitdepths)
                             {
-                                // Every accepted bit depth, including 8 and 24, gets the same
-                                // 4-bit quantized conversion.
                                 case Evdanor.Models.Models.Workflow.WorkflowTypes.BitDepths.Bit_4:
-                                case Evdanor.Models.Models.Workflow.WorkflowTypes.BitDepths.Bit_8:
-                                case Evdanor.Models.Models.Workflow.WorkflowTypes.BitDepths.Bit_24:
                                     var _gdPictureStatus1 = gdPictureImaging.ConvertTo4BppQ(imageId);
                                     HandleGdPictureStatus("ConvertTo4BppQ", _gdPictureStatus1, imageId);
+                                    break;
+
+                                case Evdanor.Models.Models.Workflow.WorkflowTypes.BitDepths.Bit_8:
+                                    var _gdPictureStatus2 = gdPictureImaging.ConvertTo8BppQ(imageId);
+                                    HandleGdPictureStatus("ConvertTo8BppQ", _gdPictureStatus2, imageId);
+                                    break;
+
+                                case Evdanor.Models.Models.Workflow.WorkflowTypes.BitDepths.Bit_24:
+                                    var _gdPictureStatus3 = gdPictureImaging.ConvertTo24BppRGB(imageId);
+                                    HandleGdPictureStatus("ConvertTo24BppRGB", _gdPictureStatus3, imageId);
                                     break;
 
                                 default:

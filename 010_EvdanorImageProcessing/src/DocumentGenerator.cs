@@ -1168,6 +1168,10 @@ public class DocumentGenerator : IDocumentGenerator
                 GdPicture14.GdPictureStatus statusPageIdC = tiffImage
                     .TiffSaveAsMultiPageFile(pageImageIdC, tiffFileName, tiffCompressionType);
                 _log.Debug($"TiffSaveAsMultiPageFile Page: 0, Filename: '{tiffFileName}', status: {statusPageIdC}, compression: {tiffCompressionType}");
+                if (statusPageIdC != GdPicture14.GdPictureStatus.OK)
+                {
+                    throw new Exception($"Error: TiffSaveAsMultiPageFile failed - Filename: '{tiffFileName}', status: {statusPageIdC}");
+                }
 
                 // add the remaining pages
                 for (int i = 1; i < pagesList.Count; i++)
@@ -1198,6 +1202,10 @@ public class DocumentGenerator : IDocumentGenerator
                     // add image to multi page tiff file
                     statusPageIdC = tiffImage.TiffAddToMultiPageFile(pageImageIdC, pageImageId, tiffCompressionType);
                     _log.Debug($"TiffAddToMultiPageFile Page: {i} status: {statusPageIdC}");
+                    if (statusPageIdC != GdPicture14.GdPictureStatus.OK)
+                    {
+                        throw new Exception($"Error: TiffAddToMultiPageFile failed - Page: {i}, Filename: '{tiffFileName}', status: {statusPageIdC}");
+                    }
 
                     // dispose of gdPicture image for local page
                     statusPageIdC = tiffImage.ReleaseGdPictureImage(pageImageId);
