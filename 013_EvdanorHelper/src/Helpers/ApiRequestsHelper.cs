@@ -118,7 +118,7 @@ namespace Evdanor.Helper.Helpers
 						apiResponse.ResponseForStatus = new ErrorResponse();
 						break;
 					}
-					JsonConvert.DeserializeObject<T404>(response.Content!);
+					TryDeserialize<T404>(response.Content!);
 					apiResponse.ResponseForStatus = new ErrorResponse();
 					break;
 				case HttpStatusCode.InternalServerError:
