@@ -165,7 +165,8 @@ public class TaskSchedulerHelper : ITaskSchedulerHelper
             return;
         }
 
-        var task = GetTask(name);
+        using var taskService = new TaskService();
+        var task = taskService.GetTask(name);
 
         if (task == null)
         {
@@ -182,7 +183,6 @@ public class TaskSchedulerHelper : ITaskSchedulerHelper
             var dailyTrigger = new DailyTrigger { DaysInterval = 1, StartBoundary = dateTime };
             task.Definition.Triggers.Add(dailyTrigger);
 
-            using var taskService = new TaskService();
             taskService.RootFolder.RegisterTaskDefinition(name, task.Definition, TaskCreation.CreateOrUpdate,
                 task.Definition.Principal.UserId, null, TaskLogonType.S4U);
 
