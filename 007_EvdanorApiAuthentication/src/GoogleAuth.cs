@@ -56,6 +56,8 @@ public class GoogleAuth : OAuth2<GoogleApiUserInfo>, IGoogleAuth
     protected override async Task<TokenResponse> RequestAccessTokenAsync2(string? code, string codeVerifier, string redirectUrl)
     {
         var tokenResponse = await base.RequestAccessTokenAsync2(code, codeVerifier, redirectUrl);
+        if (tokenResponse == null)
+            return null;
         tokenResponse.RefreshTokenExpiresIn = 999999999;
         return tokenResponse;
     }
