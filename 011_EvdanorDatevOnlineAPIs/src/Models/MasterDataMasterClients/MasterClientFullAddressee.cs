@@ -1398,10 +1398,9 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
                     hashCode = hashCode * 59 + this.EconomicIdentificationNumberDifferentiator.GetHashCode();
                 if (this.CurrentShortName != null)
                     hashCode = hashCode * 59 + this.CurrentShortName.GetHashCode();
-                // The list's own GetHashCode is used here, which for List<T> depends on the list
-                // instance, not its elements. Equals compares the elements.
+                // Lists are hashed by their elements, as Equals compares them.
                 if (this.ShortNames != null)
-                    hashCode = hashCode * 59 + this.ShortNames.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.ShortNames);
                 if (this.Status != null)
                     hashCode = hashCode * 59 + this.Status.GetHashCode();
                 if (this.SurrogateName != null)
@@ -1414,13 +1413,13 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
                 if (this.CurrentCompanyName != null)
                     hashCode = hashCode * 59 + this.CurrentCompanyName.GetHashCode();
                 if (this.CompanyNames != null)
-                    hashCode = hashCode * 59 + this.CompanyNames.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.CompanyNames);
                 if (this.DateOfFoundation != null)
                     hashCode = hashCode * 59 + this.DateOfFoundation.GetHashCode();
                 if (this.CurrentLegalFormId != null)
                     hashCode = hashCode * 59 + this.CurrentLegalFormId.GetHashCode();
                 if (this.LegalFormIds != null)
-                    hashCode = hashCode * 59 + this.LegalFormIds.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.LegalFormIds);
                 if (this.DateOfBirth != null)
                     hashCode = hashCode * 59 + this.DateOfBirth.GetHashCode();
                 if (this.Etin != null)
@@ -1434,29 +1433,29 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
                 if (this.CurrentSurname != null)
                     hashCode = hashCode * 59 + this.CurrentSurname.GetHashCode();
                 if (this.Surnames != null)
-                    hashCode = hashCode * 59 + this.Surnames.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.Surnames);
                 if (this.TaxIdentificationNumber != null)
                     hashCode = hashCode * 59 + this.TaxIdentificationNumber.GetHashCode();
                 if (this.Detail != null)
                     hashCode = hashCode * 59 + this.Detail.GetHashCode();
                 if (this.Addresses != null)
-                    hashCode = hashCode * 59 + this.Addresses.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.Addresses);
                 if (this.Communications != null)
-                    hashCode = hashCode * 59 + this.Communications.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.Communications);
                 if (this.BankAccounts != null)
-                    hashCode = hashCode * 59 + this.BankAccounts.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.BankAccounts);
                 if (this.TaxOffices != null)
-                    hashCode = hashCode * 59 + this.TaxOffices.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.TaxOffices);
                 if (this.Children != null)
-                    hashCode = hashCode * 59 + this.Children.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.Children);
                 if (this.ContactPersons != null)
-                    hashCode = hashCode * 59 + this.ContactPersons.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.ContactPersons);
                 if (this.LegalRepresentativesOfCompany != null)
-                    hashCode = hashCode * 59 + this.LegalRepresentativesOfCompany.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.LegalRepresentativesOfCompany);
                 if (this.LegalRepresentativesOfNaturalPerson != null)
-                    hashCode = hashCode * 59 + this.LegalRepresentativesOfNaturalPerson.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.LegalRepresentativesOfNaturalPerson);
                 if (this.UltimateBeneficialOwners != null)
-                    hashCode = hashCode * 59 + this.UltimateBeneficialOwners.GetHashCode();
+                    hashCode = hashCode * 59 + MasterClientFullContainer.ListHashCode(this.UltimateBeneficialOwners);
                 if (this.Proprietor != null)
                     hashCode = hashCode * 59 + this.Proprietor.GetHashCode();
                 // Field order matters. Reordering these steps changes every hash value, though not
