@@ -83,8 +83,8 @@ namespace Evdanor.Datev.OnlineAPIs.ApiRequests
             if (top != null) { url = _apiRequestBase.AddUrlParameter(url, $"top={top}"); }
             if (skip != null) { url = _apiRequestBase.AddUrlParameter(url, $"skip={skip}"); }
             // An empty search text is treated like null and sends no parameter. The text is
-            // inserted into the query exactly as passed.
-            if (!string.IsNullOrEmpty(searchText)) { url = _apiRequestBase.AddUrlParameter(url, $"search-text={searchText}"); }
+            // percent-encoded, so characters such as "&" or "#" cannot change the query.
+            if (!string.IsNullOrEmpty(searchText)) { url = _apiRequestBase.AddUrlParameter(url, $"search-text={Uri.EscapeDataString(searchText)}"); }
             if (hideInactiveOmdClients != null)
             {
                 // The flag is written as lowercase "true" or "false" rather than through
