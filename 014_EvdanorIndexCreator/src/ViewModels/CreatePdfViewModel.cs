@@ -159,8 +159,11 @@ public class CreatePdfViewModel : INotifyPropertyChanged
         _datevMyTaxesRegisterPdfGenerator = datevMyTaxesRegisterPdfGenerator ?? throw new Exception("IDatevRegisterPdfGenerator not initialized!");
         _structureConverter = structureConverter ?? throw new Exception("IStructureConverter not initialized!");
 
-        // This constructor does not set the language source, the Agenda and Personal Akte
-        // generators or the storage path; Init only uses what is assigned here.
+        // This constructor does not set the language source or the storage path; the Agenda,
+        // Personal Akte and DMS generators are not passed in, so they are built here.
+        _agendaRegisterPdfGenerator = new AgendaRegisterPdfGenerator(_log, _fileWrapper, new RegisterBarcodeGenerator(_log), _app.RegisterContentManager, LanguageSource.Instance, _app.GdPictureActivation, _app.GetLocalVersion(), _app.ConfigSettings.PdfSettings.IncludeLogo);
+        _datevPersonalAktePdfGenerator = new DatevPersonalAkteRegisterPdfGenerator(_log, _fileWrapper, new RegisterBarcodeGenerator(_log), _app.RegisterContentManager, LanguageSource.Instance, _app.GdPictureActivation, _app.GetLocalVersion(), _app.ConfigSettings.PdfSettings.IncludeLogo);
+        _datevDmsRegisterPdfGenerator = new DatevDmsRegisterPdfGenerator(_log, _fileWrapper, new RegisterBarcodeGenerator(_log), _app.RegisterContentManager, LanguageSource.Instance, _app.GdPictureActivation, _app.GetLocalVersion(), _app.ConfigSettings.PdfSettings.IncludeLogo);
         Init();
     }
 
