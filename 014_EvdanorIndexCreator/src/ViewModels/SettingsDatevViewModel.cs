@@ -166,7 +166,7 @@ public class SettingsDatevViewModel : INotifyPropertyChanged
     }
 
     /// <summary>
-    /// Saves only browser and sign-in mode; the two QR flags are loaded but not written here.
+    /// Saves browser, sign-in mode and the two QR flags.
     /// </summary>
     public void SaveSettings()
     {
@@ -174,6 +174,8 @@ public class SettingsDatevViewModel : INotifyPropertyChanged
 
         _app.ConfigSettings.DatevSettings.AuthenticationBrowser = _selectedDatevBrowserMode;
         _app.ConfigSettings.DatevSettings.AuthenticationMode = _selectedDatevAuthenticationMode.Key;
+        _app.ConfigSettings.DatevSettings.QrCodeWithFullClientInformation = _datevQrFullClientInfos;
+        _app.ConfigSettings.DatevSettings.QrCodeUseShortInformationVariants = _datevQrShortInfos;
 
         _app.SaveConfig();
     }
