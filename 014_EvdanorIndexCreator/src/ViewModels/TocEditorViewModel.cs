@@ -802,7 +802,7 @@ public class TocEditorViewModel : INotifyPropertyChanged
                 var newItem = item;
                 if (!string.IsNullOrEmpty(newItem))
                 {
-                    if (newItem.StartsWith("*") && newItem.EndsWith("*"))
+                    if (newItem.Length > 1 && newItem.StartsWith("*") && newItem.EndsWith("*"))
                     {
                         // "*Note*" becomes "Note": one character is cut from each end.
                         newItem = newItem.Substring(1, newItem.Length - 2);
