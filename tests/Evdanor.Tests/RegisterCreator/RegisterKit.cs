@@ -5,6 +5,7 @@ using Evdanor.RegisterCreator.Models;
 using GdPicture14;
 using SkiaSharp;
 using UglyToad.PdfPig;
+using UglyToad.PdfPig.Content;
 using ZXing;
 using ZXing.Aztec;
 using ZXing.Common;
@@ -43,6 +44,13 @@ static class RegisterKit
   {
     using var document = PdfDocument.Open(pdf);
     return document.GetPages().Select(p => string.Join(" ", p.GetWords().Select(w => w.Text))).ToList();
+  }
+
+  // Where the tab label starts: the first letter not drawn horizontally.
+  public static double TabY(string pdf, int page)
+  {
+    using var document = PdfDocument.Open(pdf);
+    return document.GetPage(page).Letters.First(l => l.TextOrientation != TextOrientation.Horizontal).StartBaseLine.Y;
   }
 
   public static int ImageCount(string pdf, int page)

@@ -136,6 +136,11 @@ public class RegisterPdfTests : IDisposable
     Assert.Equal(("Muster GmbH - 10001", "#personalakte#g-1"), (page.Title, page.BarcodeValue));
     Assert.True(generator.CreatePdf(Pdf("pa"), group.RegisterPages));
     Assert.All(["Muster GmbH - 10001", "4711"], t => Assert.Contains(t, PageTexts(Pdf("pa"))[0]));
+
+    // A client whose name matches a configured register shows that register's contents.
+    personnels.DatevPersonnelList = [new DatevPersonnel { ConsulantNumber = "4711", Name = "Versicherungen Muster AG", ClientNumber = "10002", ClientGuid = "g-2" }];
+    Assert.True(generator.CreatePdf(Pdf("pa2"), generator.InitRegisterPages(Ticked(new StructureConverter(_log).CreateStructureSelectionFromDatevPersonalAkte(personnels), _log), new RegisterSettings(), new DatevSettings())));
+    Assert.Contains("Haftpflichtversicherungen", PageTexts(Pdf("pa2"))[0]);
   }
 
   [Fact]
@@ -178,7 +183,10 @@ public class RegisterPdfTests : IDisposable
     Assert.Equal("Muster GmbH", group.ClientName);
     Assert.Equal(2, group.RegisterPages.Count);
     Assert.True(generator.CreatePdf(Pdf("dms"), generator.InitRegisterPages(selection, new RegisterSettings(), new DatevSettings())));
-    Assert.All(PageTexts(Pdf("dms")), t => Assert.Contains("Muster GmbH", t));
+    // The folder page carries the client name, its register page the register name.
+    var texts = PageTexts(Pdf("dms"));
+    Assert.Contains("Muster GmbH", texts[0]);
+    Assert.Contains("Belege", texts[1]);
   }
 
   [Fact]

@@ -60,6 +60,22 @@ public class RegisterSetsAndTocTests : IDisposable
       Assert.Contains("Beispiel KG", texts[1]);
     }
 
+    // A later set's first sheet lists only that set's clients; in the 24 and 36 layouts tab 13 sits below tab 1.
+    foreach (int size in new[] { 12, 24, 36 })
+    {
+      List<CsvMandant> many = [.. Enumerable.Range(1, size + 1).Select(i => new CsvMandant { Number = $"{10000 + i}", Name = $"Mandant {i}" })];
+      string pdf = Assert.Single(Run(d => size switch
+      {
+        12 => new JahresAbschluss12CSVToRegisterPdfGenerator(_log, Layout<JahresAbschlussCsvToRegisterSetting>(), many, d, toc, activation, AppVersion, false),
+        24 => new JahresAbschluss24CSVToRegisterPdfGenerator(_log, Layout<JahresAbschlussCsvToRegisterSetting>(), many, d, toc, activation, AppVersion, false),
+        _ => new JahresAbschluss36CSVToRegisterPdfGenerator(_log, Layout<JahresAbschlussCsvToRegisterSetting>(), many, d, toc, activation, AppVersion, false),
+      }));
+      string sheet = PageTexts(pdf)[size];
+      Assert.Contains($"{10001 + size} - Mandant {size + 1}", sheet);
+      Assert.DoesNotContain("10001", sheet);
+      if (size > 12) Assert.NotEqual(TabY(pdf, 1), TabY(pdf, 13));
+    }
+
     // Meine Steuern: the contents page goes into its own index file, the twelve category tabs per client into the other.
     var myTaxes = Run(d => new MyTaxesCSVToRegisterPdfGenerator(_log, Layout<MyTaxesCsvToRegisterSetting>(), mandants, d, toc, activation, AppVersion, false));
     Assert.Equal(2, myTaxes.Length);
