@@ -1,9 +1,5 @@
-using CsonConverter = Newtonsoft.Json.Converters;
-using CsonSerialization = Newtonsoft.Json.JsonSerializerSettings;
-using CsonConvert = Newtonsoft.Json.JsonConvert;
-using CsonProperty = Newtonsoft.Json.JsonPropertyAttribute;
-using CsonFormatting = Newtonsoft.Json.Formatting;
-using CsonConverterAttribute = Newtonsoft.Json.JsonConverterAttribute;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 
 using System;
 using System.Linq;
@@ -24,7 +20,7 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
         /// <summary>
         /// Gets or Sets Status
         /// </summary>
-        [CsonConverterAttribute(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
+        [JsonConverter(typeof(StringEnumConverter))]
         public enum StatusEnum
         {
 
@@ -52,7 +48,7 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
         /// <summary>
         /// Defines Type
         /// </summary>
-        [CsonConverterAttribute(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
+        [JsonConverter(typeof(StringEnumConverter))]
         public enum TypeEnum
         {
 
@@ -80,7 +76,7 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
         /// <summary>
         /// Defines CurrentLegalFormId
         /// </summary>
-        [CsonConverterAttribute(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
+        [JsonConverter(typeof(StringEnumConverter))]
         public enum CurrentLegalFormIdEnum
         {
 
@@ -732,7 +728,7 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
         /// <summary>
         /// Defines Sex
         /// </summary>
-        [CsonConverterAttribute(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
+        [JsonConverter(typeof(StringEnumConverter))]
         public enum SexEnum
         {
 
@@ -1151,7 +1147,7 @@ namespace Evdanor.Datev.OnlineAPIs.Models.MasterDataMasterClients
             // attributes decide which properties appear and under which snake_case names. Members
             // left at their default are omitted because EmitDefaultValue=false, which includes a
             // Type of 0. The method is virtual, so a derived model can change how it serializes.
-            return CsonConvert.SerializeObject(this, CsonFormatting.Indented);
+            return JsonConvert.SerializeObject(this, Formatting.Indented);
         }
 
         /// <summary>
