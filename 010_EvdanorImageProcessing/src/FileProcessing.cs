@@ -201,7 +201,7 @@ namespace Evdanor.ImageProcessing
                     if (!pictureItemInformation.IsBlank)
                     {
                         step++;
-                        // any barcode detection #247
+                        // any barcode detection
 
                         if (fileProcessingSettings.DetectBarcodes)
                         {
@@ -235,7 +235,7 @@ namespace Evdanor.ImageProcessing
                             }                           
                         }
 
-                        // blank page detection #32
+                        // blank page detection
                         step++;
                         // Second blank check with the same confidence, run after punch-hole
                         // removal. It replaces IsBlank and BlankPageValue from the first check and
@@ -247,7 +247,7 @@ namespace Evdanor.ImageProcessing
 
                         _log.FileProcessing($"IsBlank: {_pictureItemInformation.IsBlank}", LogLevel.Info);
 
-                        // color detection #34
+                        // color detection
                         if (!pictureItemInformation.IsBlank)
                         {
                             step++;
@@ -267,7 +267,7 @@ namespace Evdanor.ImageProcessing
                                 return;
                             } 
 
-                            // color conversion #35
+                            // color conversion
                             step++;
                             if (fileProcessingSettings.ChangeColorMode != ChangeColorMode.DoNotChange)
                             {
@@ -278,7 +278,7 @@ namespace Evdanor.ImageProcessing
                                 ProcessColorConversion(gdPictureImaging, imageId, tmpColorMode, fileProcessingSettings.ProcessBitDepth, pictureItemInformation.GdPictureOutputIntent);
                             }
 
-                            // rotation #42
+                            // rotation
                             step++;
                             if (fileProcessingSettings.Deskew)
                             {
@@ -292,7 +292,7 @@ namespace Evdanor.ImageProcessing
                                 return;
                             }
 
-                            // text alignment #43
+                            // text alignment
                             step++;
                             if (fileProcessingSettings.AlignText)
                             {
@@ -310,7 +310,7 @@ namespace Evdanor.ImageProcessing
                                 return;
                             }
 
-                            // border cropping #39
+                            // border cropping
                             step++;
                             if (fileProcessingSettings.CropBorders)
                             {
@@ -326,7 +326,7 @@ namespace Evdanor.ImageProcessing
                                 return;
                             }
 
-                            // ocr #40
+                            // ocr
                             step++;
                             if (fileProcessingSettings.DetectOcr)
                             {
@@ -341,7 +341,7 @@ namespace Evdanor.ImageProcessing
                                 return;
                             }
 
-                            // change resolution #45
+                            // change resolution
                             step++;
                             // The settings check skips Original here, so the Original branch of
                             // ProcessResolution is reached only by direct calls.
@@ -357,7 +357,7 @@ namespace Evdanor.ImageProcessing
                                 return;
                             }
 
-                            // resize #41
+                            // resize
                             step++;
                             // Resizing runs only when both limits are non-zero. A single zero
                             // limit turns it off, so neither side is capped on its own.
@@ -373,7 +373,7 @@ namespace Evdanor.ImageProcessing
                                 return;
                             }
 
-                            // digital imprint #44
+                            // digital imprint
                             step++;
                             if (!string.IsNullOrEmpty(fileProcessingSettings.DigitalImprinterText))
                             {
@@ -394,7 +394,7 @@ namespace Evdanor.ImageProcessing
                     // Writes over the source file when no target is set. This also runs for blank
                     // pages, which skip every step between and are saved as they were loaded.
                     string destinationFile = string.IsNullOrEmpty(fileProcessingSettings.TargetFile) ? sourceFile : fileProcessingSettings.TargetFile;
-                    // save output file #46
+                    // save output file
                     SaveOutputFile(gdPictureImaging, imageId, fileProcessingSettings.ProcessDataType, destinationFile);
                     step++;
 
