@@ -793,7 +793,7 @@ namespace Evdanor.ImageProcessing
                     targetFile += ".jpg";
 
                 // progressive JPEG support: http://www.codeproject.com/Articles/34567/Progressive-JPEG
-                gdPictureStatus = gdPictureImaging.SaveAsJPEG(imageId, targetFile, (int)_fileProcessingSettings.JpegQuality, _fileProcessingSettings.SaveJpegProgressive);
+                gdPictureStatus = gdPictureImaging.SaveAsJPEG(imageId, targetFile, _fileProcessingSettings.JpegQuality, _fileProcessingSettings.SaveJpegProgressive);
             }
 
             if (gdPictureStatus != GdPictureStatus.OK)

@@ -136,9 +136,7 @@ namespace Evdanor.Helper.Helpers
 						{
 							if (header.Name!.ToLower().Contains("authorization"))
 							{
-								// The header value is cast to String, so a non-string value throws
-								// and the whole entry is dropped by the catch.
-								stringBuilder.Append("   - ").Append(header.Name).Append(" : '").Append(GetTokenUnrecognizable((String) header.Value!)).Append("'" + "\r\n");
+								stringBuilder.Append("   - ").Append(header.Name).Append(" : '").Append(GetTokenUnrecognizable(header.Value!)).Append("'" + "\r\n");
 							}
 							else
 							{

@@ -215,10 +215,8 @@ namespace Evdanor.Config.Configuration
                     {
                         // If LocalDatevDmsSettings or DmsServer1 is absent, the transfer settings
                         // stay unchanged and the result is false, with no warning.
-                        if (localConfig.LocalDatevDmsSettings?.DmsServer1 is { } dmsSettings)
+                        if (localConfig.LocalDatevDmsSettings?.DmsServer1 is { } loadedDmsSettings)
                         {
-                            var loadedDmsSettings = ((DmsServer)dmsSettings);
-
                             if (!string.IsNullOrEmpty(loadedDmsSettings.Protocol))
                             {
                                 transferConfigSettings.DatevDmsSettings.DmsServer1.Protocol = loadedDmsSettings.Protocol;

@@ -51,7 +51,7 @@ public class DialogAdminPasswordViewModel : DialogViewModelBase, IDataErrorInfo
         Window window = ((List<object>)parameter)[1] as Window;
         DialogMultiResult dialogResult = new DialogMultiResult();
         dialogResult.DialogResult = DialogResult.Cancel;
-        CloseDialog((Window)window, dialogResult);
+        CloseDialog(window, dialogResult);
     }
 
     private void OnOkExecute(object parameter)
@@ -75,7 +75,7 @@ public class DialogAdminPasswordViewModel : DialogViewModelBase, IDataErrorInfo
                 dialogResult.DialogResultObject = PasswordToUnsecureString(PasswordSecureString);
                 dialogResult.DialogResult = DialogResult.Yes;
                 dialogResult.ResultMessage = string.Empty;
-                CloseDialog((Window)window, dialogResult);
+                CloseDialog(window, dialogResult);
                 return;
             }
         }
@@ -93,7 +93,7 @@ public class DialogAdminPasswordViewModel : DialogViewModelBase, IDataErrorInfo
                     if (PasswordToUnsecureString(PasswordSecureString) == compare)
                     {
                         dialogResult.DialogResult = DialogResult.Yes;
-                        CloseDialog((Window)window, dialogResult);
+                        CloseDialog(window, dialogResult);
                         return;
                     }
                     else
