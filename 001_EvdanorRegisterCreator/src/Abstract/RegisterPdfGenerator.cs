@@ -88,9 +88,9 @@ namespace Evdanor.RegisterCreator.Abstract
         /// Overwritten per document once the logo has been measured; the defaults only apply when
         /// no logo is embedded.
         /// </summary>
-        protected int _logoLeftMm = 90;
-        protected int _logoWidthMm = 100;
-        protected int _logoHeightMm = 30;
+        protected int _logoLeftMm = LOGO_MARGIN_LEFT_MM;
+        protected int _logoWidthMm = LOGO_MAX_WIDTH_MM;
+        protected int _logoHeightMm = LOGO_MAX_HEIGHT_MM;
         protected int _logoWidthPixel;
         protected int _logoHeightPixel;
 

@@ -49,8 +49,7 @@ public class TocEditorViewModel : INotifyPropertyChanged
     private IDatevRegisterPdfGenerator _datevUoRegisterPdfGenerator;
 
     /// <summary>
-    /// MAXLENGTH and MaxLength are both 85 but are separate values, so a change to one must be made
-    /// to the other too.
+    /// MaxLength hands this value to the view.
     /// </summary>
     private const int MAXLENGTH = 85;
 
@@ -285,7 +284,7 @@ public class TocEditorViewModel : INotifyPropertyChanged
 
     public bool HasErrorMessage => !string.IsNullOrEmpty(this.TocEditErrorMessage);
 
-    public int MaxLength => 85;
+    public int MaxLength => MAXLENGTH;
 
     public ObservableCollection<RegisterFileInfo> CreatedFiles
     {
