@@ -1359,70 +1359,70 @@ namespace Evdanor.IndexCreator.ViewModels
 
 			try
 			{
-			if (await this.AddYear(year, clientId))
-			{
-				checkedStructure.HasExtraCommand = false;
-				checkedStructure.IsChecked = true;
-				checkedStructure.IsEnabled = true;
-				checkedStructure.IsNew = true;
-				// Assumes the year node sits under a client under a group; both ancestors are
-				// ticked so the new year is included.
-				checkedStructure.Parent.IsChecked = true;
-
-				checkedStructure.Parent.Parent.IsChecked = true;
-
-				string client = checkedStructure.CustomValues.FirstOrDefault(c => c.Type == CustomValueType.ClientId).Value;
-
-				List<DatevMyTaxesYear> datevMyTaxesYears = await this.FetchDatevMyTaxYears(client);
-
-				// The year list is fetched again after creation to obtain the new year's
-				// categories; First throws if the service does not report that year.
-				foreach (DatevMyTaxesCategory cat in datevMyTaxesYears.Where(x => x.TaxYear.ToString() == year).First().Categories)
+				if (await this.AddYear(year, clientId))
 				{
-					StructureSelection category = new StructureSelection
-					{
-						Name = cat.Name,
-						Type = StructureSelectionType.Category,
-						Parent = checkedStructure,
-						InternalId = cat.Id,
-						IsChecked = true,
-						IsVisible = true,
-						IsExpanded = false,
-						IsNew = true
-					};
+					checkedStructure.HasExtraCommand = false;
+					checkedStructure.IsChecked = true;
+					checkedStructure.IsEnabled = true;
+					checkedStructure.IsNew = true;
+					// Assumes the year node sits under a client under a group; both ancestors are
+					// ticked so the new year is included.
+					checkedStructure.Parent.IsChecked = true;
 
-					category.CustomValues.Add(new CustomValue(CustomValueType.DatevCategoryId, cat.Id));
+					checkedStructure.Parent.Parent.IsChecked = true;
 
-					foreach (DatevMyTaxesSubCategory subCategory in cat.SubCategories)
+					string client = checkedStructure.CustomValues.FirstOrDefault(c => c.Type == CustomValueType.ClientId).Value;
+
+					List<DatevMyTaxesYear> datevMyTaxesYears = await this.FetchDatevMyTaxYears(client);
+
+					// The year list is fetched again after creation to obtain the new year's
+					// categories; First throws if the service does not report that year.
+					foreach (DatevMyTaxesCategory cat in datevMyTaxesYears.Where(x => x.TaxYear.ToString() == year).First().Categories)
 					{
-						StructureSelection myTaxSubCategoryStructureSelection = new StructureSelection
+						StructureSelection category = new StructureSelection
 						{
-							Name = subCategory.Name,
-							Type = StructureSelectionType.SubCategory,
-							Parent = category,
-							InternalId = subCategory.Id,
+							Name = cat.Name,
+							Type = StructureSelectionType.Category,
+							Parent = checkedStructure,
+							InternalId = cat.Id,
 							IsChecked = true,
 							IsVisible = true,
 							IsExpanded = false,
 							IsNew = true
 						};
 
-						myTaxSubCategoryStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevSubCategoryId, subCategory.Id));
+						category.CustomValues.Add(new CustomValue(CustomValueType.DatevCategoryId, cat.Id));
 
-						category.Childs.Add(myTaxSubCategoryStructureSelection);
+						foreach (DatevMyTaxesSubCategory subCategory in cat.SubCategories)
+						{
+							StructureSelection myTaxSubCategoryStructureSelection = new StructureSelection
+							{
+								Name = subCategory.Name,
+								Type = StructureSelectionType.SubCategory,
+								Parent = category,
+								InternalId = subCategory.Id,
+								IsChecked = true,
+								IsVisible = true,
+								IsExpanded = false,
+								IsNew = true
+							};
+
+							myTaxSubCategoryStructureSelection.CustomValues.Add(new CustomValue(CustomValueType.DatevSubCategoryId, subCategory.Id));
+
+							category.Childs.Add(myTaxSubCategoryStructureSelection);
+						}
+
+						checkedStructure.Childs.Add(category);
 					}
 
-					checkedStructure.Childs.Add(category);
+					checkedStructure.HasChilds = true;
+
+					await CheckDynamicStructureAsync(checkedStructure, true);
 				}
-
-				checkedStructure.HasChilds = true;
-
-				await CheckDynamicStructureAsync(checkedStructure, true);
-			}
-			else
-			{
-				this._log.Error($"Steuerjahr {year} konnte nicht angelegt werden!");
-			}
+				else
+				{
+					this._log.Error($"Steuerjahr {year} konnte nicht angelegt werden!");
+				}
 			}
 			catch (Exception e)
 			{
