@@ -17,6 +17,7 @@ using System.Reflection;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
 using System.Security.Principal;
+using System.Text;
 
 namespace Evdanor.Config.Configuration
 {
@@ -195,7 +196,7 @@ namespace Evdanor.Config.Configuration
                     bytes = stream.ToArray();
                 }
             }
-            var hash = SHA1.Create().ComputeHash(bytes);
+            var hash = Rfc2898DeriveBytes.Pbkdf2(bytes, Encoding.UTF8.GetBytes(salt + username), 100000, HashAlgorithmName.SHA256, 20);
             return hash;
         }
 
