@@ -32,8 +32,10 @@ namespace Evdanor.RegisterCreator.Abstract
             _csvToRegisterSetting = settings;
         }
 
-        protected CsvToRegisterPdfGenerator(ILogger logger, IFileWrapper fileWrapper, IRegisterBarcodeGenerator registerBarcodeGenerator, IRegisterContentManager registerContentManager, ILanguageSource languageSource, IGdPictureActivation gdPictureActivation, Version version, bool includeLogo) : base(logger, fileWrapper, registerBarcodeGenerator, registerContentManager, languageSource, gdPictureActivation, version, includeLogo)
+        protected CsvToRegisterPdfGenerator(ILogger logger, CSVToRegisterSetting settings, IFileWrapper fileWrapper, IRegisterBarcodeGenerator registerBarcodeGenerator, IRegisterContentManager registerContentManager, ILanguageSource languageSource, IGdPictureActivation gdPictureActivation, Version version, bool includeLogo) : base(logger, fileWrapper, registerBarcodeGenerator, registerContentManager, languageSource, gdPictureActivation, version, includeLogo)
         {
+            _hintText = "";
+            _csvToRegisterSetting = settings;
         }
 
 
