@@ -13,10 +13,7 @@ namespace Evdanor.Models.Microsoft
         public string DriveId { get; set; }
 
         public bool isPage {get;set;}
-        /// <summary>
-        /// Typed as bool even though DriveId is a string.
-        /// </summary>
-        public bool PageId { get; set; }
+        public string PageId { get; set; }
 
         public string DisplayName { get; set; }
         public string Path { get; set; }
