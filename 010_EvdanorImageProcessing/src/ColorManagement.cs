@@ -110,8 +110,8 @@ public class ColorManagement : GdPictureInit, IColorManagement
                             break;
 
                         case Evdanor.Models.Models.Workflow.WorkflowTypes.BitDepths.Bit_8:
-                            var _gdPictureStatus2 = gdPictureImaging.ConvertTo8Bpp216(imageId);
-                            HandleGdPictureStatus("ConvertTo8Bpp216", _gdPictureStatus2, imageId);
+                            var _gdPictureStatus2 = gdPictureImaging.ConvertTo8BppQ(imageId);
+                            HandleGdPictureStatus("ConvertTo8BppQ", _gdPictureStatus2, imageId);
                             break;
 
                         case Evdanor.Models.Models.Workflow.WorkflowTypes.BitDepths.Bit_24:
