@@ -249,11 +249,7 @@ namespace Evdanor.Config.Configuration
             Workflow belegeboxHiddenWorkflow = configuration.Workflows.FirstOrDefault(w => w.WorkflowName == "HIDDEN BELEGEBOX");
             if (belegeboxHiddenWorkflow == null)
             {
-                // This adds the workflow returned by GetDefaultAgendaWorkflow, the same factory
-                // that AddAgendaHiddenWorkflow uses. If that workflow is not named "HIDDEN
-                // BELEGEBOX", the lookup above never matches it, so the workflow is added again on
-                // every run.
-                belegeboxHiddenWorkflow = DefaultConfig.GetDefaultAgendaWorkflow();
+                belegeboxHiddenWorkflow = DefaultConfig.GetDefaultBelegeboxWorkflow();
                 configuration.Workflows.Add(belegeboxHiddenWorkflow);
             }
         }

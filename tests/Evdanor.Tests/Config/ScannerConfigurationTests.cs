@@ -51,6 +51,12 @@ public class ScannerConfigurationTests
       await Assert.ThrowsAsync<EvdanorConfigUnknownVersionException>(() => versionUpdate.UpdateXml(Configurator.XmlPath));
       Assert.Contains($"<ConfigVersion>{version}</ConfigVersion>", File.ReadAllText(Configurator.XmlPath));
     }
+
+    // The hidden Belegebox workflow is added once.
+    var configuration = new Evdanor.Config.Models.Configuration();
+    VersionUpdateHelper.AddBelegeboxHiddenWorkflow(log, configuration);
+    VersionUpdateHelper.AddBelegeboxHiddenWorkflow(log, configuration);
+    Assert.Single(configuration.Workflows, w => w.WorkflowName == "HIDDEN BELEGEBOX");
   }
 
   [Fact]
