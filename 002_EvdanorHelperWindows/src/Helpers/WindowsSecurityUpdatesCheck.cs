@@ -70,18 +70,17 @@ public class WindowsSecurityUpdatesCheck : SupportDownloadsBase, IWindowsSecurit
 
     }
 
-    public void CheckRequiredUpdates(out List<string> missingHotfixes)
+    public bool CheckRequiredUpdates(out List<string> missingHotfixes)
     {
         _log.Info($"{nameof(CheckRequiredUpdates)}()");
         missingHotfixes = new List<string>();
 
-        // The list is read from the URL or the local path. On failure the method returns with
-        // missingHotfixes empty, which looks the same as "nothing missing".
+        // The list is read from the URL or the local path. On failure the method returns false.
         var readSuccess = base.ReadJsonFile<WindowsUpdatesChecks>(new[] { SupportBaseUrl + WINDOWS_UPDATES_JSON_PATH }, WINDOWS_UPDATES_JSON_LOCAL, out var errorMessage, out var windowsUpdatesChecks);
         if (readSuccess == false)
         {
             _log.Error("failed to read Json file 'https://support.vendor.example/static/security/windowsUpdates.json'");
-            return;
+            return false;
         }
 
         // Each call runs Get-Hotfix again. Nothing is cached between calls.
@@ -99,7 +98,7 @@ public class WindowsSecurityUpdatesCheck : SupportDownloadsBase, IWindowsSecurit
         if (!requiredHotfixes.Any())
         {
             _log.Warn($"no required hotfixes for OS '{windowsVersion}' found");
-            return;
+            return true;
 
         }
 
@@ -115,6 +114,8 @@ public class WindowsSecurityUpdatesCheck : SupportDownloadsBase, IWindowsSecurit
                 continue;
             }
         }
+
+        return true;
     }
 
     public bool IsUpdateInstalled(string kbName)

@@ -7,9 +7,9 @@ namespace Evdanor.Helper.Windows.Interfaces
     public interface IWindowsSecurityUpdatesCheck
     {
         /// <summary>
-        /// This gives the full list of installed hotfixes. CheckRequiredUpdates returns nothing and
-        /// reports only the names of missing ones through its out list. The IsUpdateInstalled
-        /// overloads answer for a single KB name.
+        /// This gives the full list of installed hotfixes. CheckRequiredUpdates returns false when
+        /// the required list cannot be read and reports the names of missing ones through its out
+        /// list. The IsUpdateInstalled overloads answer for a single KB name.
         /// </summary>
         List<WindowsHotfix> GetInstalledUpdates();
 
@@ -17,7 +17,7 @@ namespace Evdanor.Helper.Windows.Interfaces
         /// Prüft, ob alle benötigten Windows Hotfixes installiert sind.
         /// </summary>
         /// <param name="missingHotfixes">Nicht-installierte Hotfixes.</param>
-        void CheckRequiredUpdates(out List<string> missingHotfixes);
+        bool CheckRequiredUpdates(out List<string> missingHotfixes);
 
         /// <summary>
         /// Prüft, ob ein bestimmter Windows Hotfix installiert ist.

@@ -37,7 +37,7 @@ public class HelperWindowsTests : IDisposable
     var check = new WindowsSecurityUpdatesCheck(_log) { SupportBaseUrl = server.Urls.First() };
 
     // Get-Hotfix gives nothing here, so every hotfix listed for this OS version is missing.
-    check.CheckRequiredUpdates(out var missing);
+    Assert.True(check.CheckRequiredUpdates(out var missing));
     Assert.Equal(new[] { "KB5005565", "KB5006670" }, missing);
     Assert.False(check.IsUpdateInstalled("KB5005565"));
 
@@ -51,6 +51,10 @@ public class HelperWindowsTests : IDisposable
     check.SupportBaseUrl = new Uri(_data).AbsoluteUri.TrimEnd('/');
     check.CheckRequiredUpdates(out missing);
     Assert.Equal(new[] { "KB5007186" }, missing);
+
+    // A list that cannot be read is a failure, not "nothing missing".
+    check.SupportBaseUrl = new Uri(Path.Combine(_data, "none")).AbsoluteUri;
+    Assert.False(check.CheckRequiredUpdates(out missing));
   }
 
   [Fact]
