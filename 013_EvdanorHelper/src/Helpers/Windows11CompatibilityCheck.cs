@@ -289,10 +289,7 @@ public class Windows11CompatibilityCheck : IWindows11CompatibilityCheck
         if (osCaption.ToLower().Contains("microsoft windows 10")) windowsEdition = WindowsEdition.Windows10;
         if (osCaption.ToLower().Contains("microsoft windows 11")) windowsEdition = WindowsEdition.Windows11;
 
-        var windowsVersion = WindowsVersion.Unknown;
-        // Parses by enum name, e.g. "V22H2", ignoring case; unlike DetectWindowsVersion it does
-        // not use the descriptions.
-        if (Enum.TryParse<WindowsVersion>(osVersion, true, out var z)) windowsVersion = z;
+        var windowsVersion = DetectWindowsVersion(osCaption, osVersion);
 
         return GetWindowsEol(windowsEdition, windowsVersion);
     }
