@@ -1356,6 +1356,16 @@ public class DatevDesktopApis : IDatevDesktopApis
             documentCreate.PropertyTemplate = documentPropertyTemplate;
         }
 
+        if (folderId.HasValue)
+        {
+            documentCreate.Folder = new(folderId);
+        }
+
+        if (registerId.HasValue)
+        {
+            documentCreate.Register = new(registerId);
+        }
+
         return documentCreate;
     }
 

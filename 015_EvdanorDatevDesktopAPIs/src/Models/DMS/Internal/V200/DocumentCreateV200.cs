@@ -44,6 +44,12 @@ namespace Evdanor.Datev.DesktopAPIs.Models.DMS.Internal.V200
         [DataMember(Name = "property_template", EmitDefaultValue = false)]
         public DocumentPropertyTemplates PropertyTemplate { get; set; }
 
+        [DataMember(Name = "folder", EmitDefaultValue = false)]
+        public DocumentFolder Folder { get; set; }
+
+        [DataMember(Name = "register", EmitDefaultValue = false)]
+        public Register Register { get; set; }
+
         public override string ToString()
         {
             return Newtonsoft.Json.JsonConvert.SerializeObject(this);
