@@ -413,6 +413,7 @@ namespace Evdanor.ImageProcessing
                 {
                     _log.Error($"*** FileProcessing exception on file: '{sourceFile}' ***");
                     _log.Exception(ex);
+                    throw;
                 }
                 finally
                 {
@@ -430,8 +431,8 @@ namespace Evdanor.ImageProcessing
                 }
             }
 
-            // Runs after every path that leaves the using block, including caught exceptions, but
-            // not after an early cancel return.
+            // Runs after every path that leaves the using block normally, but not after an
+            // exception or an early cancel return.
             RunGarbageCollector();
         }
 

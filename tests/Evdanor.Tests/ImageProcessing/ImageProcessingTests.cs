@@ -144,6 +144,12 @@ public class ImageProcessingTests
     Assert.Equal(string.Empty, item.OcrText);
     Assert.Contains("GdPictureError on", File.ReadAllText(Path.Combine(directory, "scan.log")));
     Assert.True(File.Exists(target));
+
+    // A step that throws (text alignment without its OCR settings) fails the call.
+    settings.AlignText = true;
+    using (var log = new Logger(directory, "align"))
+    using (var processing = new FileProcessing(log))
+      Assert.ThrowsAny<Exception>(() => processing.ProcessFile(source, settings, ref item));
   }
 
   // DocumentGenerator's searchable PDF: OCR in place. The stand-in cannot save a loaded PDF, so the input must stay.
