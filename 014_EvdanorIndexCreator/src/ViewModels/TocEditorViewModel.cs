@@ -68,6 +68,8 @@ public class TocEditorViewModel : INotifyPropertyChanged
     private bool _changeText;
 
     private bool _pdfPreviewButtonWasPressed = false;
+    // One preview at a time: previews started within the same second write the same file.
+    private readonly SemaphoreSlim _pdfPreviewGate = new(1, 1);
 
     public TocEditorContent TocEditorContent { get; } = new TocEditorContent();
 
@@ -1229,15 +1231,31 @@ public class TocEditorViewModel : INotifyPropertyChanged
 
     private async void OneRegisterCommandExecute(object obj)
     {
-        this._pdfPreviewButtonWasPressed = true;
-        await this.CreateSinglePdfAsyncOneRegister();
+        await this._pdfPreviewGate.WaitAsync();
+        try
+        {
+            this._pdfPreviewButtonWasPressed = true;
+            await this.CreateSinglePdfAsyncOneRegister();
+        }
+        finally
+        {
+            this._pdfPreviewGate.Release();
+        }
     }
 
     private async void TextChangedReloadPdfPreviewCommandExecute(object obj)
     {
         this._changeText = true;
         this.VisualTracker(this.SelectedRegisterName);
-        await this.CreateSinglePdfAsyncOneRegister();
+        await this._pdfPreviewGate.WaitAsync();
+        try
+        {
+            await this.CreateSinglePdfAsyncOneRegister();
+        }
+        finally
+        {
+            this._pdfPreviewGate.Release();
+        }
     }
 
     private async void AllRegisterCommandExecute(object obj)
