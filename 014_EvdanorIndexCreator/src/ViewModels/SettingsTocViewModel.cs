@@ -172,6 +172,11 @@ namespace Evdanor.IndexCreator.ViewModels
             try
             {
                 string currentConfigFile = GetCurrentTextsConfig();
+                // Copy does not overwrite, so a file the user chose to replace is deleted first.
+                if (_fileWrapper.Exists(file))
+                {
+                    _fileWrapper.Delete(file);
+                }
                 _fileWrapper.Copy(currentConfigFile, file);
             }
             catch (Exception e)

@@ -105,9 +105,9 @@ namespace Evdanor.Helper.Installer.Installer
         {
             try
             {
-                // The check only looks for a file named after _unZipDir without its extension, so
-                // no version is compared.
-                return File.Exists(Path.Combine(StoragePath.GetInstance().GetKiPredictPath(), Path.GetFileNameWithoutExtension(_unZipDir)));
+                // The check only looks for the folder that Install extracts to, so no version is
+                // compared. With _unZipDir unset, Path.Combine throws and the check is false.
+                return Directory.Exists(Path.Combine(StoragePath.GetInstance().GetKiPredictPath(), Path.GetFileNameWithoutExtension(_unZipDir)));
             }
             catch (System.Exception e)
             {
